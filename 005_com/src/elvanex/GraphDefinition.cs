@@ -1,0 +1,12 @@
+namespace com.elvanex
+{
+    /// <summary>
+    /// Graph given by per-node distances and, for each node, the nodes it connects to.
+    /// </summary>
+    public class GraphDefinition
+    {
+        public float[] Distance;
+        public int[][] Connection;
+        public string Details;  
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.elvanex {
+	public abstract class IClusterAnalysis
+	{
+		protected IClusterAnalysis()
+		{}
+	}
+}

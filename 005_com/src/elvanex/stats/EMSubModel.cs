@@ -1,0 +1,14 @@
+namespace com.elvanex.stats
+{
+	public abstract class EMSubModel:EMModel
+	{
+		public EMSubModel()
+		{
+		}
+
+		/// <summary>
+		/// Returns one display object per component of the model.
+		/// </summary>
+		public abstract object[] getSubObjects();
+	}
+}

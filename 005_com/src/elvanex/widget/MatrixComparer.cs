@@ -1,0 +1,36 @@
+using System;
+using System.Collections;
+using com.elvanex;
+using com.elvanex.stats;
+
+namespace com.elvanex.widget
+{
+	/// <summary>
+	/// Summary description for MatrixComparer.
+	/// </summary>
+	public class MatrixComparer: IComparer
+   {
+      private Matrix matrix;
+      private string row;
+
+      public bool sorting = true;
+      public MatrixComparer(Matrix d, string r)
+      {
+	      matrix = d;
+	      row = r;
+      }
+      public int Compare(object o1, object o2)
+      {
+	      if (!sorting)
+		      throw new Exception();
+
+	      string first = (string)o1;
+	      string second = (string)o2;
+
+	      // Sorts by matrix value, largest first.
+	      double value = matrix[row][second] - matrix[row][first];
+			// A gap under 1 in either direction truncates to 0, so such values count as equal.
+			if (value < 0) return (int) value*10000; else return (int) value;
+		}
+   }
+}

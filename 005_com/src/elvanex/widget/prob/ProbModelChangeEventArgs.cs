@@ -1,0 +1,13 @@
+namespace com.elvanex.widget.prob
+{
+    using System;
+
+
+    public class ProbModelChangeEventArgs : EventArgs {
+        public PROBREASON reason;
+
+        public ProbModelChangeEventArgs(PROBREASON re) {
+            this.reason = re;        
+        }        
+    }
+}

@@ -1,0 +1,10 @@
+namespace com.seqexpress.genome.widget
+{
+	public class ChromosomeParseLocation
+	{
+		public string ChrName;
+		public int Begin;
+		public int End;
+		public bool Strand;
+	}
+}
