@@ -1,7 +1,7 @@
 using System;
 using System.Reflection;
 
-namespace com.obnetia.stats.metis
+namespace com.seqexpress.stats.metis
 {
     public partial class DGraph
     {

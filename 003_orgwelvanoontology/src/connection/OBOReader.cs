@@ -209,6 +209,7 @@ namespace org.welvano.ontology.connection{
                             // "part_of GO:1" gives relName "part_of" and relAcc "GO:1"; a value
                             // without a space makes IndexOf return -1 and throws.
                             String relAcc=tag[1].Substring(tag[1].IndexOf(" ")+1).Trim();
+                            if (relAcc.IndexOf('!')>=0){ relAcc=relAcc.Substring(0,relAcc.IndexOf('!')).Trim(); }
                             if (parsedTerm.Relationships==null){ parsedTerm.Relationships=new Hashtable(); }
                             // Targets are grouped per relation name; duplicates are kept.
                             if (!parsedTerm.Relationships.ContainsKey(relName)){ parsedTerm.Relationships.Add(relName,new ArrayList()); }
@@ -219,7 +220,9 @@ namespace org.welvano.ontology.connection{
 
                         }else if (tag[0].StartsWith("is_a")){
                             if (parsedTerm.IsAs==null){ parsedTerm.IsAs=new ArrayList(); }
-                            parsedTerm.IsAs.Add(tag[1]);
+                            String isA=tag[1];
+                            if (isA.IndexOf('!')>=0){ isA=isA.Substring(0,isA.IndexOf('!')).Trim(); }
+                            parsedTerm.IsAs.Add(isA);
                         }
                     }
                 }

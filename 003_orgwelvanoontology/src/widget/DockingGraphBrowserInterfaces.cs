@@ -28,6 +28,8 @@ public interface IConceptBrowser {
 	void setConceptModel(ConceptModel cm);
 	void changeConsumer(ConceptModel con, GraphChangedEventArgs args);
 }
+public interface IOntologyBrowser : IScoreBrowser, ISelectionBrowser, IConceptBrowser {
+}
 
 
 

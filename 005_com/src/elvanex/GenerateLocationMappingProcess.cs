@@ -6,10 +6,8 @@ using System.Windows.Forms;
 using System.Collections;
 
 using com.seqexpress.genome.model;
-using com.seqexpress.connections;
 
 
-using com.elvanex.utils;
 using com.elvanex.model;
 using com.elvanex.command;
 using com.elvanex.process;

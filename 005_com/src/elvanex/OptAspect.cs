@@ -1,5 +1,4 @@
 using System;
-using seqRConnector;
 
 namespace com.elvanex
 {

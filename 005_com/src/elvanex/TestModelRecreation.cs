@@ -3,11 +3,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using org.systemsbiology.addonif;
 
-using MetisSeqexpress;
 
-using seqR;
 using com.elvanex.stats;
 using com.elvanex.model;
 using com.elvanex.widget.prob;

@@ -1,7 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Threading;
 using com.elvanex.model;
-using com.elvanex.platform;
 using com.elvanex.process;
 using com.elvanex.stats;
 using com.elvanex.widget.prob;

@@ -1,8 +1,6 @@
-using com.elvanex.gui;
 using com.elvanex.model;
 using com.elvanex.process;
 using com.elvanex.stats;
-using com.elvanex.renderer;
 
 namespace com.elvanex.command
 {

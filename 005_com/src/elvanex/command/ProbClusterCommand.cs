@@ -1,5 +1,4 @@
 using com.elvanex.model;
-using com.elvanex.platform;
 using com.elvanex.process;
 using com.elvanex.stats;
 using com.elvanex.widget.prob;

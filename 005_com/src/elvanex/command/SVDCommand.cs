@@ -1,6 +1,4 @@
-using com.elvanex.thread;
 using com.elvanex.process;
-using com.elvanex.session;
 using com.elvanex.stats;
 
 namespace com.elvanex.command

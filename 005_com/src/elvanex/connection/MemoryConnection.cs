@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
-using com.elvanex.collection;
-using com.elvanex.control;
 using com.elvanex.model;
-using com.elvanex.utils;
 using com.elvanex.stats;
 
 namespace com.elvanex.connection

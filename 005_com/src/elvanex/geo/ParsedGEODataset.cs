@@ -3,7 +3,6 @@ using System.Data.OleDb;
 using System.Collections;
 using System.Windows.Forms;
 
-using MetisSeqexpress.model;
 
 namespace com.elvanex.geo
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using com.elvanex.utils;
 
 namespace com.elvanex.geo {
 	public class ParsedGEOSeries {

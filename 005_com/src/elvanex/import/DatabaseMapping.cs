@@ -3,7 +3,6 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.Odbc;
-using com.elvanex.utils;
 
 namespace com.elvanex.import
 {

@@ -3,7 +3,6 @@ using System;
 using System.Xml;
 using System.Collections;
 
-using com.seqexpress.util.xml.schema;
 
 namespace com.elvanex.mage
 {

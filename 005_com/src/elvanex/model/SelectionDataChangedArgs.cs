@@ -2,6 +2,8 @@ using System;
 
 namespace com.elvanex.model
 {
+	public delegate void SelectionDataChangedEventHandler(SelectionDataChangedArgs args);
+
 	public class SelectionDataChangedArgs : EventArgs
 	{
        /// <summary>

@@ -255,7 +255,7 @@ namespace com.elvanex.process
 		{
 			if (ps == this)
 			{
-				if (ps.currentState == ProcessState.States.Aborted)
+				if (ps.currentState == States.Aborted)
 				{
 					sdd.stopIt();
 				}

@@ -189,11 +189,11 @@ namespace com.elvanex.process
 					ProgressSoFar  = i;
 					// Abort is checked before and after yielding the thread so a stop request ends
 					// the loop before the next query.
-					if(currentState == ProcessState.States.Aborted) return;
+					if(currentState == States.Aborted) return;
 			
 					Thread.Sleep(0);
 
-					if(currentState == ProcessState.States.Aborted) return;
+					if(currentState == States.Aborted) return;
 			
 					if(progressHandler != null) progressHandler(this, EventArgs.Empty);
 
@@ -257,7 +257,7 @@ namespace com.elvanex.process
 			{
 				Console.WriteLine(e.StackTrace);
 				// An aborted run keeps its Aborted state instead of being marked Failed.
-				if(currentState == ProcessState.States.Aborted) return;
+				if(currentState == States.Aborted) return;
 
 				ChangeState(States.Failed);	
 			}

@@ -601,16 +601,16 @@ namespace com.elvanex.process {
 		private bool iteration() {
 			if (converged) return false;
 			new_old();
-			if (this.currentState == ProcessState.States.Aborted) return false;
+			if (this.currentState == States.Aborted) return false;
 			int i, j, k;
 			int[] groups = matchGroups();
 			P_x();
 			P_x_old();
-				if (this.currentState == ProcessState.States.Aborted) return false;
+				if (this.currentState == States.Aborted) return false;
 			// If any component has no hard-assigned point, the components are rebuilt from the
 			// current clusters and the M-step is skipped for this call.
 			for (int a=0; a<groups.Length; a++) {
-				if (this.currentState == ProcessState.States.Aborted) return false;
+				if (this.currentState == States.Aborted) return false;
 				if (groups[a] == 0) {
 					recalculateComponents(groups, this.Clusters);
 					return true;
@@ -619,10 +619,10 @@ namespace com.elvanex.process {
 			}
 
 			for (j=0; j<M; j++) {
-				if (this.currentState == ProcessState.States.Aborted) return false;
+				if (this.currentState == States.Aborted) return false;
 				double P_x_sum = 0;
 				for (i=0; i<N; i++) {
-					if (this.currentState == ProcessState.States.Aborted) return false;
+					if (this.currentState == States.Aborted) return false;
 					double val = P_j_x_old(i, j);
 					// NaN posteriors are left out of every sum.
 					if (double.IsNaN(val))
@@ -631,10 +631,10 @@ namespace com.elvanex.process {
 						P_x_sum += P_j_x_old(i, j);
 				}
 				for (k=0; k<d; k++) {
-					if (this.currentState == ProcessState.States.Aborted) return false;
+					if (this.currentState == States.Aborted) return false;
 					u[j][k] = 0;
 					for (i=0; i<N; i++) {
-						if (this.currentState == ProcessState.States.Aborted) return false;
+						if (this.currentState == States.Aborted) return false;
 						double val = P_j_x_old(i, j);
 						if (!double.IsNaN(val))
 							u[j][k] += P_j_x_old(i, j)*data[i][k];
@@ -645,7 +645,7 @@ namespace com.elvanex.process {
 				}
 				v[j] = 0;
 				for (i=0; i<N; i++) {
-					if (this.currentState == ProcessState.States.Aborted) return false;
+					if (this.currentState == States.Aborted) return false;
 					double sum = 0;
 					for (k=0; k<d; k++) {
 						sum += (data[i][k]-u[j][k])*(data[i][k]-u[j][k]);
@@ -662,7 +662,7 @@ namespace com.elvanex.process {
 				if (double.IsNaN(v[j])) converged = true;
 				if (v[j] == 0) converged = true;
 				P[j] = P_x_sum/N;
-				if (this.currentState == ProcessState.States.Aborted) return false;
+				if (this.currentState == States.Aborted) return false;
 			}
 			return true;
 		}
@@ -981,19 +981,19 @@ namespace com.elvanex.process {
 						setDetails();
 						ever = true;
 						while (ever) {
-							if (this.currentState == ProcessState.States.Aborted) return;
+							if (this.currentState == States.Aborted) return;
 							this.Iterate();
 							this.addMessage("Components: "+this.v.Length);
-							if (this.currentState == ProcessState.States.Aborted) return;
+							if (this.currentState == States.Aborted) return;
 							// Yields the rest of the time slice between iterations.
 							Thread.Sleep(0);
 						}
-						if (this.currentState == ProcessState.States.Aborted) return;
+						if (this.currentState == States.Aborted) return;
 						this.ChangeState(States.Stopped);
 					} catch (Exception ex) {
 						// An abort during an aborted state ends quietly. Any other error marks the
 						// process Failed and is rethrown.
-						if (this.currentState == ProcessState.States.Aborted)
+						if (this.currentState == States.Aborted)
 							if (ex is ThreadAbortException)return;
 						this.addMessage("Internal error " + ex);
 						this.ChangeState(States.Failed);

@@ -225,7 +225,7 @@ public class HierarchyAnalysis : ProcessState,Progressable,IHierarchicalCluster
 	{
 		try {
 			
-			if(this.currentState == ProcessState.States.Aborted) {
+			if(this.currentState == States.Aborted) {
 				return;
 			}
 			
@@ -307,7 +307,7 @@ public class HierarchyAnalysis : ProcessState,Progressable,IHierarchicalCluster
 				ProgressSoFar++;
 				
 				//if the analysis has been aborted
-				if(this.currentState == ProcessState.States.Aborted) {
+				if(this.currentState == States.Aborted) {
 					return;
 				}
 				
@@ -384,14 +384,14 @@ public class HierarchyAnalysis : ProcessState,Progressable,IHierarchicalCluster
 			
 			//notify that we have finished analysis.
 			addMessage("Analysis Complete");
-			ChangeState(ProcessState.States.Stopped);
+			ChangeState(States.Stopped);
 		} catch (Exception e) {
             Console.WriteLine(e.StackTrace);
-			if(this.currentState == ProcessState.States.Aborted) {
+			if(this.currentState == States.Aborted) {
 				return;
 			}
 			addMessage("Failed as: " +e);
-			this.ChangeState(ProcessState.States.Failed);
+			this.ChangeState(States.Failed);
 		}
 		
 	}

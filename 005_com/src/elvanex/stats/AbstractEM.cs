@@ -4,7 +4,6 @@ using System.Runtime.CompilerServices;
 using com.elvanex.process;
 using com.elvanex.model;
 using System.Threading;
-using com.elvanex.utils;
 
 namespace com.elvanex.stats {
 /// <summary>

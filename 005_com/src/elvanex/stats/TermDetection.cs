@@ -9,11 +9,8 @@ using com.elvanex.connection;
 using com.elvanex.model;
 using com.elvanex.process;
 using com.elvanex.stats;
-using com.elvanex.model.process;
 
-using com.elvanex.tools;
 
-using org.welvano.references.go;
 using org.welvano.ontology.model;
 
 namespace com.elvanex.stats  

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using com.elvanex.format;
 using com.elvanex.stats;
 using com.elvanex.model;
 using com.elvanex.util;

@@ -2,13 +2,13 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using com.elvanex.resources;
 using com.elvanex.model;
 using com.elvanex.process;
 using com.elvanex.stats;
 using com.elvanex.util;
 using com.elvanex.command;
 using com.elvanex.connection;
+using Matrix = com.elvanex.stats.Matrix;
 
 
 namespace com.elvanex.widget

@@ -3,6 +3,8 @@ using com.elvanex.model;
 
 namespace com.elvanex.widget
 {
+	public delegate void SelectionEventHandler(object sender, SelectionEventArgs args);
+
 	/// <summary>
 	/// An event describing a selection made by the user.
 	/// </summary>

@@ -7,6 +7,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Runtime.Serialization.Formatters;
 using System.Runtime.Serialization.Formatters.Binary;
 using com.seqexpress.util;
 namespace com.seqexpress.util

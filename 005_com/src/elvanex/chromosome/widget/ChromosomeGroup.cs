@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using com.elvanex.stats;
-using com.elvanex.utils;
 using com.elvanex.model;
 using com.elvanex.widget;
 using com.elvanex.chromosome.model;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
 using com.elvanex.model;
-using org.welvano.go;
 using org.welvano.ontology.model;
 
 namespace com.elvanex.go.widget

@@ -1,6 +1,6 @@
 using System;
 
-namespace com.obnetia.genome.model
+namespace com.seqexpress.genome.model
 {
 	/// 
 	/// A template sequence holding its feature blocks grouped by track

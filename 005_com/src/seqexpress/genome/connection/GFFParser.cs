@@ -3,7 +3,6 @@ using System.Collections;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using seqRConnector;
 
 using com.seqexpress.genome.model;
 

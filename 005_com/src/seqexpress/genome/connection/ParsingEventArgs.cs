@@ -2,6 +2,7 @@ using System;
 
 namespace com.seqexpress.genome.connection
 {
+    public delegate void ParsingCompleteEventHandler(FeatureParser source, ParsingEventArgs args);
 
     /// <summary>
     /// Carries how far a parse has got, for progress events.

@@ -1,12 +1,27 @@
 using System;
 using System.Collections;
-using seqc = com.seqexpress.common;
 using mod = com.seqexpress.genome.model;
 using wid = com.seqexpress.genome.widget;
 using xmlc = System.Xml.Serialization;
 
 namespace com.seqexpress.genome.model
 {
+	public enum SPECIESREASON { ADDED, DELETED, UPDATED }
+
+	public delegate void SpeciesChangedEventHandler(object sender, SpeciesChangedEventArgs args);
+
+	public class SpeciesChangedEventArgs : EventArgs
+	{
+		public string Species;
+		public SPECIESREASON Reason;
+
+		public SpeciesChangedEventArgs(string species, SPECIESREASON reason)
+		{
+			Species = species;
+			Reason = reason;
+		}
+	}
+
 	public class SpeciesCollectionModel
 	{
 		private SpeciesChangedEventHandler speciesChangedHandler=null;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using seqc = com.seqexpress.common;
 using mod = com.seqexpress.genome.model;
 using wid = com.seqexpress.genome.widget;
 using xmlc = System.Xml.Serialization;

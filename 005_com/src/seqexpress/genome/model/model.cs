@@ -32,6 +32,22 @@ namespace com.seqexpress.genome.model
 	}
 
 	/// <summary>
+	/// One aligned segment of a FeatureBlock.
+	/// </summary>
+	public class SingleFeatureBlock{
+		public String name;
+		public String SubType;
+		public int TemplateStart;
+		public int TemplateEnd;
+		public int TemplateLength;
+		public int TargetStart;
+		public int TargetEnd;
+		public int TargetLength;
+		public bool TemplateForwardDirection;
+		public bool TargetForwardDirection;
+	}
+
+	/// <summary>
 	/// Adds match, mismatch, repeat-match, N and insert counts for the query and target sides of an
 	/// alignment.
 	/// </summary>

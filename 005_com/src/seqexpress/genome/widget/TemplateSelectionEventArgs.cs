@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Forms;
-using com.seqexpress.genome.handlers;
 using com.seqexpress.genome.model;
 using com.seqexpress.util;
 using com.seqexpress.genome.widget;
-using com.seqexpress.genome.util;
 
 
 namespace com.seqexpress.genome.widget{

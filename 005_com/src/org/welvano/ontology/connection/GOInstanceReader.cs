@@ -3,10 +3,7 @@ using System.Collections;
 using org.welvano.ontology;
 using System.IO;
 using org.welvano.ontology.connection;
-using org.welvano.util;
 
-using MetisSeqexpress.util;
-using org.welvano.util;
 
 using org.welvano.ontology.model;
 

@@ -1,0 +1,7 @@
+namespace com.elvanex.command
+{
+	public interface ICommand
+	{
+		void execute();
+	}
+}
