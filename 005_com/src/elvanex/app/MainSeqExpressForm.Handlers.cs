@@ -1,0 +1,785 @@
+using System;
+using System.Windows.Forms;
+using com.elvanex.command;
+using com.elvanex.model;
+using com.elvanex.stats;
+using com.seqexpress.util;
+
+namespace com.elvanex.app {
+	public partial class MainSeqExpressForm : System.Windows.Forms.Form
+	{
+		private System.ComponentModel.Container components = null;
+		private System.Windows.Forms.MainMenu mainApplicationMenu;
+		private System.Windows.Forms.MenuItem fileMenu;
+		private System.Windows.Forms.MenuItem openMenu;
+		private System.Windows.Forms.MenuItem reopenMenu;
+		private System.Windows.Forms.MenuItem fileMenuSep2;
+		private System.Windows.Forms.MenuItem importMenu;
+		private System.Windows.Forms.MenuItem openFileMenu;
+		private System.Windows.Forms.MenuItem importDalrizoMenu;
+		private System.Windows.Forms.MenuItem openDatabaseMenu;
+		private System.Windows.Forms.MenuItem fileMenuSep1;
+		private System.Windows.Forms.MenuItem fileMenuSep3;
+		private System.Windows.Forms.MenuItem saveMenu;
+		private System.Windows.Forms.MenuItem saveAsMenu;
+		private System.Windows.Forms.MenuItem fileMenuSep4;
+		private System.Windows.Forms.MenuItem exportMenu;
+		private System.Windows.Forms.MenuItem fileMenuSep5;
+		private System.Windows.Forms.MenuItem monitorMenu;
+		private System.Windows.Forms.MenuItem fileMenuSep6;
+		private System.Windows.Forms.MenuItem updateMenu;
+		private System.Windows.Forms.MenuItem fileMenuSep7;
+		private System.Windows.Forms.MenuItem closeMenu;
+		private System.Windows.Forms.MenuItem fileMenuSep8;
+		private System.Windows.Forms.MenuItem exitMenu;
+		private System.Windows.Forms.MenuItem editMenu;
+		private System.Windows.Forms.MenuItem copySelectionMenu;
+		private System.Windows.Forms.MenuItem copyAllSelection;
+		private System.Windows.Forms.MenuItem editMenuSep1;
+		private System.Windows.Forms.MenuItem mergeSelectionsMenu;
+		private System.Windows.Forms.MenuItem editMenuSep2;
+		private System.Windows.Forms.MenuItem keywordMenu;
+		private System.Windows.Forms.MenuItem selectByFilterMenu;
+		private System.Windows.Forms.MenuItem selectProfileMenu;
+		private System.Windows.Forms.MenuItem DistanceMeasureMenu;
+		private System.Windows.Forms.MenuItem ontologyMenu;
+		private System.Windows.Forms.MenuItem menuItem43;
+		private System.Windows.Forms.MenuItem editMappingsMenu;
+		private System.Windows.Forms.MenuItem menuItem46;
+		private System.Windows.Forms.MenuItem loadSelectionsMenu;
+		private System.Windows.Forms.MenuItem menuItem19;
+		private System.Windows.Forms.MenuItem menuItem30;
+		private System.Windows.Forms.MenuItem loadOntologyMenu;
+		private System.Windows.Forms.MenuItem menuItem14;
+		private System.Windows.Forms.MenuItem toolsMenu;
+		private System.Windows.Forms.MenuItem geneTableMenu;
+		private System.Windows.Forms.MenuItem EditSelectionMenu;
+		private System.Windows.Forms.MenuItem menuItem3;
+		private System.Windows.Forms.MenuItem distributionsMenu;
+		private System.Windows.Forms.MenuItem scatterplotsMenu;
+		private System.Windows.Forms.MenuItem parallelPlotsMenu;
+		private System.Windows.Forms.MenuItem menuItem4;
+		private System.Windows.Forms.MenuItem geneSpectrumMenu;
+		private System.Windows.Forms.MenuItem menuItem13;
+		private System.Windows.Forms.MenuItem menuItem8;
+		private System.Windows.Forms.MenuItem clusterPlotMenu;
+		private System.Windows.Forms.MenuItem menuItem41;
+		private System.Windows.Forms.MenuItem menuItem36;
+		private System.Windows.Forms.MenuItem hierarchyMenu;
+		private System.Windows.Forms.MenuItem menuItem5;
+		private System.Windows.Forms.MenuItem menuItem6;
+		private System.Windows.Forms.MenuItem menuItem62;
+		private System.Windows.Forms.MenuItem viewFunctionTreeMapMenu;
+		private System.Windows.Forms.MenuItem viewFunctionListMenu;
+		private System.Windows.Forms.MenuItem viewFunctionGraphMenu;
+		private System.Windows.Forms.MenuItem menuItem7;
+		private System.Windows.Forms.MenuItem menuItem60;
+		private System.Windows.Forms.MenuItem menuItem29;
+		private System.Windows.Forms.MenuItem menuItem2;
+		private System.Windows.Forms.MenuItem mainClusterMenu;
+		private System.Windows.Forms.MenuItem menuItem48;
+		private System.Windows.Forms.MenuItem gradientClusterMenu;
+		private System.Windows.Forms.MenuItem cosineClusterMenu;
+		private System.Windows.Forms.MenuItem menuItem52;
+		private System.Windows.Forms.MenuItem menuItem55;
+		private System.Windows.Forms.MenuItem eucClusterMenu;
+		private System.Windows.Forms.MenuItem manhattanDistanceMenu;
+		private System.Windows.Forms.MenuItem kmeansMenu;
+		private System.Windows.Forms.MenuItem menuItem50;
+		private System.Windows.Forms.MenuItem significanceMenu;
+		private System.Windows.Forms.MenuItem menuItem58;
+		private System.Windows.Forms.MenuItem menuItem15;
+		private System.Windows.Forms.MenuItem menuItem27;
+		private System.Windows.Forms.MenuItem menuItem49;
+		private System.Windows.Forms.MenuItem emMenu;
+		private System.Windows.Forms.MenuItem menuItem17;
+		private System.Windows.Forms.MenuItem refineMainMenu;
+		private System.Windows.Forms.MenuItem refineOntologyMenu;
+		private System.Windows.Forms.MenuItem genomeLocationMenu;
+		private System.Windows.Forms.MenuItem menuItem32;
+		private System.Windows.Forms.MenuItem refineDistributionMenu;
+		private System.Windows.Forms.MenuItem validateClusterMenu;
+		private System.Windows.Forms.MenuItem cindexMenu;
+		private System.Windows.Forms.MenuItem menuItem59;
+		private System.Windows.Forms.MenuItem menuItem18;
+		private System.Windows.Forms.MenuItem discoverModelMenu;
+		private System.Windows.Forms.MenuItem menuItem9;
+		private System.Windows.Forms.MenuItem menuItem44;
+		private System.Windows.Forms.MenuItem fitModelDataMenu;
+		private System.Windows.Forms.MenuItem combineModelMenu;
+		private System.Windows.Forms.MenuItem menuItem38;
+		private System.Windows.Forms.MenuItem menuItem20;
+		private System.Windows.Forms.MenuItem menuItem37;
+		private System.Windows.Forms.MenuItem menuItem34;
+		private System.Windows.Forms.MenuItem menuItem35;
+		private System.Windows.Forms.MenuItem menuItem45;
+		private System.Windows.Forms.MenuItem eucMstMenu;
+		private System.Windows.Forms.MenuItem menuItem51;
+		private System.Windows.Forms.MenuItem locationGraphMenu;
+		private System.Windows.Forms.MenuItem menuItem54;
+		private System.Windows.Forms.MenuItem menuItem56;
+		private System.Windows.Forms.MenuItem findHierarchiesMenu;
+		private System.Windows.Forms.MenuItem conceptMenu;
+		private System.Windows.Forms.MenuItem menuItem33;
+		private System.Windows.Forms.MenuItem menuItem47;
+		private System.Windows.Forms.MenuItem menuItem57;
+		private System.Windows.Forms.MenuItem toolMenuSep1;
+		private System.Windows.Forms.MenuItem pcaMenu;
+		private System.Windows.Forms.MenuItem svdMenu;
+		private System.Windows.Forms.MenuItem probAspectsMenu;
+		private System.Windows.Forms.MenuItem menuItem28;
+		private System.Windows.Forms.MenuItem menuItem53;
+		private System.Windows.Forms.MenuItem modelTransformMenu;
+		private System.Windows.Forms.MenuItem dataMenu;
+		private System.Windows.Forms.MenuItem filterMenu;
+		private System.Windows.Forms.MenuItem filterSelectionMenu;
+		private System.Windows.Forms.MenuItem includefilterSelectionMenu;
+		private System.Windows.Forms.MenuItem excludefilterSelectionMenu;
+		private System.Windows.Forms.MenuItem menuItem39;
+		private System.Windows.Forms.MenuItem menuItem40;
+		private System.Windows.Forms.MenuItem menuItem21;
+		private System.Windows.Forms.MenuItem constraintMenu;
+		private System.Windows.Forms.MenuItem menuItem25;
+		private System.Windows.Forms.MenuItem configuremenuItem;
+		private System.Windows.Forms.MenuItem windowsMenu;
+		private System.Windows.Forms.MenuItem menuItem10;
+		private System.Windows.Forms.MenuItem menuItem1;
+		private System.Windows.Forms.MenuItem menuItem12;
+		private System.Windows.Forms.MenuItem helpMenu;
+		private System.Windows.Forms.MenuItem contentsMenu;
+		private System.Windows.Forms.MenuItem helpMenuSep;
+		private System.Windows.Forms.MenuItem aboutMenu;
+		private System.Windows.Forms.StatusBar statusBar1;
+		private System.Windows.Forms.TabPage mainpage;
+		private System.Windows.Forms.ListView geneList;
+		private System.Windows.Forms.ColumnHeader treeColumn;
+		private System.Windows.Forms.ColumnHeader columnHeader1;
+		private System.Windows.Forms.ColumnHeader columnHeader2;
+		private System.Windows.Forms.ColumnHeader colColumnHeader;
+		private System.Windows.Forms.ColumnHeader isInGeneListCol;
+		private System.Windows.Forms.ColumnHeader columnHeader5;
+		private System.Windows.Forms.ContextMenu showSelectionsPopup;
+		private System.Windows.Forms.MenuItem removeSelectedMenu;
+		private System.Windows.Forms.MenuItem menuItem23;
+		private System.Windows.Forms.MenuItem tabMergeSelectedMenu;
+		private System.Windows.Forms.MenuItem menuItem16;
+		private System.Windows.Forms.MenuItem menuItem11;
+		private System.Windows.Forms.MenuItem menuItem22;
+		private System.Windows.Forms.MenuItem menuItem24;
+		private System.Windows.Forms.CheckBox useProjectionsButton;
+		private System.Windows.Forms.ListView listView1;
+		private System.Windows.Forms.ColumnHeader columnHeader3;
+		private System.Windows.Forms.ColumnHeader meanCol;
+		private System.Windows.Forms.ColumnHeader stdevCol;
+		private System.Windows.Forms.ColumnHeader maxCol;
+		private System.Windows.Forms.ColumnHeader minCol;
+		private System.Windows.Forms.ContextMenu experimentContextMenu;
+		private System.Windows.Forms.MenuItem renameExperimentMenu;
+		private System.Windows.Forms.ListView listView2;
+		private System.Windows.Forms.ColumnHeader ProjectionColumn;
+		private System.Windows.Forms.ColumnHeader columnHeader4;
+		private System.Windows.Forms.ContextMenu projectionPopupMenu;
+		private System.Windows.Forms.MenuItem deleteProjections;
+		private System.Windows.Forms.ToolBar toolBar1;
+		private System.Windows.Forms.ToolBarButton toolBarCopySelected;
+		private System.Windows.Forms.ToolBarButton toolBarMerge;
+		private System.Windows.Forms.ToolBarButton toolBarSeparator;
+		private System.Windows.Forms.ToolBarButton toolBarDistributions;
+		private System.Windows.Forms.ToolBarButton toolBarScatterPlot;
+		private System.Windows.Forms.ToolBarButton toolBarHierarchy;
+		private System.Windows.Forms.ToolBarButton toolBarParallel;
+		private System.Windows.Forms.ToolBarButton toolBarButton2;
+		private System.Windows.Forms.ToolBarButton toolBarProjection;
+		private System.Windows.Forms.ToolBarButton toolBarButton3;
+		private System.Windows.Forms.ToolBarButton toolBarKmeans;
+		private System.Windows.Forms.ToolBarButton toolBarSimilarity;
+		private System.Windows.Forms.ToolBarButton toolBarButton1;
+		private System.Windows.Forms.ToolBarButton toolBarFilter;
+		private System.Windows.Forms.ToolBarButton toolBarConstrain;
+		private System.Windows.Forms.ToolBarButton toolBarTransform;
+		private System.Windows.Forms.HelpProvider helpProvider1;
+		private System.Windows.Forms.Panel mainLeftPanel;
+		private System.Windows.Forms.TabControl tabControl1;
+		private System.Windows.Forms.TabPage genePage;
+		private System.Windows.Forms.TabPage experimentPage;
+		private System.Windows.Forms.TabPage modelPage;
+		private System.Windows.Forms.TabPage graphPage;
+		private System.Windows.Forms.TabPage ontologyPage;
+		private System.Windows.Forms.TabPage locationPage;
+		private System.Windows.Forms.Splitter splitter1;
+		private System.Windows.Forms.ContextMenu modelContextMenu;
+		private System.Windows.Forms.MenuItem viewModelContextMenu;
+		private System.Windows.Forms.MenuItem menuItem31;
+		private System.Windows.Forms.MenuItem removeModelContextMenu;
+		private System.Windows.Forms.MenuItem menuIrenameModelContextMenutem31;
+		private System.Windows.Forms.MenuItem menuItem42;
+		private System.Windows.Forms.MenuItem generateClustersModelContextMenu;
+		private System.Windows.Forms.ContextMenu graphTableContextMenu;
+		private System.Windows.Forms.MenuItem renameGraphContextMenu;
+		private System.Windows.Forms.MenuItem removeGraphContextMenu;
+		private System.Windows.Forms.MenuItem menuItem26;
+		private System.Windows.Forms.MenuItem generateClustersContextMenu;
+		private System.Windows.Forms.ContextMenu hierarchyContextMenu;
+		private System.Windows.Forms.MenuItem removeHierarchyContextMenu;
+		private System.Windows.Forms.MenuItem renameHierarchyContextMenu;
+		private System.Windows.Forms.MenuItem menuItem61;
+		private System.Windows.Forms.MenuItem generateClustersHierarchyContextMenu;
+		private System.Windows.Forms.ContextMenu locationContextMenu;
+		private System.Windows.Forms.MenuItem loadLocationConextMenu;
+		private System.Windows.Forms.ContextMenu locationTreeContextMenu;
+		private System.Windows.Forms.MenuItem viewLocationTreeContextMenu;
+		private System.Windows.Forms.MenuItem menuItem63;
+		private System.Windows.Forms.MenuItem removeLocationTreeContextMenu;
+		private System.Windows.Forms.MenuItem renameLocationTreeContextMenu;
+		private System.Windows.Forms.ContextMenu functionContextMenu;
+		private System.Windows.Forms.MenuItem loadOntologyContextMenu;
+		private System.Windows.Forms.MenuItem menuItem66;
+		private System.Windows.Forms.MenuItem loadMasterOntologyContextMenu;
+		private System.Windows.Forms.MenuItem menuItem64;
+
+		public Matrix Data;
+		public string[] mappings;
+		public Library[] libraryInfo;
+
+		public MainSeqExpressForm()
+		{
+			InitializeComponent();
+			StatusBarPanel messagePanel = new StatusBarPanel();
+			messagePanel.AutoSize = StatusBarPanelAutoSize.Spring;
+			statusBar1.Panels.Add(messagePanel);
+			CommandObjectManager.getHandle().setStatusBar(statusBar1);
+			modelPage.ContextMenu = modelContextMenu;
+			graphPage.ContextMenu = graphTableContextMenu;
+			ontologyPage.ContextMenu = functionContextMenu;
+			locationPage.ContextMenu = locationContextMenu;
+		}
+
+		protected override void Dispose( bool disposing )
+		{
+			if( disposing )
+			{
+				if(components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose( disposing );
+		}
+
+		[STAThread]
+		static void Main()
+		{
+			SeqExpressDefaults.init();
+			// SplashScreen is shown here once it compiles (it needs RProjectCom).
+			Application.Run(new MainSeqExpressForm());
+		}
+
+		private void notJoined(string menu)
+		{
+			statusBar1.Panels[0].Text = menu + " is not joined yet";
+		}
+
+		private void openMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Open");
+		}
+
+		private void openFileMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Open Text  File");
+		}
+
+		private void importDalrizoMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Open Zensaro File");
+		}
+
+		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Open Database");
+		}
+
+		private void saveMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Save");
+		}
+
+		private void saveAsMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Save As");
+		}
+
+		private void exportMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Export");
+		}
+
+		private void monitorMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Monitor");
+		}
+
+		private void updateMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Check for Updates");
+		}
+
+		private void closeMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Close");
+		}
+
+		private void fileExit_Click(object sender, System.EventArgs e)
+		{
+			Close();
+		}
+
+		private void copySelectionMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Copy Selected");
+		}
+
+		private void copyAllSelection_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Copy All");
+		}
+
+		private void editMergeSelection_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Merge Selections");
+		}
+
+		private void keywordMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Search by Keyword");
+		}
+
+		private void selectByFilterMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Search by Filter");
+		}
+
+		private void DistanceMeasureMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Search by Similarity");
+		}
+
+		private void ontologyMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Search by Ontology");
+		}
+
+		private void menuItem64_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Search by Change");
+		}
+
+		private void loadSelectionsMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Load Selections");
+		}
+
+		private void loadOntologyMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Load Ontologies");
+		}
+
+		private void loadLocationConextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Load Locations");
+		}
+
+		private void menuItem2_Click(object sender, System.EventArgs e)
+		{
+			notJoined("View");
+		}
+
+		private void geneTableMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Gene Table");
+		}
+
+		private void EditSelectionMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Gene List Editor");
+		}
+
+		private void viewDistributions_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Distributions");
+		}
+
+		private void menuItem24_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Scatter Plots");
+		}
+
+		private void parallelPlotsMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Parallel Plots");
+		}
+
+		private void geneSpectrumMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Gene Spectrum");
+		}
+
+		private void clusterPlotMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Cluster Analyser");
+		}
+
+		private void menuItem41_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Cluster Comparer");
+		}
+
+		private void viewHierarchy_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Experiment Hierarchy");
+		}
+
+		private void menuItem6_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Genome Features");
+		}
+
+		private void viewFunctionTreeMapMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Function Tree Map");
+		}
+
+		private void viewFunctionListMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Function List");
+		}
+
+		private void viewFunctionGraphMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Function Graph");
+		}
+
+		private void menuItem60_Click(object sender, System.EventArgs e)
+		{
+			notJoined("View Model");
+		}
+
+		private void menuItem29_Click(object sender, System.EventArgs e)
+		{
+			notJoined("View Hierarchy");
+		}
+
+		private void gradientClusterMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By gradient distance (order dependent slope change)");
+		}
+
+		private void cosineClusterMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By cosine distance (normalised shape change)");
+		}
+
+		private void menuItem52_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By pearson distance (shape change)");
+		}
+
+		private void eucClusterMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By eucledian distance (similiar values)");
+		}
+
+		private void manhattanDistanceMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By manhattan distance (similarity change)");
+		}
+
+		private void menuItem5_Click(object sender, System.EventArgs e)
+		{
+			notJoined("KMeans");
+		}
+
+		private void ontologyFindMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By significance (highly expressed peaks)");
+		}
+
+		private void menuItem15_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By Location");
+		}
+
+		private void emMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By subdistributions");
+		}
+
+		private void menuItem17_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Use location and expression profiles");
+		}
+
+		private void refineOntologyMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By Ontology Terms");
+		}
+
+		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("By Model");
+		}
+
+		private void cindexMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Calculate C-Index");
+		}
+
+		private void discoverModelMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Generate Model");
+		}
+
+		private void fitModelDataMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Fit Data");
+		}
+
+		private void menuItem20_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Generate Clusters");
+		}
+
+		private void eucMstMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Minimal Spanning Tree");
+		}
+
+		private void menuItem51_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Ontology Graph");
+		}
+
+		private void locationGraphMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Location Graph");
+		}
+
+		private void generateClustersContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Generate Clusters");
+		}
+
+		private void conceptMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Discover by semi-discrete decomposition (bumps)");
+		}
+
+		private void menuItem33_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Discover by hierarchical analysis");
+		}
+
+		private void svdMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Co-variance concepts (centered)");
+		}
+
+		private void probAspectsMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Co-occurance concepts");
+		}
+
+		private void pcaMenuClick(object sender, System.EventArgs e)
+		{
+			notJoined("Co-variance concepts (uncentered)");
+		}
+
+		private void modelTransformMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Cluster transformed");
+		}
+
+		private void filterMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Filter By Value");
+		}
+
+		private void filterSelectionMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Include genes in current selection");
+		}
+
+		private void excludefilterSelectionMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Exclude genes in current selection");
+		}
+
+		private void resetFilterSelectionMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Include ALL genes");
+		}
+
+		private void constraintMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Constrain");
+		}
+
+		private void configuremenuItem_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Transform");
+		}
+
+		private void CascadeWindows_Click(object sender, System.EventArgs e)
+		{
+			LayoutMdi(MdiLayout.Cascade);
+		}
+
+		private void TileHWindows_Click(object sender, System.EventArgs e)
+		{
+			LayoutMdi(MdiLayout.TileHorizontal);
+		}
+
+		private void TileVWindows_Click(object sender, System.EventArgs e)
+		{
+			LayoutMdi(MdiLayout.TileVertical);
+		}
+
+		private void contentsMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Contents");
+		}
+
+		private void aboutMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("About");
+		}
+
+		private void removeSelectionMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Remove Selection");
+		}
+
+		private void renameMenu(object sender, System.EventArgs e)
+		{
+			notJoined("Rename Selection");
+		}
+
+		private void renameExperimentMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Rename Experiment");
+		}
+
+		private void deleteProjections_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Delete");
+		}
+
+		private void viewModelContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("View Model");
+		}
+
+		private void removeModelContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Remove Model");
+		}
+
+		private void menuIrenameModelContextMenutem31_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Rename Model");
+		}
+
+		private void generateClustersModelContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Generate Clusters");
+		}
+
+		private void renameGraphContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Rename");
+		}
+
+		private void removeGraphContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Remove");
+		}
+
+		private void removeHierarchyContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Remove");
+		}
+
+		private void renameHierarchyContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Rename");
+		}
+
+		private void generateClustersHierarchyContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Generate Clusters");
+		}
+
+		private void viewLocationTreeContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("View Location");
+		}
+
+		private void removeLocationTreeContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Remove Location");
+		}
+
+		private void renameLocationTreeContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Rename Location");
+		}
+
+		private void loadOntologyContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Load Ontology");
+		}
+
+		private void loadMasterOntologyContextMenu_Click(object sender, System.EventArgs e)
+		{
+			notJoined("Load Master Ontology");
+		}
+
+		private void statusBarClicked(object sender, System.Windows.Forms.StatusBarPanelClickEventArgs e)
+		{
+			notJoined("Status bar");
+		}
+
+		private void useProjectionsButton_CheckedChanged(object sender, System.EventArgs e)
+		{
+			notJoined("Use Projections");
+		}
+
+		private void toolBar1_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+		{
+			if(e.Button == toolBarCopySelected)
+				copySelectionMenu_Click(sender, e);
+			else if(e.Button == toolBarMerge)
+				editMergeSelection_Click(sender, e);
+			else if(e.Button == toolBarDistributions)
+				viewDistributions_Click(sender, e);
+			else if(e.Button == toolBarScatterPlot)
+				menuItem24_Click(sender, e);
+			else if(e.Button == toolBarHierarchy)
+				viewHierarchy_Click(sender, e);
+			else if(e.Button == toolBarParallel)
+				parallelPlotsMenu_Click(sender, e);
+			else if(e.Button == toolBarKmeans)
+				menuItem5_Click(sender, e);
+			else if(e.Button == toolBarSimilarity)
+				DistanceMeasureMenu_Click(sender, e);
+			else if(e.Button == toolBarFilter)
+				filterMenu_Click(sender, e);
+			else if(e.Button == toolBarConstrain)
+				constraintMenu_Click(sender, e);
+			else if(e.Button == toolBarTransform)
+				configuremenuItem_Click(sender, e);
+			else if(e.Button == toolBarProjection)
+				useProjectionsButton.Checked = !useProjectionsButton.Checked;
+		}
+	}
+}
