@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using com.elvanex.app;
 using System.Threading;
 using com.elvanex.model;
 using com.elvanex.process;
@@ -61,6 +64,18 @@ namespace GeneExpression.Tests
 			Assert.Equal("Completed", ProcessState.getProcessStateName(em.currentState));
 			ThreadManager.getHandle().DeregisterThread(em);
 			Assert.False(ThreadManager.getHandle().threadList.Contains(em));
+		}
+
+		[Fact]
+		public void MainWindowStartsWithMenusAndTabs()
+		{
+			using (MainSeqExpressForm form = new MainSeqExpressForm())
+			{
+				Assert.Equal(new string[] { "File", "Edit", "View", "Tools", "Data", "&Window", "Help" },
+					form.Menu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray());
+				TabControl tabs = (TabControl)form.Controls.Find("tabControl1", true)[0];
+				Assert.Equal(6, tabs.TabPages.Count);
+			}
 		}
 
 		[Fact]
