@@ -72,7 +72,7 @@ namespace com.elvanex.connection
 				}
 			}
 					
-			for (i = 0; i<geoDataSet.Data.GetLength(0);i++)
+			for (i = 0; i<geoDataSet.Data.GetLength(1);i++)
 			{
 				if (!listOfUniqueElements.ContainsKey(geoDataSet.RowNames[i]))
 						listOfUniqueElements.Add(geoDataSet.RowNames[i],null);
@@ -84,7 +84,7 @@ namespace com.elvanex.connection
 					{
 						// The catch also skips repeated row names, so only the first value for a
 						// row is kept.
-						retval[k].Add(geoDataSet.RowNames[i],geoDataSet.Data[i,j]);
+						retval[k].Add(geoDataSet.RowNames[i],geoDataSet.Data[j,i]);
 					}
 					catch(Exception )
 					{

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 namespace com.elvanex.geo
 {
+	public enum SAGEPROBETYPE { NlaIII, Sau3A, Other }
+
 	/// <summary>
 	/// Summary description for GEODataset.
 	/// </summary>

@@ -198,7 +198,7 @@ namespace com.elvanex.geo
                 {
                     try
                     {
-                        if (char.IsDigit(array[i][0]))
+                        if (char.IsDigit(array[i][0]) || array[i][0] == '-')
                         {
                             array2[num] = double.Parse(array[i]);
                             flag = true;

@@ -5,6 +5,8 @@ using System.Windows.Forms;
 
 namespace com.elvanex.geo
 {
+	public enum SampleType { UNKNOWN, SINGLE_CHANNEL, DUAL_CHANNEL, SAGE }
+
 	/// <summary>
 	/// Summary description for GEOSample.
 	/// </summary>
