@@ -455,7 +455,7 @@ namespace com.elvanex.process {
 		}
 	#endregion
 
-		protected Selection[] getPeakSelections() {
+		public Selection[] getPeakSelections() {
 			Matrix data = this.Data;
 			Hashtable hash = new Hashtable();
 			for (int x=0; x<data.NumberOfRows; x++) {
@@ -1399,7 +1399,8 @@ namespace com.elvanex.process {
 				for (int j=0; j<this.v.Length; j++) if (v[j] > maxStd) maxStd = v[j];
 				// Tracks the largest std across calls. Splitting stops once the maximum has risen
 				// on two successive calls and rises again, or once NoIterations exceeds twice the
-				// column count.
+				// column count; a steady maximum would otherwise cycle here for ever.
+				if (NoIterations > this.Data.NumberOfColumns * 2) return false;
 				if (isSecond && isFirst)
 				{
 					//make sure we dont go back

@@ -639,8 +639,9 @@ namespace com.elvanex.process
 			// the last calculateEBuffer are returned.
 			if (EBUFFER)
 				return eCache[aspect,word,document];
-			else
-				return Pz[aspect]*Math.Pow(Pwz[word,aspect]*Pdz[document,aspect],beta)/getFactorSum (word,document,Pz,Pwz,Pdz,beta);
+			// A word that no aspect gives (a gene that is never counted) takes no share, not 0/0.
+			double fs = getFactorSum (word,document,Pz,Pwz,Pdz,beta);
+			return fs == 0 ? 0 : Pz[aspect]*Math.Pow(Pwz[word,aspect]*Pdz[document,aspect],beta)/fs;
 		}
 
 		/// <summary>
