@@ -284,9 +284,79 @@ namespace com.elvanex.app {
 			notJoined("Open");
 		}
 
+		protected connection.SageConnection sageConnection=new connection.SageConnection();
+		protected string[] libs;
+
+		/// <summary>
+		/// Shows a finished connection: its data registered with CommandObjectManager as "Data", the
+		/// experiments with their statistics, and the selections in the Genes tab.
+		/// </summary>
+		public void loadConnection(connection.Connection c)
+		{
+			sageConnection.CurrentConnection=c;
+			libs=sageConnection.LibraryName;
+			libraryInfo=sageConnection.getLibraryInfo(libs);
+			Data=sageConnection.getData(libs);
+			mappings=sageConnection.getMappings(libraryInfo[0].dbname);
+			CommandObjectManager com=CommandObjectManager.getHandle();
+			com.setMatrix("Data", Data);
+			com.setConnection(c);
+			SelectionTable st=com.getSelectionTable();
+			st.SelectionHelper=new SelectionHelper(Data.Headers);
+			st.selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
+			st.selectionChangedHandler+=new SelectionDataChangedEventHandler(selectionsChanged);
+			MatrixStats ms=Data.Statistics;
+			listView1.Items.Clear();
+			for (int i=0;i<Data.NumberOfRows;i++)
+				listView1.Items.Add(new ListViewItem(new string[] {Data.RowNames[i], ms.getRowMeans()[i].ToString("0.##"),
+					ms.getRowStdDevs()[i].ToString("0.##"), ms.getRowMaxs()[i].ToString("0.##"), ms.getRowMins()[i].ToString("0.##")}));
+			fillGeneList();
+			statusBar1.Panels[0].Text=Data.NumberOfColumns+" genes, "+Data.NumberOfRows+" experiments loaded";
+		}
+
+		private void selectionsChanged(SelectionDataChangedArgs a)
+		{
+			if (InvokeRequired)
+				BeginInvoke(new MethodInvoker(fillGeneList));
+			else
+				fillGeneList();
+		}
+
+		/// <summary>
+		/// One row per selection: name, size, colour and whether it is a set.
+		/// </summary>
+		private void fillGeneList()
+		{
+			geneList.Items.Clear();
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+			{
+				ListViewItem item=new ListViewItem(new string[] {"", s.DisplayName, s.NoSelected.ToString(), "", "", s is SelectionSet ? "Set" : "Selection"});
+				item.UseItemStyleForSubItems=false;
+				item.SubItems[3].BackColor=s.PrincipleColor;
+				geneList.Items.Add(item);
+			}
+		}
+
+		private void experimentRenamed(object sender, LabelEditEventArgs e)
+		{
+			listView1.LabelEdit=false;
+			listView1.AfterLabelEdit-=new LabelEditEventHandler(experimentRenamed);
+			if (e.Label==null)
+				return;
+			// RowNames is the libs array, whose names the connection still needs.
+			Data.RowNames=(string[])Data.RowNames.Clone();
+			Data.RowNames[e.Item]=e.Label;
+		}
+
 		private void openFileMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Text  File");
+			OpenFileDialog ofd=new OpenFileDialog();
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			import.ImportForm importForm=new import.ImportForm();
+			importForm.FileName=ofd.FileName;
+			if (importForm.showWizard())
+				loadConnection(importForm.connection);
 		}
 
 		private void importDalrizoMenu_Click(object sender, System.EventArgs e)
@@ -326,7 +396,21 @@ namespace com.elvanex.app {
 
 		private void closeMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Close");
+			CommandObjectManager com=CommandObjectManager.getHandle();
+			com.getSelectionTable().Reset();
+			com.getProbModelCache().Reset();
+			com.getSpeciesLocationModel().Reset();
+			com.setMatrix("Data", null);
+			com.setConnection(null);
+			sageConnection.Reset();
+			Data=null;
+			libs=null;
+			libraryInfo=null;
+			mappings=null;
+			geneList.Items.Clear();
+			listView1.Items.Clear();
+			listView2.Items.Clear();
+			statusBar1.Panels[0].Text="";
 		}
 
 		private void fileExit_Click(object sender, System.EventArgs e)
@@ -666,7 +750,11 @@ namespace com.elvanex.app {
 
 		private void renameExperimentMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Experiment");
+			if (listView1.SelectedItems.Count==0)
+				return;
+			listView1.LabelEdit=true;
+			listView1.AfterLabelEdit+=new LabelEditEventHandler(experimentRenamed);
+			listView1.SelectedItems[0].BeginEdit();
 		}
 
 		private void deleteProjections_Click(object sender, System.EventArgs e)
