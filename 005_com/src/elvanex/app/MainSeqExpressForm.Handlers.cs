@@ -398,6 +398,7 @@ namespace com.elvanex.app {
 		{
 			CommandObjectManager com=CommandObjectManager.getHandle();
 			com.getSelectionTable().Reset();
+			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
 			com.getProbModelCache().Reset();
 			com.getSpeciesLocationModel().Reset();
 			com.setMatrix("Data", null);
