@@ -288,13 +288,14 @@ namespace com.elvanex.app {
 		protected string[] libs;
 
 		/// <summary>
-		/// Shows a finished connection: its data registered with CommandObjectManager as "Data", the
-		/// experiments with their statistics, and the selections in the Genes tab.
+		/// Shows a finished connection (only the libraries in only, when given): its data registered
+		/// with CommandObjectManager as "Data", the experiments with their statistics, and the
+		/// selections in the Genes tab.
 		/// </summary>
-		public void loadConnection(connection.Connection c)
+		public void loadConnection(connection.Connection c, string[] only=null)
 		{
 			sageConnection.CurrentConnection=c;
-			libs=sageConnection.LibraryName;
+			libs=only ?? sageConnection.LibraryName;
 			libraryInfo=sageConnection.getLibraryInfo(libs);
 			Data=sageConnection.getData(libs);
 			mappings=sageConnection.getMappings(libraryInfo[0].dbname);
@@ -366,7 +367,20 @@ namespace com.elvanex.app {
 
 		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Database");
+			connection.DbConnection db=new connection.DbConnection();
+			ExperimentGroup[] groups=db.getGroups();
+			if (groups==null)
+			{
+				MessageBox.Show("Unable to connect to the database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			dialogs.LoadDialog ld=new dialogs.LoadDialog(Array.ConvertAll(groups, g => (object)g.Id), null);
+			ld.Text="Select experiment groups to open";
+			if (ld.ShowDialog()!=DialogResult.OK || ld.Selected.Length==0) return;
+			System.Collections.ArrayList selected=new System.Collections.ArrayList();
+			foreach (ExperimentGroup g in groups)
+				if (Array.IndexOf(ld.Selected, g.Id)>=0) selected.AddRange(g.LibraryIds);
+			loadConnection(db, (string[])selected.ToArray(typeof(string)));
 		}
 
 		private void saveMenu_Click(object sender, System.EventArgs e)
