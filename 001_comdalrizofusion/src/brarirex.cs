@@ -132,6 +132,10 @@ public class SWIGTYPE_p_std__listTzensaro_calvin_parameter___tagParameterNameVal
 public class SWIGTYPE_p_std__listTzensaro_dttarray___AttributeNameValueType_t {
   private HandleRef swigCPtr;
 
+  internal SWIGTYPE_p_std__listTzensaro_dttarray___AttributeNameValueType_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
   internal static HandleRef getCPtr(SWIGTYPE_p_std__listTzensaro_dttarray___AttributeNameValueType_t obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
@@ -156,6 +160,10 @@ public class SWIGTYPE_p_std__listTint_t {
 public class SWIGTYPE_p_std__listTstd__string_t {
   private HandleRef swigCPtr;
 
+  internal SWIGTYPE_p_std__listTstd__string_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
   internal static HandleRef getCPtr(SWIGTYPE_p_std__listTstd__string_t obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
@@ -172,6 +180,10 @@ public class SWIGTYPE_p_std__mapTstd__string_std__string_t {
 public class SWIGTYPE_p_std__string {
   private HandleRef swigCPtr;
 
+  internal SWIGTYPE_p_std__string(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
   internal static HandleRef getCPtr(SWIGTYPE_p_std__string obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
@@ -180,6 +192,10 @@ public class SWIGTYPE_p_std__string {
 public class SWIGTYPE_p_std__vectorTaffxchp___BaseCallType_t {
   private HandleRef swigCPtr;
 
+  internal SWIGTYPE_p_std__vectorTaffxchp___BaseCallType_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
   internal static HandleRef getCPtr(SWIGTYPE_p_std__vectorTaffxchp___BaseCallType_t obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
@@ -187,6 +203,10 @@ public class SWIGTYPE_p_std__vectorTaffxchp___BaseCallType_t {
 
 public class SWIGTYPE_p_std__vectorTaffxchp___ForceCallType_t {
   private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_std__vectorTaffxchp___ForceCallType_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
 
   internal static HandleRef getCPtr(SWIGTYPE_p_std__vectorTaffxchp___ForceCallType_t obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
@@ -331,6 +351,10 @@ public class SWIGTYPE_p_std__vectorTbool_t {
 public class SWIGTYPE_p_std__vectorTchar_t {
   private HandleRef swigCPtr;
 
+  internal SWIGTYPE_p_std__vectorTchar_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
   internal static HandleRef getCPtr(SWIGTYPE_p_std__vectorTchar_t obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
@@ -338,6 +362,10 @@ public class SWIGTYPE_p_std__vectorTchar_t {
 
 public class SWIGTYPE_p_std__vectorTfloat_t {
   private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_std__vectorTfloat_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
 
   internal static HandleRef getCPtr(SWIGTYPE_p_std__vectorTfloat_t obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
@@ -371,6 +399,10 @@ public class SWIGTYPE_p_std__vectorTstd__string_t {
 public class SWIGTYPE_p_std__vectorTstd__wstring_t {
   private HandleRef swigCPtr;
 
+  internal SWIGTYPE_p_std__vectorTstd__wstring_t(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
   internal static HandleRef getCPtr(SWIGTYPE_p_std__vectorTstd__wstring_t obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
@@ -402,6 +434,10 @@ public class SWIGTYPE_p_std__vectorTunsigned_short_t {
 
 public class SWIGTYPE_p_std__wstring {
   private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_std__wstring(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
 
   internal static HandleRef getCPtr(SWIGTYPE_p_std__wstring obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
@@ -435,6 +471,10 @@ public class SWIGTYPE_p_unsigned_short {
 public class SWIGTYPE_p_void {
   private HandleRef swigCPtr;
 
+  internal SWIGTYPE_p_void(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
+
   internal static HandleRef getCPtr(SWIGTYPE_p_void obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;
   }
@@ -450,6 +490,10 @@ public class SWIGTYPE_p_wchar_t {
 
 public class SWIGTYPE_p_wstring {
   private HandleRef swigCPtr;
+
+  internal SWIGTYPE_p_wstring(IntPtr cPtr, bool futureUse) {
+    swigCPtr = new HandleRef(this, cPtr);
+  }
 
   internal static HandleRef getCPtr(SWIGTYPE_p_wstring obj) {
     return (obj == null) ? new HandleRef(null, IntPtr.Zero) : obj.swigCPtr;

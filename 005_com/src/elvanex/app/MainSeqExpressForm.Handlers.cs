@@ -362,7 +362,28 @@ namespace com.elvanex.app {
 
 		private void importDalrizoMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Zensaro File");
+			OpenFileDialog chp=new OpenFileDialog();
+			chp.Title="Open CHP files";
+			chp.Filter="CHP files (*.chp)|*.chp;*.CHP|All files (*.*)|*.*";
+			chp.Multiselect=true;
+			if (chp.ShowDialog()!=DialogResult.OK)
+				return;
+			OpenFileDialog cdf=new OpenFileDialog();
+			cdf.Title="Open the CDF file of the chip";
+			cdf.Filter="CDF files (*.cdf)|*.cdf;*.CDF|All files (*.*)|*.*";
+			if (cdf.ShowDialog()!=DialogResult.OK)
+				return;
+			connection.DalrizoConnection c;
+			try
+			{
+				c=new connection.DalrizoConnection(chp.FileNames, cdf.FileName, null, true);
+			}
+			catch (System.IO.IOException ex)
+			{
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			loadConnection(c);
 		}
 
 		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
