@@ -7,6 +7,9 @@ using com.elvanex.app;
 using com.elvanex.import;
 using Xunit;
 
+// Mono's WinForms crashes now and then when forms run on two test threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace GeneExpression.Tests
 {
 	public class TextImportTests
@@ -43,6 +46,8 @@ namespace GeneExpression.Tests
 			Assert.Equal(new[] { 2 }, import.connection.AnnotationColumns);
 			Assert.Equal(1, import.connection.DescriptionColumn);
 			Assert.Equal(new[] { ',' }, import.connection.columnDelimiter);
+			for (WizardMainForm f = import; f != null; f = (WizardMainForm)f.NextForm)
+				f.Dispose();
 
 			using (MainSeqExpressForm form = new MainSeqExpressForm())
 			{
