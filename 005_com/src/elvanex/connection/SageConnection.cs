@@ -541,9 +541,7 @@ namespace com.elvanex.connection {
                             case "Mean+2*StdDev":
                                 fbv.Item = ms.getRowMeans()[h] + 2 * ms.getRowStdDevs()[h];
                                 break;
-                            // This label is spelt "StDev" while the matching case further down is
-                            // "StdDev", so a label only hits one of the two switches.
-                            case "Mean-2*StDev":
+                            case "Mean-2*StdDev":
                                 fbv.Item = ms.getRowMeans()[h] - 2 * ms.getRowStdDevs()[h];
                                 break;
                         }
