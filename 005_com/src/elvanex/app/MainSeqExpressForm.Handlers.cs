@@ -698,34 +698,131 @@ namespace com.elvanex.app {
 			notJoined("Cluster transformed");
 		}
 
+		protected System.Collections.Hashtable filters = new System.Collections.Hashtable(), constraints = new System.Collections.Hashtable();
+		protected dialogs.ConfigureDialog configureDialog;
+
+		/// <summary>
+		/// Reloads Data with the connection's current filters, constraints and transformations, and
+		/// maps each selection to the new gene columns by gene name.
+		/// </summary>
+		private void reloadData()
+		{
+			string[] old = Data.Headers;
+			loadConnection(sageConnection.CurrentConnection, libs);
+			System.Collections.Hashtable index = new System.Collections.Hashtable();
+			for (int j = 0; j < Data.Headers.Length; j++)
+				index[Data.Headers[j]] = j;
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in st.Values)
+			{
+				System.Collections.BitArray b = s.bitArray;
+				s.bitArray = new System.Collections.BitArray(Data.NumberOfColumns);
+				for (int i = 0; i < old.Length; i++)
+					if (index.Contains(old[i]))
+						s[(int)index[old[i]]] = b[i];
+				s.SelectionHelper = st.SelectionHelper;
+			}
+			fillGeneList();
+		}
+
+		/// <summary>
+		/// The connection's name filter lists the genes to leave out: those outside the selection
+		/// chosen in the Genes tab (include), or those in it.
+		/// </summary>
+		private void filterBySelection(bool include)
+		{
+			if (Data == null || geneList.SelectedIndices.Count == 0)
+				return;
+			Selection sel = null;
+			int n = geneList.SelectedIndices[0];
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (n-- == 0)
+					sel = s;
+			System.Collections.ArrayList names = new System.Collections.ArrayList(sageConnection.getFilterNames());
+			for (int i = 0; i < sel.Length; i++)
+				if (sel[i] != include)
+					names.Add(Data.Headers[i]);
+			sageConnection.addFilterNames((string[])names.ToArray(typeof(string)));
+			reloadData();
+		}
+
 		private void filterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Filter By Value");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 4];
+			libs.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, libs.Length);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog((System.Collections.Hashtable)filters.Clone(), h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK)
+				return;
+			filters = fd.Filters;
+			// resetFilters also drops the gene names left out by selection; they are kept.
+			string[] names = sageConnection.getFilterNames();
+			sageConnection.resetFilters();
+			sageConnection.addFilterNames(names);
+			foreach (FilterByValue f in filters.Values)
+				sageConnection.addFilter(f.Action, f);
+			reloadData();
 		}
 
 		private void filterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include genes in current selection");
+			filterBySelection(true);
 		}
 
 		private void excludefilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Exclude genes in current selection");
+			filterBySelection(false);
 		}
 
 		private void resetFilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include ALL genes");
+			if (Data == null)
+				return;
+			sageConnection.addFilterNames(new string[0]);
+			reloadData();
 		}
 
 		private void constraintMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Constrain");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 1];
+			libs.CopyTo(h, 0);
+			h[libs.Length] = "All Experiments";
+			dialogs.ConstraintDialog cd = new dialogs.ConstraintDialog((System.Collections.Hashtable)constraints.Clone(), h);
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			constraints = cd.Constraints;
+			sageConnection.resetConstraints();
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			reloadData();
 		}
 
 		private void configuremenuItem_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Transform");
+			if (Data == null)
+				return;
+			if (configureDialog == null)
+				configureDialog = new dialogs.ConfigureDialog();
+			dialogs.ConfigureDialog cd = configureDialog;
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			System.Collections.ArrayList t = new System.Collections.ArrayList();
+			if (cd.proportionalSelected)
+				t.Add(new ProportionalMatrix(cd.tissueSelected, cd.independenceSelected));
+			if (cd.logSelected)
+				t.Add(new LogMatrix());
+			if (cd.rankSelected)
+				t.Add(new RankMatrix(cd.globalRank));
+			if (cd.ZeroNormalise)
+				t.Add(cd.ZeroMeanOnly ? (MatrixTransformation)new ZeroMeanMatrix() : new ZeroMeanAndSdMatrix());
+			if (cd.Normalise)
+				t.Add(new NormaliseMatrix(cd.NormaliseByGene));
+			sageConnection.Transformations = t;
+			reloadData();
 		}
 
 		private void CascadeWindows_Click(object sender, System.EventArgs e)
