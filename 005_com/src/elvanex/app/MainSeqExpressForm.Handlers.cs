@@ -248,6 +248,7 @@ namespace com.elvanex.app {
 			messagePanel.AutoSize = StatusBarPanelAutoSize.Spring;
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
+			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
 			graphPage.ContextMenu = graphTableContextMenu;
 			ontologyPage.ContextMenu = functionContextMenu;
