@@ -248,6 +248,7 @@ namespace com.elvanex.app {
 			messagePanel.AutoSize = StatusBarPanelAutoSize.Spring;
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
+			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
 			graphPage.ContextMenu = graphTableContextMenu;
 			ontologyPage.ContextMenu = functionContextMenu;
@@ -284,9 +285,80 @@ namespace com.elvanex.app {
 			notJoined("Open");
 		}
 
+		protected connection.SageConnection sageConnection=new connection.SageConnection();
+		protected string[] libs;
+
+		/// <summary>
+		/// Shows a finished connection (only the libraries in only, when given): its data registered
+		/// with CommandObjectManager as "Data", the experiments with their statistics, and the
+		/// selections in the Genes tab.
+		/// </summary>
+		public void loadConnection(connection.Connection c, string[] only=null)
+		{
+			sageConnection.CurrentConnection=c;
+			libs=only ?? sageConnection.LibraryName;
+			libraryInfo=sageConnection.getLibraryInfo(libs);
+			Data=sageConnection.getData(libs);
+			mappings=sageConnection.getMappings(libraryInfo[0].dbname);
+			CommandObjectManager com=CommandObjectManager.getHandle();
+			com.setMatrix("Data", Data);
+			com.setConnection(c);
+			SelectionTable st=com.getSelectionTable();
+			st.SelectionHelper=new SelectionHelper(Data.Headers);
+			st.selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
+			st.selectionChangedHandler+=new SelectionDataChangedEventHandler(selectionsChanged);
+			MatrixStats ms=Data.Statistics;
+			listView1.Items.Clear();
+			for (int i=0;i<Data.NumberOfRows;i++)
+				listView1.Items.Add(new ListViewItem(new string[] {Data.RowNames[i], ms.getRowMeans()[i].ToString("0.##"),
+					ms.getRowStdDevs()[i].ToString("0.##"), ms.getRowMaxs()[i].ToString("0.##"), ms.getRowMins()[i].ToString("0.##")}));
+			fillGeneList();
+			statusBar1.Panels[0].Text=Data.NumberOfColumns+" genes, "+Data.NumberOfRows+" experiments loaded";
+		}
+
+		private void selectionsChanged(SelectionDataChangedArgs a)
+		{
+			if (InvokeRequired)
+				BeginInvoke(new MethodInvoker(fillGeneList));
+			else
+				fillGeneList();
+		}
+
+		/// <summary>
+		/// One row per selection: name, size, colour and whether it is a set.
+		/// </summary>
+		private void fillGeneList()
+		{
+			geneList.Items.Clear();
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+			{
+				ListViewItem item=new ListViewItem(new string[] {"", s.DisplayName, s.NoSelected.ToString(), "", "", s is SelectionSet ? "Set" : "Selection"});
+				item.UseItemStyleForSubItems=false;
+				item.SubItems[3].BackColor=s.PrincipleColor;
+				geneList.Items.Add(item);
+			}
+		}
+
+		private void experimentRenamed(object sender, LabelEditEventArgs e)
+		{
+			listView1.LabelEdit=false;
+			listView1.AfterLabelEdit-=new LabelEditEventHandler(experimentRenamed);
+			if (e.Label==null)
+				return;
+			// RowNames is the libs array, whose names the connection still needs.
+			Data.RowNames=(string[])Data.RowNames.Clone();
+			Data.RowNames[e.Item]=e.Label;
+		}
+
 		private void openFileMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Text  File");
+			OpenFileDialog ofd=new OpenFileDialog();
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			import.ImportForm importForm=new import.ImportForm();
+			importForm.FileName=ofd.FileName;
+			if (importForm.showWizard())
+				loadConnection(importForm.connection);
 		}
 
 		private void importDalrizoMenu_Click(object sender, System.EventArgs e)
@@ -296,7 +368,20 @@ namespace com.elvanex.app {
 
 		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Database");
+			connection.DbConnection db=new connection.DbConnection();
+			ExperimentGroup[] groups=db.getGroups();
+			if (groups==null)
+			{
+				MessageBox.Show("Unable to connect to the database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			dialogs.LoadDialog ld=new dialogs.LoadDialog(Array.ConvertAll(groups, g => (object)g.Id), null);
+			ld.Text="Select experiment groups to open";
+			if (ld.ShowDialog()!=DialogResult.OK || ld.Selected.Length==0) return;
+			System.Collections.ArrayList selected=new System.Collections.ArrayList();
+			foreach (ExperimentGroup g in groups)
+				if (Array.IndexOf(ld.Selected, g.Id)>=0) selected.AddRange(g.LibraryIds);
+			loadConnection(db, (string[])selected.ToArray(typeof(string)));
 		}
 
 		private void saveMenu_Click(object sender, System.EventArgs e)
@@ -326,7 +411,22 @@ namespace com.elvanex.app {
 
 		private void closeMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Close");
+			CommandObjectManager com=CommandObjectManager.getHandle();
+			com.getSelectionTable().Reset();
+			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
+			com.getProbModelCache().Reset();
+			com.getSpeciesLocationModel().Reset();
+			com.setMatrix("Data", null);
+			com.setConnection(null);
+			sageConnection.Reset();
+			Data=null;
+			libs=null;
+			libraryInfo=null;
+			mappings=null;
+			geneList.Items.Clear();
+			listView1.Items.Clear();
+			listView2.Items.Clear();
+			statusBar1.Panels[0].Text="";
 		}
 
 		private void fileExit_Click(object sender, System.EventArgs e)
@@ -599,34 +699,131 @@ namespace com.elvanex.app {
 			notJoined("Cluster transformed");
 		}
 
+		protected System.Collections.Hashtable filters = new System.Collections.Hashtable(), constraints = new System.Collections.Hashtable();
+		protected dialogs.ConfigureDialog configureDialog;
+
+		/// <summary>
+		/// Reloads Data with the connection's current filters, constraints and transformations, and
+		/// maps each selection to the new gene columns by gene name.
+		/// </summary>
+		private void reloadData()
+		{
+			string[] old = Data.Headers;
+			loadConnection(sageConnection.CurrentConnection, libs);
+			System.Collections.Hashtable index = new System.Collections.Hashtable();
+			for (int j = 0; j < Data.Headers.Length; j++)
+				index[Data.Headers[j]] = j;
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in st.Values)
+			{
+				System.Collections.BitArray b = s.bitArray;
+				s.bitArray = new System.Collections.BitArray(Data.NumberOfColumns);
+				for (int i = 0; i < old.Length; i++)
+					if (index.Contains(old[i]))
+						s[(int)index[old[i]]] = b[i];
+				s.SelectionHelper = st.SelectionHelper;
+			}
+			fillGeneList();
+		}
+
+		/// <summary>
+		/// The connection's name filter lists the genes to leave out: those outside the selection
+		/// chosen in the Genes tab (include), or those in it.
+		/// </summary>
+		private void filterBySelection(bool include)
+		{
+			if (Data == null || geneList.SelectedIndices.Count == 0)
+				return;
+			Selection sel = null;
+			int n = geneList.SelectedIndices[0];
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (n-- == 0)
+					sel = s;
+			System.Collections.ArrayList names = new System.Collections.ArrayList(sageConnection.getFilterNames());
+			for (int i = 0; i < sel.Length; i++)
+				if (sel[i] != include)
+					names.Add(Data.Headers[i]);
+			sageConnection.addFilterNames((string[])names.ToArray(typeof(string)));
+			reloadData();
+		}
+
 		private void filterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Filter By Value");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 4];
+			libs.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, libs.Length);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog((System.Collections.Hashtable)filters.Clone(), h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK)
+				return;
+			filters = fd.Filters;
+			// resetFilters also drops the gene names left out by selection; they are kept.
+			string[] names = sageConnection.getFilterNames();
+			sageConnection.resetFilters();
+			sageConnection.addFilterNames(names);
+			foreach (FilterByValue f in filters.Values)
+				sageConnection.addFilter(f.Action, f);
+			reloadData();
 		}
 
 		private void filterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include genes in current selection");
+			filterBySelection(true);
 		}
 
 		private void excludefilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Exclude genes in current selection");
+			filterBySelection(false);
 		}
 
 		private void resetFilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include ALL genes");
+			if (Data == null)
+				return;
+			sageConnection.addFilterNames(new string[0]);
+			reloadData();
 		}
 
 		private void constraintMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Constrain");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 1];
+			libs.CopyTo(h, 0);
+			h[libs.Length] = "All Experiments";
+			dialogs.ConstraintDialog cd = new dialogs.ConstraintDialog((System.Collections.Hashtable)constraints.Clone(), h);
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			constraints = cd.Constraints;
+			sageConnection.resetConstraints();
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			reloadData();
 		}
 
 		private void configuremenuItem_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Transform");
+			if (Data == null)
+				return;
+			if (configureDialog == null)
+				configureDialog = new dialogs.ConfigureDialog();
+			dialogs.ConfigureDialog cd = configureDialog;
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			System.Collections.ArrayList t = new System.Collections.ArrayList();
+			if (cd.proportionalSelected)
+				t.Add(new ProportionalMatrix(cd.tissueSelected, cd.independenceSelected));
+			if (cd.logSelected)
+				t.Add(new LogMatrix());
+			if (cd.rankSelected)
+				t.Add(new RankMatrix(cd.globalRank));
+			if (cd.ZeroNormalise)
+				t.Add(cd.ZeroMeanOnly ? (MatrixTransformation)new ZeroMeanMatrix() : new ZeroMeanAndSdMatrix());
+			if (cd.Normalise)
+				t.Add(new NormaliseMatrix(cd.NormaliseByGene));
+			sageConnection.Transformations = t;
+			reloadData();
 		}
 
 		private void CascadeWindows_Click(object sender, System.EventArgs e)
@@ -666,7 +863,11 @@ namespace com.elvanex.app {
 
 		private void renameExperimentMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Experiment");
+			if (listView1.SelectedItems.Count==0)
+				return;
+			listView1.LabelEdit=true;
+			listView1.AfterLabelEdit+=new LabelEditEventHandler(experimentRenamed);
+			listView1.SelectedItems[0].BeginEdit();
 		}
 
 		private void deleteProjections_Click(object sender, System.EventArgs e)
