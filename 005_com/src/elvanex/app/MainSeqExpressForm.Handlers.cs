@@ -249,6 +249,7 @@ namespace com.elvanex.app {
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
 			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
+			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
 			graphPage.ContextMenu = graphTableContextMenu;
 			ontologyPage.ContextMenu = functionContextMenu;
@@ -280,9 +281,66 @@ namespace com.elvanex.app {
 			statusBar1.Panels[0].Text = menu + " is not joined yet";
 		}
 
+		protected string workFile;
+		static readonly string[] workNames = {"SageConnection", "Libraries", "Selections", "Filters", "FilterNames", "Constraints", "Transformations", "Models"};
+
+		/// <summary>
+		/// Writes the work: the connection, filters, constraints and transformations, the selections
+		/// (a set brings its own) and the models.
+		/// </summary>
+		public void saveWork(string file)
+		{
+			System.Collections.ArrayList selections = new System.Collections.ArrayList();
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (s.parent == null)
+					selections.Add(s);
+			using (System.IO.Stream f = System.IO.File.Create(file))
+				FileFormat.Serialize(f, workNames, new object[] {sageConnection, libs, selections.ToArray(typeof(Selection)), filters, sageConnection.getFilterNames(),
+					constraints, sageConnection.Transformations, CommandObjectManager.getHandle().getProbModelCache().getArray()});
+			workFile = file;
+		}
+
+		/// <summary>
+		/// Restores what saveWork wrote; a file that is not a work file leaves the open work as it is.
+		/// SageConnection and SelectionTable empty themselves when read back, so filters, constraints,
+		/// transformations and selections are put back from their own entries.
+		/// </summary>
+		public bool openWork(string file)
+		{
+			object[] o;
+			using (System.IO.Stream f = System.IO.File.OpenRead(file))
+				o = FileFormat.DeSerialize(f, workNames);
+			if (!(o[0] is connection.SageConnection))
+				return false;
+			closeMenu_Click(this, EventArgs.Empty);
+			sageConnection = (connection.SageConnection)o[0];
+			filters = (System.Collections.Hashtable)o[3];
+			constraints = (System.Collections.Hashtable)o[5];
+			sageConnection.addFilterNames((string[])o[4]);
+			foreach (FilterByValue fv in filters.Values)
+				sageConnection.addFilter(fv.Action, fv);
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			sageConnection.Transformations = (System.Collections.ArrayList)o[6];
+			loadConnection(sageConnection.CurrentConnection, (string[])o[1]);
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in (Selection[])o[2])
+			{
+				s.SelectionHelper = st.SelectionHelper;
+				st.addSelection(s);
+			}
+			foreach (widget.prob.EMModelCollection m in (widget.prob.EMModelCollection[])o[7])
+				CommandObjectManager.getHandle().getProbModelCache().Add(m);
+			workFile = file;
+			return true;
+		}
+
 		private void openMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open");
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Filter = "Work files (*.tex)|*.tex|All files (*.*)|*.*";
+			if (ofd.ShowDialog() == DialogResult.OK && !openWork(ofd.FileName))
+				MessageBox.Show(ofd.FileName + " is not a work file", "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		protected connection.SageConnection sageConnection=new connection.SageConnection();
@@ -386,12 +444,20 @@ namespace com.elvanex.app {
 
 		private void saveMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Save");
+			if (workFile == null)
+				saveAsMenu_Click(sender, e);
+			else
+				saveWork(workFile);
 		}
 
 		private void saveAsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Save As");
+			if (Data == null)
+				return;
+			SaveFileDialog sfd = new SaveFileDialog();
+			sfd.Filter = "Work files (*.tex)|*.tex";
+			if (sfd.ShowDialog() == DialogResult.OK)
+				saveWork(sfd.FileName);
 		}
 
 		private void exportMenu_Click(object sender, System.EventArgs e)

@@ -1,0 +1,53 @@
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using com.elvanex;
+using com.elvanex.app;
+using com.elvanex.command;
+using com.elvanex.connection;
+using com.elvanex.model;
+using com.elvanex.stats;
+using Xunit;
+
+namespace GeneExpression.Tests
+{
+	public class SaveTests
+	{
+		static object field(MainSeqExpressForm form, string name)
+		{
+			return typeof(MainSeqExpressForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+		}
+
+		[Fact]
+		public void WorkRoundTripRestoresDataSelectionAndFilter()
+		{
+			PopulatedMatrix m = new PopulatedMatrix(new double[,] { { 1, 6, 8 }, { 7, 9, 2 } }, 2, 3);
+			m.RowNames = new string[] { "a", "b" };
+			m.Headers = new string[] { "x", "y", "z" };
+			string file = Path.GetTempFileName(), text = Path.GetTempFileName();
+			File.WriteAllText(text, "not a work file");
+			using (MainSeqExpressForm form = new MainSeqExpressForm())
+			{
+				form.loadConnection(new MemoryConnection(m));
+				FilterByValue f = new FilterByValue(FilterByValue.Operator.GreaterThan, 5);
+				f.Action = "b";
+				((Hashtable)field(form, "filters"))["f"] = f;
+				SageConnection sc = (SageConnection)field(form, "sageConnection");
+				sc.addFilter(f.Action, f);
+				form.loadConnection(sc.CurrentConnection);
+				Selection s = new Selection(2);
+				s[1] = true;
+				CommandObjectManager.getHandle().getSelectionTable().addSelection(s);
+				form.saveWork(file);
+				Assert.False(form.openWork(text));
+				Assert.Equal(2, form.Data.NumberOfColumns);
+				Assert.True(form.openWork(file));
+				Assert.Equal(new string[] { "x", "y" }, form.Data.Headers);
+				Assert.Equal(9.0, form.Data[1][1]);
+				Selection back = CommandObjectManager.getHandle().getSelectionTable().Values.Cast<Selection>().Single();
+				Assert.True(back[1] && !back[0]);
+			}
+		}
+	}
+}
