@@ -1,4 +1,8 @@
 using System.Collections.Generic;
+using System.Linq;
+using com.elvanex.process;
+using com.elvanex.stats;
+using com.elvanex.stats.models;
 using com.seqexpress.stats.metis;
 using Xunit;
 
@@ -6,6 +10,20 @@ namespace GeneExpression.Tests
 {
 	public class GraphTests
 	{
+		[Fact]
+		public void HierarchyMergesTheClosestColumnsFirst()
+		{
+			Matrix da = new PopulatedMatrix(new double[,] { { 0, 10, 0.2, 10.5 }, { 0, 10, 0.1, 10.4 } }, 2, 4);
+			HierarchyAnalysis ha = new HierarchyAnalysis(new EucledianDistanceMeasure(new MatrixTranspose().transform(da)), da);
+			ha.doAnalysis();
+			Assert.Equal(3, ha.merged.Length);
+			Assert.Equal(new[] { -3, -1 }, ha.merged[0].OrderBy(x => x).ToArray());
+			Assert.Equal(new[] { -4, -2 }, ha.merged[1].OrderBy(x => x).ToArray());
+			Assert.Equal(new[] { 1, 2 }, ha.merged[2].OrderBy(x => x).ToArray());
+			Assert.True(ha.heights[2] > ha.heights[1]);
+			Assert.Equal(new[] { 0, 1, 2, 3 }, ha.order.OrderBy(x => x).ToArray());
+		}
+
 		[Fact]
 		public void DGraphSplitsTwoCliquesJoinedByOneEdge()
 		{
