@@ -487,8 +487,19 @@ namespace com.elvanex.widget
 
                     if (selFile.Exists)
                     {
-                        System.IO.StreamReader sr = System.IO.File.OpenText(fd.FileName);
+                        addSelection(readSelection(fd.FileName, Headers));
+                    }
+                }
+                catch (Exception ex)
+                {
+                    Console.WriteLine(ex);
+                }
+            }
+        }
 
+        public static Selection readSelection(string fileName, string[] Headers)
+        {
+                        System.IO.StreamReader sr = System.IO.File.OpenText(fileName);
                         bool keepGoing = true;
                         Hashtable table = new Hashtable();
                         string s;
@@ -530,14 +541,7 @@ namespace com.elvanex.widget
                                 sel[n] = true;
                             }
                         }
-                        addSelection(sel);
-                    }
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
-            }
+                        return sel;
         }
 
         /// <summary>
