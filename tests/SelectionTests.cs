@@ -1,5 +1,6 @@
 using System;
 using com.elvanex;
+using com.elvanex.connection;
 using com.elvanex.model;
 using com.elvanex.process;
 using com.elvanex.stats;
@@ -38,6 +39,22 @@ namespace GeneExpression.Tests
 			Assert.Equal("selection1", m.InnerSelections[0].DisplayName);
 			t.removeSelections(new string[] { m.Name });
 			Assert.Equal(new string[] { "selection1", "selection2" }, new System.Collections.Generic.SortedSet<string>(t.AllSelections));
+		}
+
+		[Fact]
+		public void KeywordFindsGenesByDescriptionOrNone()
+		{
+			TextDataConnection c = new TextDataConnection();
+			c.dataFileName = c.annotationFileName = "data/selections/expression_6x4.tsv";
+			c.ColumnNames = new string[] { "ProbeID", "Description", "Symbol", "go", "liver_1", "liver_2", "brain_1", "brain_2" };
+			c.hasId = c.hasDescription = c.hasData = c.hasMapping = true;
+			c.DescriptionColumn = 1;
+			c.AnnotationColumns = new int[] { 2, 3 };
+			c.DataColumns = new int[] { 4, 5, 6, 7 };
+			SageConnection sc = new SageConnection();
+			sc.CurrentConnection = c;
+			Assert.Equal(new string[] { "1001_at" }, sc.getSelectionByDescription("ALCOHOL", "ProbeID"));
+			Assert.Empty(sc.getSelectionByDescription("kinase", "ProbeID"));
 		}
 
 		[Fact]

@@ -252,6 +252,8 @@ namespace com.elvanex.app {
 			graphPage.ContextMenu = graphTableContextMenu;
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
+			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
+			editMenu.Popup += delegate { selectProfileMenu.Enabled = Data != null; };
 		}
 
 		protected override void Dispose( bool disposing )
@@ -332,6 +334,7 @@ namespace com.elvanex.app {
 			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
 			{
 				ListViewItem item=new ListViewItem(new string[] {"", s.DisplayName, s.NoSelected.ToString(), "", "", s is SelectionSet ? "Set" : "Selection"});
+				item.Tag=s;
 				item.UseItemStyleForSubItems=false;
 				item.SubItems[3].BackColor=s.PrincipleColor;
 				geneList.Items.Add(item);
@@ -433,24 +436,113 @@ namespace com.elvanex.app {
 			Close();
 		}
 
+		private Selection[] selectionsOf(System.Collections.IList items)
+		{
+			Selection[] sels = new Selection[items.Count];
+			for (int i = 0; i < sels.Length; i++)
+				sels[i] = (Selection)((ListViewItem)items[i]).Tag;
+			return sels;
+		}
+
+		private Selection currentSelection()
+		{
+			return geneList.SelectedItems.Count == 0 ? null : (Selection)geneList.SelectedItems[0].Tag;
+		}
+
+		private void copyGenes(System.Collections.IList items)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (Selection s in selectionsOf(items))
+				for (int i = 0; i < s.Length; i++)
+					if (s[i]) sb.Append(Data.Headers[i] + Environment.NewLine);
+			Clipboard.SetDataObject(sb.ToString(), true);
+		}
+
+		private Form showChild(Control c, string title)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.ClientSize = c.Size;
+			c.Dock = DockStyle.Fill;
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+			return f;
+		}
+
+		private void addFound(Selection sel, string name)
+		{
+			sel.DisplayName = name;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(sel);
+		}
+
+		private Selection experimentGroup(string title)
+		{
+			dialogs.LoadDialog ld = new dialogs.LoadDialog(libraryInfo, null);
+			ld.Text = title;
+			if (ld.ShowDialog(this) != DialogResult.OK) return null;
+			Selection sel = new Selection(Data.NumberOfRows);
+			foreach (object o in ld.SelectedObjects) sel[Array.IndexOf(libraryInfo, o)] = true;
+			return sel;
+		}
+
+		private void selectProfileMenu_Click(object sender, System.EventArgs e)
+		{
+			widget.DefineProfile dp = new widget.DefineProfile();
+			Button b = new Button();
+			b.Text = "Make Selection";
+			b.Dock = DockStyle.Bottom;
+			b.Click += delegate {
+				dp.changeOperator(0);
+				Selection sel = new Selection(Data.NumberOfColumns);
+				for (int i = 0; i < sel.Length; i++)
+				{
+					sel[i] = true;
+					for (int j = 0; j < Data.NumberOfRows; j++) sel[i] = sel[i] && dp.resultCache[j][i];
+				}
+				addFound(sel, "profile");
+			};
+			Panel p = new Panel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.AutoScroll = true;
+			p.Controls.Add(dp);
+			Form f = showChild(p, "Search by Profile");
+			f.Controls.Add(b);
+			dp.Libraries = libraryInfo;
+			dp.Data = Data;
+			dp.Selected = currentSelection();
+			dp.ParentOnResize(p, EventArgs.Empty);
+		}
+
 		private void copySelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Copy Selected");
+			copyGenes(geneList.SelectedItems);
 		}
 
 		private void copyAllSelection_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Copy All");
+			copyGenes(geneList.Items);
 		}
 
 		private void editMergeSelection_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Merge Selections");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			if (sels.Length == 0) return;
+			// The set takes copies, since the table renames the selections a set holds.
+			for (int i = 0; i < sels.Length; i++) sels[i] = (Selection)sels[i].Clone();
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(new SelectionSet(sels, Data.NumberOfColumns));
 		}
 
 		private void keywordMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Keyword");
+			if (Data == null) return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.Text = "Search by Keyword";
+			if (rsd.ShowDialog(this) != DialogResult.OK) return;
+			string[] ids = sageConnection.getSelectionByDescription(rsd.SelectionName, libraryInfo[0].dbname);
+			Selection sel = new Selection(Data.NumberOfColumns);
+			for (int i = 0; ids != null && i < sel.Length; i++) sel[i] = Array.IndexOf(ids, Data.Headers[i]) >= 0;
+			addFound(sel, rsd.SelectionName);
 		}
 
 		private void selectByFilterMenu_Click(object sender, System.EventArgs e)
@@ -460,7 +552,26 @@ namespace com.elvanex.app {
 
 		private void DistanceMeasureMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Similarity");
+			Selection cur = currentSelection();
+			if (cur == null) return;
+			dialogs.ThresholdDialog td = new dialogs.ThresholdDialog();
+			if (td.ShowDialog(this) != DialogResult.OK) return;
+			process.ChiDistance chi = new process.ChiDistance(td.Measure == dialogs.ThresholdDialog.SimiliaryMeasure.EUCLEDIAN ? process.ChiDistance.MODE.EUC
+				: td.Measure == dialogs.ThresholdDialog.SimiliaryMeasure.CHIDISTANCE ? process.ChiDistance.MODE.CHI : process.ChiDistance.MODE.COS);
+			chi.Mode = td.Measure;
+			chi.Data = Data;
+			chi.Selected = cur;
+			chi.Threshold = td.Threshold;
+			chi.RunAsThread = true;
+			dialogs.DistanceCalculationDialog dlg = new dialogs.DistanceCalculationDialog(chi);
+			chi.progressHandler += delegate(object s, EventArgs a) { dlg.BeginInvoke(new EventHandler(dlg.onProgression), s, a); };
+			chi.stateHandler += delegate(process.ProcessState ps, process.StateChangedEventArgs a) {
+				if (a.ToState == process.States.Stopped)
+					dlg.BeginInvoke(new widget.SelectionEventHandler(dlg.SelectionConsumer), ps, new widget.SelectionEventArgs(chi.ResultSelection));
+			};
+			process.ThreadManager.getHandle().RegisterThread(chi);
+			dlg.Show(this);
+			chi.RequestStart();
 		}
 
 		private void ontologyMenu_Click(object sender, System.EventArgs e)
@@ -470,12 +581,24 @@ namespace com.elvanex.app {
 
 		private void menuItem64_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Change");
+			if (Data == null) return;
+			Selection x = experimentGroup("First group of experiments");
+			Selection y = x == null ? null : experimentGroup("Second group of experiments");
+			if (y == null) return;
+			widget.MatrixVariancePanel p = new widget.MatrixVariancePanel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.Model = Data;
+			p.XGroup = x;
+			p.YGroup = y;
+			showChild(p, "Search by Change");
 		}
 
 		private void loadSelectionsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Selections");
+			if (Data == null) return;
+			OpenFileDialog fd = new OpenFileDialog();
+			if (fd.ShowDialog(this) != DialogResult.OK) return;
+			addFound(widget.CurrentGeneListControl.readSelection(fd.FileName, Data.Headers), System.IO.Path.GetFileName(fd.FileName));
 		}
 
 		private void loadOntologyMenu_Click(object sender, System.EventArgs e)
@@ -500,7 +623,10 @@ namespace com.elvanex.app {
 
 		private void EditSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene List Editor");
+			if (Data == null) return;
+			widget.CurrentGeneListControl c = new widget.CurrentGeneListControl();
+			c.Headers = Data.Headers;
+			showChild(c, "Gene List Editor");
 		}
 
 		private void viewDistributions_Click(object sender, System.EventArgs e)
@@ -755,12 +881,21 @@ namespace com.elvanex.app {
 
 		private void removeSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Selection");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			string[] names = new string[sels.Length];
+			for (int i = 0; i < sels.Length; i++) names[i] = sels[i].Name;
+			CommandObjectManager.getHandle().getSelectionTable().removeSelections(names);
 		}
 
 		private void renameMenu(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Selection");
+			Selection sel = currentSelection();
+			if (sel == null) return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.SelectionName = sel.DisplayName;
+			if (rsd.ShowDialog(this) != DialogResult.OK) return;
+			sel.DisplayName = rsd.SelectionName;
+			CommandObjectManager.getHandle().getSelectionTable().modifySelection(sel.Name);
 		}
 
 		private void renameExperimentMenu_Click(object sender, System.EventArgs e)
