@@ -566,8 +566,9 @@ namespace com.elvanex.app {
 			dialogs.DistanceCalculationDialog dlg = new dialogs.DistanceCalculationDialog(chi);
 			chi.progressHandler += delegate(object s, EventArgs a) { dlg.BeginInvoke(new EventHandler(dlg.onProgression), s, a); };
 			chi.stateHandler += delegate(process.ProcessState ps, process.StateChangedEventArgs a) {
-				if (a.ToState == process.States.Stopped)
-					dlg.BeginInvoke(new widget.SelectionEventHandler(dlg.SelectionConsumer), ps, new widget.SelectionEventArgs(chi.ResultSelection));
+				if (a.ToState != process.States.Stopped) return;
+				chi.ResultSelection.DisplayName = "similar to " + cur.DisplayName;
+				dlg.BeginInvoke(new widget.SelectionEventHandler(dlg.SelectionConsumer), ps, new widget.SelectionEventArgs(chi.ResultSelection));
 			};
 			process.ThreadManager.getHandle().RegisterThread(chi);
 			dlg.Show(this);
