@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
+using com.elvanex.app;
+using com.elvanex.model;
 using com.elvanex.process;
 using com.elvanex.stats;
 using com.elvanex.stats.models;
@@ -22,6 +24,26 @@ namespace GeneExpression.Tests
 			Assert.Equal(new[] { 1, 2 }, ha.merged[2].OrderBy(x => x).ToArray());
 			Assert.True(ha.heights[2] > ha.heights[1]);
 			Assert.Equal(new[] { 0, 1, 2, 3 }, ha.order.OrderBy(x => x).ToArray());
+			HierarchyDefinition hd = new HierarchyDefinition();
+			hd.Order = ha.order;
+			hd.Connection = ha.merged;
+			Selection[] two = MainSeqExpressForm.cutTree(hd, 2);
+			Assert.Equal(2, two.Length);
+			Assert.True(two.All(s => s.NoSelected == 2 && s[0] != s[1] && s[0] == s[2]));
+			Assert.Equal(4, MainSeqExpressForm.cutTree(hd, 4).Length);
+		}
+
+		[Fact]
+		public void SpanningTreeLinksEachGeneToItsNearest()
+		{
+			Matrix genes = new PopulatedMatrix(new double[,] { { 0, 0 }, { 0, 1 }, { 5, 5 }, { 5, 7 } }, 4, 2);
+			SpanningTreeGraphCreator mst = new SpanningTreeGraphCreator(new EucledianDistanceMeasure());
+			mst.setData(genes);
+			int[][] c = mst.getConnectionTable();
+			Assert.Equal(6, c.Sum(l => l.Length));
+			Assert.Equal(new[] { 1 }, c[0]);
+			Assert.Equal(new[] { 2 }, c[3]);
+			Assert.Equal(2.0, mst.getDistance(2, 3));
 		}
 
 		[Fact]

@@ -8,5 +8,10 @@ namespace com.elvanex
         public float[] Distance;
         public int[][] Connection;
         public string Details;  
+
+        public override string ToString()
+        {
+            return Details;
+        }
     }
 }

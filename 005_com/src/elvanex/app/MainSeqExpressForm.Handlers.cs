@@ -251,7 +251,7 @@ namespace com.elvanex.app {
 			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
 			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
-			graphPage.ContextMenu = graphTableContextMenu;
+			makeGraphLists();
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
 			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
@@ -484,6 +484,9 @@ namespace com.elvanex.app {
 			com.getSelectionTable().Reset();
 			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
 			com.getProbModelCache().Reset();
+			hierarchyCache.Reset();
+			graphs.Clear();
+			graphList.Items.Clear();
 			com.getSpeciesLocationModel().Reset();
 			com.setMatrix("Data", null);
 			com.setConnection(null);
@@ -727,9 +730,190 @@ namespace com.elvanex.app {
 			notJoined("Cluster Comparer");
 		}
 
+		protected HierarchyCache hierarchyCache = new HierarchyCache();
+		protected System.Collections.ArrayList graphs = new System.Collections.ArrayList();
+		protected ListView graphList, hierarchyList;
+
+		/// <summary>
+		/// The Graphs tab: the graphs above, the hierarchies below, each list with its popup menu.
+		/// </summary>
+		private void makeGraphLists()
+		{
+			hierarchyList = makeList("Hierarchy", hierarchyContextMenu, DockStyle.Fill);
+			graphList = makeList("Graph", graphTableContextMenu, DockStyle.Top);
+			hierarchyCache.cacheChanged += delegate { fillList(hierarchyList, hierarchyCache.getArray()); };
+		}
+
+		private ListView makeList(string title, ContextMenu menu, DockStyle dock)
+		{
+			ListView l = new ListView();
+			l.View = View.Details;
+			l.FullRowSelect = true;
+			l.HideSelection = false;
+			l.MultiSelect = false;
+			l.Columns.Add(title, 200, HorizontalAlignment.Left);
+			l.ContextMenu = menu;
+			l.Dock = dock;
+			graphPage.Controls.Add(l);
+			return l;
+		}
+
+		private void fillList(ListView l, System.Collections.ICollection items)
+		{
+			l.Items.Clear();
+			foreach (GraphDefinition g in items)
+			{
+				ListViewItem i = new ListViewItem(g.Details);
+				i.Tag = g;
+				l.Items.Add(i);
+			}
+		}
+
+		private GraphDefinition chosen(ListView l)
+		{
+			if (l.SelectedItems.Count > 0)
+				return (GraphDefinition)l.SelectedItems[0].Tag;
+			MessageBox.Show("Choose one in the Graphs tab first", "Graphs", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			return null;
+		}
+
+		/// <summary>
+		/// Runs a process through the ThreadManager; done runs on the window's thread once it has
+		/// stopped.
+		/// </summary>
+		private void runProcess(process.ProcessState ps, MethodInvoker done)
+		{
+			process.ThreadManager.getHandle().RegisterThread(ps);
+			ps.stateHandler += delegate(process.ProcessState p, process.StateChangedEventArgs a) {
+				if (a.ToState == process.States.Running)
+					return;
+				process.ThreadManager.getHandle().DeregisterThread(p);
+				CommandObjectManager.getHandle().setStatus(p.Id, p.DisplayName + " " + process.ProcessState.getProcessStateName(a.ToState));
+				if (a.ToState == process.States.Stopped)
+					BeginInvoke(done);
+			};
+			ps.RequestStart();
+		}
+
+		private int askNumber(string title, int value)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.FormBorderStyle = FormBorderStyle.FixedDialog;
+			f.ClientSize = new System.Drawing.Size(220, 40);
+			NumericUpDown n = new NumericUpDown();
+			n.SetBounds(8, 8, 120, 24);
+			n.Minimum = 1;
+			n.Maximum = 100000;
+			n.Value = value;
+			Button ok = new Button();
+			ok.Text = "OK";
+			ok.SetBounds(136, 8, 76, 24);
+			ok.DialogResult = DialogResult.OK;
+			f.AcceptButton = ok;
+			f.Controls.Add(n);
+			f.Controls.Add(ok);
+			return f.ShowDialog(this) == DialogResult.OK ? (int)n.Value : 0;
+		}
+
+		/// <summary>
+		/// Clusters the columns of m hierarchically into the hierarchy cache and shows the tree.
+		/// </summary>
+		private void discoverHierarchy(Matrix m, string[] names, string what)
+		{
+			process.HierarchyAnalysis ha = new process.HierarchyAnalysis(new stats.models.EucledianDistanceMeasure(new MatrixTranspose().transform(m)), "Hierarchy of " + what, m);
+			runProcess(ha, delegate {
+				HierarchyDefinition hd = new HierarchyDefinition();
+				hd.Order = ha.order;
+				hd.Connection = ha.merged;
+				hd.Distance = Array.ConvertAll(ha.heights, h => (float)h);
+				hd.Names = names;
+				hd.Details = ha.DisplayName;
+				hierarchyCache.Add(hd);
+				showHierarchy(hd);
+			});
+		}
+
+		private void showHierarchy(HierarchyDefinition hd)
+		{
+			Form f = new Form();
+			f.Text = hd.Details;
+			f.MdiParent = this;
+			widget.Dendogram d = new widget.Dendogram();
+			d.Order = hd.Order;
+			d.Merge = hd.Connection;
+			d.Distance = hd.Distance;
+			d.Labels = hd.Names;
+			d.Dock = DockStyle.Fill;
+			f.Controls.Add(d);
+			f.Show();
+		}
+
+		/// <summary>
+		/// The clusters left after all but the last k-1 merges of a gene hierarchy: leaf c is group
+		/// c, and merge s joins its two sides into group n+s.
+		/// </summary>
+		public static Selection[] cutTree(HierarchyDefinition hd, int k)
+		{
+			int n = hd.Order.Length;
+			int[] group = new int[n];
+			for (int i = 0; i < n; i++)
+				group[i] = i;
+			for (int s = 0; s < n - k; s++)
+				foreach (int m in hd.Connection[s])
+					for (int i = 0; i < n; i++)
+						if (group[i] == (m < 0 ? -m - 1 : n + m - 1))
+							group[i] = n + s;
+			System.Collections.Hashtable sels = new System.Collections.Hashtable();
+			for (int i = 0; i < n; i++)
+			{
+				if (!sels.Contains(group[i]))
+					sels[group[i]] = new Selection(n);
+				((Selection)sels[group[i]])[i] = true;
+			}
+			Selection[] ret = new Selection[sels.Count];
+			sels.Values.CopyTo(ret, 0);
+			return ret;
+		}
+
+		/// <summary>
+		/// Finds the graph of the genes with the MspProcess and adds it to the Graphs tab.
+		/// </summary>
+		private void discoverGraph(IGraphCreator creator)
+		{
+			if (Data == null)
+				return;
+			process.MspProcess msp = new process.MspProcess(Data);
+			msp.setGraphCreator(creator);
+			runProcess(msp, delegate {
+				GraphDefinition g = new GraphDefinition();
+				g.Connection = creator.getConnectionTable();
+				System.Collections.ArrayList d = new System.Collections.ArrayList();
+				for (int i = 0; i < g.Connection.Length; i++)
+					foreach (int j in g.Connection[i])
+						d.Add((float)creator.getDistance(i, j));
+				g.Distance = (float[])d.ToArray(typeof(float));
+				g.Details = ((AbstractGraph)creator).getDisplayString();
+				graphs.Add(g);
+				fillList(graphList, graphs);
+			});
+		}
+
+		private void renameIn(ListView l)
+		{
+			GraphDefinition g = chosen(l);
+			if (g == null)
+				return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.SelectionName = g.Details;
+			if (rsd.ShowDialog(this) == DialogResult.OK)
+				g.Details = l.SelectedItems[0].Text = rsd.SelectionName;
+		}
+
 		private void viewHierarchy_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Experiment Hierarchy");
+			if (Data != null)
+				discoverHierarchy(new MatrixTranspose().transform(Data), Data.RowNames, "experiments");
 		}
 
 		private void menuItem6_Click(object sender, System.EventArgs e)
@@ -759,7 +943,10 @@ namespace com.elvanex.app {
 
 		private void menuItem29_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Hierarchy");
+			dialogs.LoadDialog ld = new dialogs.LoadDialog(hierarchyCache.getArray(), null);
+			ld.MaxSelected = 1;
+			if (ld.ShowDialog(this) == DialogResult.OK && ld.SelectedObjects.Length > 0)
+				showHierarchy((HierarchyDefinition)ld.SelectedObjects[0]);
 		}
 
 		private void gradientClusterMenu_Click(object sender, System.EventArgs e)
@@ -844,7 +1031,7 @@ namespace com.elvanex.app {
 
 		private void eucMstMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Minimal Spanning Tree");
+			discoverGraph(new SpanningTreeGraphCreator(new stats.models.EucledianDistanceMeasure()));
 		}
 
 		private void menuItem51_Click(object sender, System.EventArgs e)
@@ -859,7 +1046,15 @@ namespace com.elvanex.app {
 
 		private void generateClustersContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			GraphDefinition g = chosen(graphList);
+			if (g == null)
+				return;
+			int k = askNumber("Number of clusters", 2);
+			if (k < 1)
+				return;
+			process.GraphPartitioner gp = new process.GraphPartitioner(g, CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
+			gp.NoPartitions = k;
+			runProcess(gp, delegate { });
 		}
 
 		private void conceptMenu_Click(object sender, System.EventArgs e)
@@ -869,7 +1064,8 @@ namespace com.elvanex.app {
 
 		private void menuItem33_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Discover by hierarchical analysis");
+			if (Data != null)
+				discoverHierarchy(Data, Data.Headers, "genes");
 		}
 
 		private void svdMenu_Click(object sender, System.EventArgs e)
@@ -1099,27 +1295,47 @@ namespace com.elvanex.app {
 
 		private void renameGraphContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename");
+			renameIn(graphList);
 		}
 
 		private void removeGraphContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove");
+			GraphDefinition g = chosen(graphList);
+			if (g != null)
+			{
+				graphs.Remove(g);
+				fillList(graphList, graphs);
+			}
 		}
 
 		private void removeHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove");
+			GraphDefinition g = chosen(hierarchyList);
+			if (g != null)
+				hierarchyCache.Remove((HierarchyDefinition)g);
 		}
 
 		private void renameHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename");
+			renameIn(hierarchyList);
 		}
 
 		private void generateClustersHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			HierarchyDefinition hd = (HierarchyDefinition)chosen(hierarchyList);
+			if (hd == null || Data == null)
+				return;
+			if (hd.Order.Length != Data.NumberOfColumns)
+			{
+				MessageBox.Show("Clusters come from a hierarchy of the genes", "Generate Clusters", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			int k = askNumber("Number of clusters", 2);
+			if (k < 1 || k > hd.Order.Length)
+				return;
+			SelectionSet set = new SelectionSet(cutTree(hd, k), hd.Order.Length);
+			set.DisplayName = hd.Details + " " + k + " clusters";
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void viewLocationTreeContextMenu_Click(object sender, System.EventArgs e)

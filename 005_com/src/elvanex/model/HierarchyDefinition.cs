@@ -11,5 +11,6 @@ namespace com.elvanex.model
         /// </summary>
         public int[] Order;
         public Selection SubSelection;
+        public string[] Names;
     }
 }
