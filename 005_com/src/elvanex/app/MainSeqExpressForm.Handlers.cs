@@ -248,10 +248,14 @@ namespace com.elvanex.app {
 			messagePanel.AutoSize = StatusBarPanelAutoSize.Spring;
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
+			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
+			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
-			graphPage.ContextMenu = graphTableContextMenu;
+			makeGraphLists();
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
+			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
+			editMenu.Popup += delegate { selectProfileMenu.Enabled = Data != null; };
 		}
 
 		protected override void Dispose( bool disposing )
@@ -279,9 +283,66 @@ namespace com.elvanex.app {
 			statusBar1.Panels[0].Text = menu + " is not joined yet";
 		}
 
+		protected string workFile;
+		static readonly string[] workNames = {"SageConnection", "Libraries", "Selections", "Filters", "FilterNames", "Constraints", "Transformations", "Models"};
+
+		/// <summary>
+		/// Writes the work: the connection, filters, constraints and transformations, the selections
+		/// (a set brings its own) and the models.
+		/// </summary>
+		public void saveWork(string file)
+		{
+			System.Collections.ArrayList selections = new System.Collections.ArrayList();
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (s.parent == null)
+					selections.Add(s);
+			using (System.IO.Stream f = System.IO.File.Create(file))
+				FileFormat.Serialize(f, workNames, new object[] {sageConnection, libs, selections.ToArray(typeof(Selection)), filters, sageConnection.getFilterNames(),
+					constraints, sageConnection.Transformations, CommandObjectManager.getHandle().getProbModelCache().getArray()});
+			workFile = file;
+		}
+
+		/// <summary>
+		/// Restores what saveWork wrote; a file that is not a work file leaves the open work as it is.
+		/// SageConnection and SelectionTable empty themselves when read back, so filters, constraints,
+		/// transformations and selections are put back from their own entries.
+		/// </summary>
+		public bool openWork(string file)
+		{
+			object[] o;
+			using (System.IO.Stream f = System.IO.File.OpenRead(file))
+				o = FileFormat.DeSerialize(f, workNames);
+			if (!(o[0] is connection.SageConnection))
+				return false;
+			closeMenu_Click(this, EventArgs.Empty);
+			sageConnection = (connection.SageConnection)o[0];
+			filters = (System.Collections.Hashtable)o[3];
+			constraints = (System.Collections.Hashtable)o[5];
+			sageConnection.addFilterNames((string[])o[4]);
+			foreach (FilterByValue fv in filters.Values)
+				sageConnection.addFilter(fv.Action, fv);
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			sageConnection.Transformations = (System.Collections.ArrayList)o[6];
+			loadConnection(sageConnection.CurrentConnection, (string[])o[1]);
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in (Selection[])o[2])
+			{
+				s.SelectionHelper = st.SelectionHelper;
+				st.addSelection(s);
+			}
+			foreach (widget.prob.EMModelCollection m in (widget.prob.EMModelCollection[])o[7])
+				CommandObjectManager.getHandle().getProbModelCache().Add(m);
+			workFile = file;
+			return true;
+		}
+
 		private void openMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open");
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Filter = "Work files (*.tex)|*.tex|All files (*.*)|*.*";
+			if (ofd.ShowDialog() == DialogResult.OK && !openWork(ofd.FileName))
+				MessageBox.Show(ofd.FileName + " is not a work file", "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		protected connection.SageConnection sageConnection=new connection.SageConnection();
@@ -332,6 +393,7 @@ namespace com.elvanex.app {
 			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
 			{
 				ListViewItem item=new ListViewItem(new string[] {"", s.DisplayName, s.NoSelected.ToString(), "", "", s is SelectionSet ? "Set" : "Selection"});
+				item.Tag=s;
 				item.UseItemStyleForSubItems=false;
 				item.SubItems[3].BackColor=s.PrincipleColor;
 				geneList.Items.Add(item);
@@ -406,12 +468,20 @@ namespace com.elvanex.app {
 
 		private void saveMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Save");
+			if (workFile == null)
+				saveAsMenu_Click(sender, e);
+			else
+				saveWork(workFile);
 		}
 
 		private void saveAsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Save As");
+			if (Data == null)
+				return;
+			SaveFileDialog sfd = new SaveFileDialog();
+			sfd.Filter = "Work files (*.tex)|*.tex";
+			if (sfd.ShowDialog() == DialogResult.OK)
+				saveWork(sfd.FileName);
 		}
 
 		private void exportMenu_Click(object sender, System.EventArgs e)
@@ -435,6 +505,9 @@ namespace com.elvanex.app {
 			com.getSelectionTable().Reset();
 			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
 			com.getProbModelCache().Reset();
+			hierarchyCache.Reset();
+			graphs.Clear();
+			graphList.Items.Clear();
 			com.getSpeciesLocationModel().Reset();
 			com.setMatrix("Data", null);
 			com.setConnection(null);
@@ -454,24 +527,113 @@ namespace com.elvanex.app {
 			Close();
 		}
 
+		private Selection[] selectionsOf(System.Collections.IList items)
+		{
+			Selection[] sels = new Selection[items.Count];
+			for (int i = 0; i < sels.Length; i++)
+				sels[i] = (Selection)((ListViewItem)items[i]).Tag;
+			return sels;
+		}
+
+		private Selection currentSelection()
+		{
+			return geneList.SelectedItems.Count == 0 ? null : (Selection)geneList.SelectedItems[0].Tag;
+		}
+
+		private void copyGenes(System.Collections.IList items)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (Selection s in selectionsOf(items))
+				for (int i = 0; i < s.Length; i++)
+					if (s[i]) sb.Append(Data.Headers[i] + Environment.NewLine);
+			Clipboard.SetDataObject(sb.ToString(), true);
+		}
+
+		private Form showChild(Control c, string title)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.ClientSize = c.Size;
+			c.Dock = DockStyle.Fill;
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+			return f;
+		}
+
+		private void addFound(Selection sel, string name)
+		{
+			sel.DisplayName = name;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(sel);
+		}
+
+		private Selection experimentGroup(string title)
+		{
+			dialogs.LoadDialog ld = new dialogs.LoadDialog(libraryInfo, null);
+			ld.Text = title;
+			if (ld.ShowDialog(this) != DialogResult.OK) return null;
+			Selection sel = new Selection(Data.NumberOfRows);
+			foreach (object o in ld.SelectedObjects) sel[Array.IndexOf(libraryInfo, o)] = true;
+			return sel;
+		}
+
+		private void selectProfileMenu_Click(object sender, System.EventArgs e)
+		{
+			widget.DefineProfile dp = new widget.DefineProfile();
+			Button b = new Button();
+			b.Text = "Make Selection";
+			b.Dock = DockStyle.Bottom;
+			b.Click += delegate {
+				dp.changeOperator(0);
+				Selection sel = new Selection(Data.NumberOfColumns);
+				for (int i = 0; i < sel.Length; i++)
+				{
+					sel[i] = true;
+					for (int j = 0; j < Data.NumberOfRows; j++) sel[i] = sel[i] && dp.resultCache[j][i];
+				}
+				addFound(sel, "profile");
+			};
+			Panel p = new Panel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.AutoScroll = true;
+			p.Controls.Add(dp);
+			Form f = showChild(p, "Search by Profile");
+			f.Controls.Add(b);
+			dp.Libraries = libraryInfo;
+			dp.Data = Data;
+			dp.Selected = currentSelection();
+			dp.ParentOnResize(p, EventArgs.Empty);
+		}
+
 		private void copySelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Copy Selected");
+			copyGenes(geneList.SelectedItems);
 		}
 
 		private void copyAllSelection_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Copy All");
+			copyGenes(geneList.Items);
 		}
 
 		private void editMergeSelection_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Merge Selections");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			if (sels.Length == 0) return;
+			// The set takes copies, since the table renames the selections a set holds.
+			for (int i = 0; i < sels.Length; i++) sels[i] = (Selection)sels[i].Clone();
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(new SelectionSet(sels, Data.NumberOfColumns));
 		}
 
 		private void keywordMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Keyword");
+			if (Data == null) return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.Text = "Search by Keyword";
+			if (rsd.ShowDialog(this) != DialogResult.OK) return;
+			string[] ids = sageConnection.getSelectionByDescription(rsd.SelectionName, libraryInfo[0].dbname);
+			Selection sel = new Selection(Data.NumberOfColumns);
+			for (int i = 0; ids != null && i < sel.Length; i++) sel[i] = Array.IndexOf(ids, Data.Headers[i]) >= 0;
+			addFound(sel, rsd.SelectionName);
 		}
 
 		private void selectByFilterMenu_Click(object sender, System.EventArgs e)
@@ -481,7 +643,27 @@ namespace com.elvanex.app {
 
 		private void DistanceMeasureMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Similarity");
+			Selection cur = currentSelection();
+			if (cur == null) return;
+			dialogs.ThresholdDialog td = new dialogs.ThresholdDialog();
+			if (td.ShowDialog(this) != DialogResult.OK) return;
+			process.ChiDistance chi = new process.ChiDistance(td.Measure == dialogs.ThresholdDialog.SimiliaryMeasure.EUCLEDIAN ? process.ChiDistance.MODE.EUC
+				: td.Measure == dialogs.ThresholdDialog.SimiliaryMeasure.CHIDISTANCE ? process.ChiDistance.MODE.CHI : process.ChiDistance.MODE.COS);
+			chi.Mode = td.Measure;
+			chi.Data = Data;
+			chi.Selected = cur;
+			chi.Threshold = td.Threshold;
+			chi.RunAsThread = true;
+			dialogs.DistanceCalculationDialog dlg = new dialogs.DistanceCalculationDialog(chi);
+			chi.progressHandler += delegate(object s, EventArgs a) { dlg.BeginInvoke(new EventHandler(dlg.onProgression), s, a); };
+			chi.stateHandler += delegate(process.ProcessState ps, process.StateChangedEventArgs a) {
+				if (a.ToState != process.States.Stopped) return;
+				chi.ResultSelection.DisplayName = "similar to " + cur.DisplayName;
+				dlg.BeginInvoke(new widget.SelectionEventHandler(dlg.SelectionConsumer), ps, new widget.SelectionEventArgs(chi.ResultSelection));
+			};
+			process.ThreadManager.getHandle().RegisterThread(chi);
+			dlg.Show(this);
+			chi.RequestStart();
 		}
 
 		private void ontologyMenu_Click(object sender, System.EventArgs e)
@@ -491,12 +673,24 @@ namespace com.elvanex.app {
 
 		private void menuItem64_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Change");
+			if (Data == null) return;
+			Selection x = experimentGroup("First group of experiments");
+			Selection y = x == null ? null : experimentGroup("Second group of experiments");
+			if (y == null) return;
+			widget.MatrixVariancePanel p = new widget.MatrixVariancePanel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.Model = Data;
+			p.XGroup = x;
+			p.YGroup = y;
+			showChild(p, "Search by Change");
 		}
 
 		private void loadSelectionsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Selections");
+			if (Data == null) return;
+			OpenFileDialog fd = new OpenFileDialog();
+			if (fd.ShowDialog(this) != DialogResult.OK) return;
+			addFound(widget.CurrentGeneListControl.readSelection(fd.FileName, Data.Headers), System.IO.Path.GetFileName(fd.FileName));
 		}
 
 		private void loadOntologyMenu_Click(object sender, System.EventArgs e)
@@ -521,7 +715,10 @@ namespace com.elvanex.app {
 
 		private void EditSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene List Editor");
+			if (Data == null) return;
+			widget.CurrentGeneListControl c = new widget.CurrentGeneListControl();
+			c.Headers = Data.Headers;
+			showChild(c, "Gene List Editor");
 		}
 
 		private void viewDistributions_Click(object sender, System.EventArgs e)
@@ -554,9 +751,190 @@ namespace com.elvanex.app {
 			notJoined("Cluster Comparer");
 		}
 
+		protected HierarchyCache hierarchyCache = new HierarchyCache();
+		protected System.Collections.ArrayList graphs = new System.Collections.ArrayList();
+		protected ListView graphList, hierarchyList;
+
+		/// <summary>
+		/// The Graphs tab: the graphs above, the hierarchies below, each list with its popup menu.
+		/// </summary>
+		private void makeGraphLists()
+		{
+			hierarchyList = makeList("Hierarchy", hierarchyContextMenu, DockStyle.Fill);
+			graphList = makeList("Graph", graphTableContextMenu, DockStyle.Top);
+			hierarchyCache.cacheChanged += delegate { fillList(hierarchyList, hierarchyCache.getArray()); };
+		}
+
+		private ListView makeList(string title, ContextMenu menu, DockStyle dock)
+		{
+			ListView l = new ListView();
+			l.View = View.Details;
+			l.FullRowSelect = true;
+			l.HideSelection = false;
+			l.MultiSelect = false;
+			l.Columns.Add(title, 200, HorizontalAlignment.Left);
+			l.ContextMenu = menu;
+			l.Dock = dock;
+			graphPage.Controls.Add(l);
+			return l;
+		}
+
+		private void fillList(ListView l, System.Collections.ICollection items)
+		{
+			l.Items.Clear();
+			foreach (GraphDefinition g in items)
+			{
+				ListViewItem i = new ListViewItem(g.Details);
+				i.Tag = g;
+				l.Items.Add(i);
+			}
+		}
+
+		private GraphDefinition chosen(ListView l)
+		{
+			if (l.SelectedItems.Count > 0)
+				return (GraphDefinition)l.SelectedItems[0].Tag;
+			MessageBox.Show("Choose one in the Graphs tab first", "Graphs", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			return null;
+		}
+
+		/// <summary>
+		/// Runs a process through the ThreadManager; done runs on the window's thread once it has
+		/// stopped.
+		/// </summary>
+		private void runProcess(process.ProcessState ps, MethodInvoker done)
+		{
+			process.ThreadManager.getHandle().RegisterThread(ps);
+			ps.stateHandler += delegate(process.ProcessState p, process.StateChangedEventArgs a) {
+				if (a.ToState == process.States.Running)
+					return;
+				process.ThreadManager.getHandle().DeregisterThread(p);
+				CommandObjectManager.getHandle().setStatus(p.Id, p.DisplayName + " " + process.ProcessState.getProcessStateName(a.ToState));
+				if (a.ToState == process.States.Stopped)
+					BeginInvoke(done);
+			};
+			ps.RequestStart();
+		}
+
+		private int askNumber(string title, int value)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.FormBorderStyle = FormBorderStyle.FixedDialog;
+			f.ClientSize = new System.Drawing.Size(220, 40);
+			NumericUpDown n = new NumericUpDown();
+			n.SetBounds(8, 8, 120, 24);
+			n.Minimum = 1;
+			n.Maximum = 100000;
+			n.Value = value;
+			Button ok = new Button();
+			ok.Text = "OK";
+			ok.SetBounds(136, 8, 76, 24);
+			ok.DialogResult = DialogResult.OK;
+			f.AcceptButton = ok;
+			f.Controls.Add(n);
+			f.Controls.Add(ok);
+			return f.ShowDialog(this) == DialogResult.OK ? (int)n.Value : 0;
+		}
+
+		/// <summary>
+		/// Clusters the columns of m hierarchically into the hierarchy cache and shows the tree.
+		/// </summary>
+		private void discoverHierarchy(Matrix m, string[] names, string what)
+		{
+			process.HierarchyAnalysis ha = new process.HierarchyAnalysis(new stats.models.EucledianDistanceMeasure(new MatrixTranspose().transform(m)), "Hierarchy of " + what, m);
+			runProcess(ha, delegate {
+				HierarchyDefinition hd = new HierarchyDefinition();
+				hd.Order = ha.order;
+				hd.Connection = ha.merged;
+				hd.Distance = Array.ConvertAll(ha.heights, h => (float)h);
+				hd.Names = names;
+				hd.Details = ha.DisplayName;
+				hierarchyCache.Add(hd);
+				showHierarchy(hd);
+			});
+		}
+
+		private void showHierarchy(HierarchyDefinition hd)
+		{
+			Form f = new Form();
+			f.Text = hd.Details;
+			f.MdiParent = this;
+			widget.Dendogram d = new widget.Dendogram();
+			d.Order = hd.Order;
+			d.Merge = hd.Connection;
+			d.Distance = hd.Distance;
+			d.Labels = hd.Names;
+			d.Dock = DockStyle.Fill;
+			f.Controls.Add(d);
+			f.Show();
+		}
+
+		/// <summary>
+		/// The clusters left after all but the last k-1 merges of a gene hierarchy: leaf c is group
+		/// c, and merge s joins its two sides into group n+s.
+		/// </summary>
+		public static Selection[] cutTree(HierarchyDefinition hd, int k)
+		{
+			int n = hd.Order.Length;
+			int[] group = new int[n];
+			for (int i = 0; i < n; i++)
+				group[i] = i;
+			for (int s = 0; s < n - k; s++)
+				foreach (int m in hd.Connection[s])
+					for (int i = 0; i < n; i++)
+						if (group[i] == (m < 0 ? -m - 1 : n + m - 1))
+							group[i] = n + s;
+			System.Collections.Hashtable sels = new System.Collections.Hashtable();
+			for (int i = 0; i < n; i++)
+			{
+				if (!sels.Contains(group[i]))
+					sels[group[i]] = new Selection(n);
+				((Selection)sels[group[i]])[i] = true;
+			}
+			Selection[] ret = new Selection[sels.Count];
+			sels.Values.CopyTo(ret, 0);
+			return ret;
+		}
+
+		/// <summary>
+		/// Finds the graph of the genes with the MspProcess and adds it to the Graphs tab.
+		/// </summary>
+		private void discoverGraph(IGraphCreator creator)
+		{
+			if (Data == null)
+				return;
+			process.MspProcess msp = new process.MspProcess(Data);
+			msp.setGraphCreator(creator);
+			runProcess(msp, delegate {
+				GraphDefinition g = new GraphDefinition();
+				g.Connection = creator.getConnectionTable();
+				System.Collections.ArrayList d = new System.Collections.ArrayList();
+				for (int i = 0; i < g.Connection.Length; i++)
+					foreach (int j in g.Connection[i])
+						d.Add((float)creator.getDistance(i, j));
+				g.Distance = (float[])d.ToArray(typeof(float));
+				g.Details = ((AbstractGraph)creator).getDisplayString();
+				graphs.Add(g);
+				fillList(graphList, graphs);
+			});
+		}
+
+		private void renameIn(ListView l)
+		{
+			GraphDefinition g = chosen(l);
+			if (g == null)
+				return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.SelectionName = g.Details;
+			if (rsd.ShowDialog(this) == DialogResult.OK)
+				g.Details = l.SelectedItems[0].Text = rsd.SelectionName;
+		}
+
 		private void viewHierarchy_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Experiment Hierarchy");
+			if (Data != null)
+				discoverHierarchy(new MatrixTranspose().transform(Data), Data.RowNames, "experiments");
 		}
 
 		private void menuItem6_Click(object sender, System.EventArgs e)
@@ -586,7 +964,10 @@ namespace com.elvanex.app {
 
 		private void menuItem29_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Hierarchy");
+			dialogs.LoadDialog ld = new dialogs.LoadDialog(hierarchyCache.getArray(), null);
+			ld.MaxSelected = 1;
+			if (ld.ShowDialog(this) == DialogResult.OK && ld.SelectedObjects.Length > 0)
+				showHierarchy((HierarchyDefinition)ld.SelectedObjects[0]);
 		}
 
 		private void gradientClusterMenu_Click(object sender, System.EventArgs e)
@@ -671,7 +1052,7 @@ namespace com.elvanex.app {
 
 		private void eucMstMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Minimal Spanning Tree");
+			discoverGraph(new SpanningTreeGraphCreator(new stats.models.EucledianDistanceMeasure()));
 		}
 
 		private void menuItem51_Click(object sender, System.EventArgs e)
@@ -686,7 +1067,15 @@ namespace com.elvanex.app {
 
 		private void generateClustersContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			GraphDefinition g = chosen(graphList);
+			if (g == null)
+				return;
+			int k = askNumber("Number of clusters", 2);
+			if (k < 1)
+				return;
+			process.GraphPartitioner gp = new process.GraphPartitioner(g, CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
+			gp.NoPartitions = k;
+			runProcess(gp, delegate { });
 		}
 
 		private void conceptMenu_Click(object sender, System.EventArgs e)
@@ -696,7 +1085,8 @@ namespace com.elvanex.app {
 
 		private void menuItem33_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Discover by hierarchical analysis");
+			if (Data != null)
+				discoverHierarchy(Data, Data.Headers, "genes");
 		}
 
 		private void svdMenu_Click(object sender, System.EventArgs e)
@@ -719,34 +1109,131 @@ namespace com.elvanex.app {
 			notJoined("Cluster transformed");
 		}
 
+		protected System.Collections.Hashtable filters = new System.Collections.Hashtable(), constraints = new System.Collections.Hashtable();
+		protected dialogs.ConfigureDialog configureDialog;
+
+		/// <summary>
+		/// Reloads Data with the connection's current filters, constraints and transformations, and
+		/// maps each selection to the new gene columns by gene name.
+		/// </summary>
+		private void reloadData()
+		{
+			string[] old = Data.Headers;
+			loadConnection(sageConnection.CurrentConnection, libs);
+			System.Collections.Hashtable index = new System.Collections.Hashtable();
+			for (int j = 0; j < Data.Headers.Length; j++)
+				index[Data.Headers[j]] = j;
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in st.Values)
+			{
+				System.Collections.BitArray b = s.bitArray;
+				s.bitArray = new System.Collections.BitArray(Data.NumberOfColumns);
+				for (int i = 0; i < old.Length; i++)
+					if (index.Contains(old[i]))
+						s[(int)index[old[i]]] = b[i];
+				s.SelectionHelper = st.SelectionHelper;
+			}
+			fillGeneList();
+		}
+
+		/// <summary>
+		/// The connection's name filter lists the genes to leave out: those outside the selection
+		/// chosen in the Genes tab (include), or those in it.
+		/// </summary>
+		private void filterBySelection(bool include)
+		{
+			if (Data == null || geneList.SelectedIndices.Count == 0)
+				return;
+			Selection sel = null;
+			int n = geneList.SelectedIndices[0];
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (n-- == 0)
+					sel = s;
+			System.Collections.ArrayList names = new System.Collections.ArrayList(sageConnection.getFilterNames());
+			for (int i = 0; i < sel.Length; i++)
+				if (sel[i] != include)
+					names.Add(Data.Headers[i]);
+			sageConnection.addFilterNames((string[])names.ToArray(typeof(string)));
+			reloadData();
+		}
+
 		private void filterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Filter By Value");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 4];
+			libs.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, libs.Length);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog((System.Collections.Hashtable)filters.Clone(), h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK)
+				return;
+			filters = fd.Filters;
+			// resetFilters also drops the gene names left out by selection; they are kept.
+			string[] names = sageConnection.getFilterNames();
+			sageConnection.resetFilters();
+			sageConnection.addFilterNames(names);
+			foreach (FilterByValue f in filters.Values)
+				sageConnection.addFilter(f.Action, f);
+			reloadData();
 		}
 
 		private void filterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include genes in current selection");
+			filterBySelection(true);
 		}
 
 		private void excludefilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Exclude genes in current selection");
+			filterBySelection(false);
 		}
 
 		private void resetFilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include ALL genes");
+			if (Data == null)
+				return;
+			sageConnection.addFilterNames(new string[0]);
+			reloadData();
 		}
 
 		private void constraintMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Constrain");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 1];
+			libs.CopyTo(h, 0);
+			h[libs.Length] = "All Experiments";
+			dialogs.ConstraintDialog cd = new dialogs.ConstraintDialog((System.Collections.Hashtable)constraints.Clone(), h);
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			constraints = cd.Constraints;
+			sageConnection.resetConstraints();
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			reloadData();
 		}
 
 		private void configuremenuItem_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Transform");
+			if (Data == null)
+				return;
+			if (configureDialog == null)
+				configureDialog = new dialogs.ConfigureDialog();
+			dialogs.ConfigureDialog cd = configureDialog;
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			System.Collections.ArrayList t = new System.Collections.ArrayList();
+			if (cd.proportionalSelected)
+				t.Add(new ProportionalMatrix(cd.tissueSelected, cd.independenceSelected));
+			if (cd.logSelected)
+				t.Add(new LogMatrix());
+			if (cd.rankSelected)
+				t.Add(new RankMatrix(cd.globalRank));
+			if (cd.ZeroNormalise)
+				t.Add(cd.ZeroMeanOnly ? (MatrixTransformation)new ZeroMeanMatrix() : new ZeroMeanAndSdMatrix());
+			if (cd.Normalise)
+				t.Add(new NormaliseMatrix(cd.NormaliseByGene));
+			sageConnection.Transformations = t;
+			reloadData();
 		}
 
 		private void CascadeWindows_Click(object sender, System.EventArgs e)
@@ -776,12 +1263,21 @@ namespace com.elvanex.app {
 
 		private void removeSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Selection");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			string[] names = new string[sels.Length];
+			for (int i = 0; i < sels.Length; i++) names[i] = sels[i].Name;
+			CommandObjectManager.getHandle().getSelectionTable().removeSelections(names);
 		}
 
 		private void renameMenu(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Selection");
+			Selection sel = currentSelection();
+			if (sel == null) return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.SelectionName = sel.DisplayName;
+			if (rsd.ShowDialog(this) != DialogResult.OK) return;
+			sel.DisplayName = rsd.SelectionName;
+			CommandObjectManager.getHandle().getSelectionTable().modifySelection(sel.Name);
 		}
 
 		private void renameExperimentMenu_Click(object sender, System.EventArgs e)
@@ -820,27 +1316,47 @@ namespace com.elvanex.app {
 
 		private void renameGraphContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename");
+			renameIn(graphList);
 		}
 
 		private void removeGraphContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove");
+			GraphDefinition g = chosen(graphList);
+			if (g != null)
+			{
+				graphs.Remove(g);
+				fillList(graphList, graphs);
+			}
 		}
 
 		private void removeHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove");
+			GraphDefinition g = chosen(hierarchyList);
+			if (g != null)
+				hierarchyCache.Remove((HierarchyDefinition)g);
 		}
 
 		private void renameHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename");
+			renameIn(hierarchyList);
 		}
 
 		private void generateClustersHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			HierarchyDefinition hd = (HierarchyDefinition)chosen(hierarchyList);
+			if (hd == null || Data == null)
+				return;
+			if (hd.Order.Length != Data.NumberOfColumns)
+			{
+				MessageBox.Show("Clusters come from a hierarchy of the genes", "Generate Clusters", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			int k = askNumber("Number of clusters", 2);
+			if (k < 1 || k > hd.Order.Length)
+				return;
+			SelectionSet set = new SelectionSet(cutTree(hd, k), hd.Order.Length);
+			set.DisplayName = hd.Details + " " + k + " clusters";
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void viewLocationTreeContextMenu_Click(object sender, System.EventArgs e)
