@@ -8,7 +8,6 @@ using com.elvanex.import;
 using Xunit;
 
 // Mono's WinForms crashes now and then when forms run on two test threads at once.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace GeneExpression.Tests
 {
