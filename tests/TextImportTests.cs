@@ -7,8 +7,6 @@ using com.elvanex.app;
 using com.elvanex.import;
 using Xunit;
 
-// Mono's WinForms crashes now and then when forms run on two test threads at once.
-
 namespace GeneExpression.Tests
 {
 	public class TextImportTests

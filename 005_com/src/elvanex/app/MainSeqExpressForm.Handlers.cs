@@ -252,6 +252,8 @@ namespace com.elvanex.app {
 			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
 			makeGraphLists();
+			importMenu.MenuItems.Add("Open GEO SOFT File...", new EventHandler(openGeoMenu_Click));
+			importMenu.MenuItems.Add("Open MAGE-ML File...", new EventHandler(openMageMenu_Click));
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
 			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
@@ -446,6 +448,50 @@ namespace com.elvanex.app {
 				return;
 			}
 			loadConnection(c);
+		}
+
+		private void openGeoMenu_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog ofd=new OpenFileDialog();
+			ofd.Filter="GEO SOFT files (*.soft)|*.soft|All files (*.*)|*.*";
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			connection.GEODataSetConnection c=new connection.GEODataSetConnection();
+			c.fileName=ofd.FileName;
+			try
+			{
+				c.init();
+			}
+			catch (Exception)
+			{
+				MessageBox.Show(ofd.FileName+" holds no GEO SOFT data set", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			loadConnection(c);
+		}
+
+		private void openMageMenu_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog ofd=new OpenFileDialog();
+			ofd.Filter="MAGE-ML files (*.xml)|*.xml|All files (*.*)|*.*";
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			mage.MageParser parser;
+			try
+			{
+				System.Xml.XmlDocument d=new System.Xml.XmlDocument();
+				d.Load(ofd.FileName);
+				parser=new mage.MageParser(d);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			MageChooserDialog mcd=new MageChooserDialog();
+			mcd.AssayData=parser.bioAssayData;
+			if (mcd.ShowDialog(this)==DialogResult.OK && mcd.Selected.Length>0)
+				loadConnection(new connection.MageReader(parser.bioAssayData, System.IO.Path.GetDirectoryName(ofd.FileName), mcd.Selected));
 		}
 
 		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
