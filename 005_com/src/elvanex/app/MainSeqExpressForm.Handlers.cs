@@ -612,14 +612,33 @@ namespace com.elvanex.app {
 			notJoined("Load Locations");
 		}
 
+		/// <summary>
+		/// Shows a view of Data in an MDI child; it marks the selection picked in the Genes tab.
+		/// </summary>
+		private void showView(widget.DataView v, string title)
+		{
+			if (Data == null) return;
+			v.Data = Data;
+			v.Selected = currentSelection();
+			EventHandler h = delegate { v.selectionConsumer(this, new widget.SelectionEventArgs(currentSelection())); };
+			geneList.SelectedIndexChanged += h;
+			showChild(v, title).FormClosed += delegate { geneList.SelectedIndexChanged -= h; };
+		}
+
+		private void geneCloudMenu_Click(object sender, System.EventArgs e)
+		{
+			showView(new widget.CloudView(), "Gene Cloud");
+		}
+
 		private void menuItem2_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View");
+			foreach (MenuItem m in new MenuItem[] { geneTableMenu, distributionsMenu, scatterplotsMenu, parallelPlotsMenu, geneSpectrumMenu, menuItem13, clusterPlotMenu, menuItem41 })
+				m.Enabled = Data != null;
 		}
 
 		private void geneTableMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene Table");
+			showView(new widget.GeneTable(), "Gene Table");
 		}
 
 		private void EditSelectionMenu_Click(object sender, System.EventArgs e)
@@ -632,32 +651,41 @@ namespace com.elvanex.app {
 
 		private void viewDistributions_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Distributions");
+			showView(new widget.DistributionView(), "Distributions");
 		}
 
 		private void menuItem24_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Scatter Plots");
+			showView(new widget.ScatterView(), "Scatter Plots");
 		}
 
 		private void parallelPlotsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Parallel Plots");
+			showView(new widget.ParallelView(), "Parallel Plots");
 		}
 
 		private void geneSpectrumMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene Spectrum");
+			showView(new widget.SpectrumView(), "Gene Spectrum");
 		}
 
 		private void clusterPlotMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster Analyser");
+			widget.ClusterView v = new widget.ClusterView();
+			v.Set = currentSelection() as SelectionSet;
+			if (v.Set != null) showView(v, "Cluster Analyser: " + v.Set.DisplayName);
 		}
 
 		private void menuItem41_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster Comparer");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			if (sels.Length != 2) return;
+			widget.BarCodeComparerPanel p = new widget.BarCodeComparerPanel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.Model = new MatrixTranspose().transform(Data);
+			p.XGroup = sels[0];
+			p.YGroup = sels[1];
+			showChild(p, "Cluster Comparer: " + sels[0].DisplayName + " / " + sels[1].DisplayName);
 		}
 
 		private void viewHierarchy_Click(object sender, System.EventArgs e)

@@ -563,7 +563,7 @@ namespace com.elvanex.app {
                                                                               this.menuItem60,
                                                                               this.menuItem29});
       this.toolsMenu.Text = "View";
-      this.toolsMenu.Click += new System.EventHandler(this.menuItem2_Click);
+      this.toolsMenu.Popup += new System.EventHandler(this.menuItem2_Click);
       // 
       // geneTableMenu
       // 
@@ -616,6 +616,7 @@ namespace com.elvanex.app {
       // 
       this.menuItem13.Index = 8;
       this.menuItem13.Text = "Gene Cloud...";
+      this.menuItem13.Click += new System.EventHandler(this.geneCloudMenu_Click);
       // 
       // menuItem8
       // 

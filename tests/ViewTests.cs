@@ -1,0 +1,96 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using com.elvanex.app;
+using com.elvanex.model;
+using com.elvanex.stats;
+using com.elvanex.widget;
+using Xunit;
+
+namespace GeneExpression.Tests
+{
+	public class ViewTests
+	{
+		// Two experiments (rows) by three genes (columns).
+		static PopulatedMatrix data()
+		{
+			PopulatedMatrix m = new PopulatedMatrix(new double[,] { { 0, 5, 10 }, { 10, 1, 3 } }, 2, 3);
+			m.RowNames = new string[] { "e1", "e2" };
+			m.Headers = new string[] { "g2", "g0", "g1" };
+			return m;
+		}
+
+		static Selection sel(params int[] genes)
+		{
+			Selection s = new Selection(3);
+			foreach (int g in genes) s[g] = true;
+			return s;
+		}
+
+		[Fact]
+		public void HistogramPutsTheMaximumInTheLastBin()
+		{
+			PopulatedMatrix m = new PopulatedMatrix(new double[,] { { 0, 1, 4.9, 5, 10 } }, 1, 5);
+			Assert.Equal(new[] { 3, 2 }, DistributionView.histogram(m, 0, null, 2, 0, 10));
+			Selection s = new Selection(5);
+			s[1] = s[4] = true;
+			Assert.Equal(new[] { 1, 1 }, DistributionView.histogram(m, 0, s, 2, 0, 10));
+		}
+
+		[Fact]
+		public void ScatterPlacesGenesByTheTwoExperiments()
+		{
+			ScatterView v = new ScatterView();
+			v.Data = data();
+			RectangleF r = new RectangleF(10, 10, 100, 100);
+			Assert.Equal(new PointF(10, 10), v.point(0, r));
+			Assert.Equal(new PointF(110, 80), v.point(2, r));
+		}
+
+		[Fact]
+		public void ClusterMeansAndBandsFollowTheClusterGenes()
+		{
+			SelectionSet set = new SelectionSet(new Selection[] { sel(0), sel(1, 2) }, 3);
+			double[][] s = DataView.profileStats(data(), set.InnerSelections[1]);
+			Assert.Equal(new double[] { 7.5, 2 }, s[0]);
+			Assert.Equal(new double[] { 5, 1 }, s[1]);
+			Assert.Equal(new double[] { 10, 3 }, s[2]);
+			Assert.Equal(new double[] { 5, 1 }, s[3]);
+			Assert.Equal(new double[] { 10, 3 }, s[4]);
+		}
+
+		[Fact]
+		public void GeneTableSortsAndMarksOnlySelectionsOfItsData()
+		{
+			GeneTable t = new GeneTable();
+			t.Data = data();
+			ListView list = (ListView)t.Controls[0];
+			t.sortBy(1);
+			Assert.Equal(new[] { "g1", "g0", "g2" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+			t.sortBy(0);
+			Assert.Equal(new[] { "g0", "g1", "g2" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+			t.selectionConsumer(null, new SelectionEventArgs(sel(1)));
+			Assert.Equal(Color.Red, list.Items[0].BackColor);
+			t.selectionConsumer(null, new SelectionEventArgs(new Selection(4, true)));
+			Assert.NotEqual(Color.Red, list.Items[0].BackColor);
+		}
+
+		[Fact]
+		public void ViewMenuOpensViewsOnceDataIsLoaded()
+		{
+			using (MainSeqExpressForm form = new MainSeqExpressForm())
+			{
+				MenuItem view = form.Menu.MenuItems.Cast<MenuItem>().First(m => m.Text == "View");
+				MenuItem table = view.MenuItems[0];
+				System.Reflection.MethodInfo popup = typeof(MenuItem).GetMethod("OnPopup", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+				popup.Invoke(view, new object[] { System.EventArgs.Empty });
+				Assert.False(table.Enabled);
+				form.Data = data();
+				popup.Invoke(view, new object[] { System.EventArgs.Empty });
+				Assert.True(table.Enabled);
+				table.PerformClick();
+				Assert.IsType<GeneTable>(form.MdiChildren[0].Controls[0]);
+			}
+		}
+	}
+}
