@@ -548,8 +548,21 @@ namespace com.elvanex.app {
 
 		private void selectByFilterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Filter");
+			if (Data == null) return;
+			string[] h = new string[Data.NumberOfRows + 4];
+			Data.RowNames.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, Data.NumberOfRows);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog(h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK) return;
+			Selection sel = new Selection(Data.NumberOfColumns, true);
+			foreach (FilterByValue f in fd.Filters.Values)
+			{
+				Selection s = util.SelectionByFilter.getSelection(Data, f);
+				for (int i = 0; i < sel.Length; i++) sel[i] = sel[i] && s != null && s[i];
+			}
+			addFound(sel, "filter");
 		}
+
 
 		private void DistanceMeasureMenu_Click(object sender, System.EventArgs e)
 		{
