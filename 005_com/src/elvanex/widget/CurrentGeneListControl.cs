@@ -467,11 +467,6 @@ namespace com.elvanex.widget
             }
         }
 
-        /// <summary>
-        /// Lines are split on tabs, or on commas if there are none, or on spaces if there are
-        /// neither, and each name is trimmed. For example "A, B" gives A and B, but "A B,C" splits
-        /// on the comma and gives "A B" and C.
-        /// </summary>
         private void openFileButton_Click(object sender, System.EventArgs e)
         {
             OpenFileDialog fd = new OpenFileDialog();
@@ -497,6 +492,11 @@ namespace com.elvanex.widget
             }
         }
 
+        /// <summary>
+        /// Lines are split on tabs, or on commas if there are none, or on spaces if there are
+        /// neither, and each name is trimmed. For example "A, B" gives A and B, but "A B,C" splits
+        /// on the comma and gives "A B" and C.
+        /// </summary>
         public static Selection readSelection(string fileName, string[] Headers)
         {
                         System.IO.StreamReader sr = System.IO.File.OpenText(fileName);
