@@ -8,11 +8,11 @@ namespace com.elvanex.dialogs
 	public class NewFilterDialog : System.Windows.Forms.Form
 	{
 		private System.Windows.Forms.Label label1;
-		private System.Windows.Forms.Label label2;
-		private System.Windows.Forms.TextBox nameBox;
+		protected System.Windows.Forms.Label label2;
+		protected System.Windows.Forms.TextBox nameBox;
 		private System.Windows.Forms.ComboBox headerBox;
-		private System.Windows.Forms.ComboBox operatorBox;
-		private System.Windows.Forms.ComboBox valueBox;
+		protected System.Windows.Forms.ComboBox operatorBox;
+		protected System.Windows.Forms.ComboBox valueBox;
 		private System.Windows.Forms.Button okButton;
 		private System.Windows.Forms.Button cancelButton;
 
