@@ -9,7 +9,6 @@ namespace com.elvanex.stats {
 		 public CosineSplineEM() {
 			DisplayName = "CosineSpline Model EM" ;
 			Id = "CosineSplineModelEMProcess" ;
-			AssociatedThread.Name = "CosineSplineEMThread" ;
 		}
 
 		 /// <summary>

@@ -23,6 +23,23 @@ namespace com.elvanex.stats
 			return ProbabilityModelControl.convertWeights(we);
 		}
 
+		/// <summary>
+		/// One selection per model with the rows whose highest weight is in that model (ties go to
+		/// the first).
+		/// </summary>
+		public Selection[] getClusters()
+		{
+			Selection[] s = new Selection[Weights.GetLength(1)];
+			for (int j = 0; j < s.Length; j++) s[j] = new Selection(Weights.GetLength(0));
+			for (int i = 0; i < Weights.GetLength(0); i++) {
+				int best = 0;
+				for (int j = 1; j < s.Length; j++)
+					if (Weights[i, j] > Weights[i, best]) best = j;
+				s[best][i] = true;
+			}
+			return s;
+		}
+
 		public override string ToString()
 		{
 			return DisplayString;

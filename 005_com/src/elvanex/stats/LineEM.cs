@@ -12,8 +12,8 @@ namespace com.elvanex.stats
 		}
 
 		public override EMModel[] getModelFromComponents(com.elvanex.model.Selection[] com) {
-			double[][] t_grads = new double[components.Length][];
-			double[] t_offs = new double[components.Length];
+			double[][] t_grads = new double[com.Length][];
+			double[] t_offs = new double[com.Length];
 			for (int i = 0; i < t_grads.Length; i++) {
 				t_grads[i] = new double[data[0].Length - 1];
 				for (int j = 0; j < com[i].Length; j++) {
@@ -28,8 +28,8 @@ namespace com.elvanex.stats
 				for (int j = 0; j < t_grads[i].Length; j++)
 					t_grads[i][j] = t_grads[i][j] / com[i].NoSelected;
 			} // each component
-			LineEMModel[] lem = new LineEMModel[components.Length];
-			for (int i = 0; i < components.Length; i++)
+			LineEMModel[] lem = new LineEMModel[com.Length];
+			for (int i = 0; i < com.Length; i++)
 				lem[i] = new LineEMModel(t_offs[i], t_grads[i]);
 			
 			return lem;

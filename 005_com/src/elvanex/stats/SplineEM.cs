@@ -10,7 +10,7 @@ namespace com.elvanex.stats
 	public class SplineEM : LinearEM
 	{
 		protected int NoSamples = 20;		
-		private int mode = 0;
+		protected int mode = 0;
 
 		public SplineEM()
 		{
@@ -136,7 +136,7 @@ namespace com.elvanex.stats
 					// include counting offset to get actual difference
 					if(first && mode != 0)
 					{
-						sresidual = (double)System.Math.Abs(_ty - _tz);
+						sresidual = _ty - _tz;
 						first = false;
 					}
 					
