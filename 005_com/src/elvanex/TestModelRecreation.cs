@@ -26,7 +26,7 @@ namespace com.elvanex {
 		/// Returns a matrix holding only the rows of Data whose names the user picked, or null on
 		/// cancel or when fewer than two are picked.
 		/// </summary>
-		public Matrix chooseExperiments () {		
+		public static Matrix chooseExperiments (Matrix Data, Library[] libraryInfo, IWin32Window owner) {		
 			Matrix        gems    = null;
 			object[]      libs    = null;
 			gems = Data;
@@ -36,7 +36,7 @@ namespace com.elvanex {
 			com.elvanex.dialogs.LoadDialog experimentChooser = new com.elvanex.dialogs.LoadDialog(null,libs);
 			experimentChooser.Text = "Choose experiments to to use";
 
-			experimentChooser.ShowDialog(this);
+			experimentChooser.ShowDialog(owner);
 				
 			if (experimentChooser.DialogResult==DialogResult.OK) {
 				if (experimentChooser.Selected.Length<2) {
@@ -238,7 +238,7 @@ namespace com.elvanex {
 					
 					// chooseExperiments returns null on cancel or on fewer than two picks, and
 					// that null goes straight into the transform.
-					Matrix transposedMatrix = (Matrix)new MatrixTranspose().transform(chooseExperiments());
+					Matrix transposedMatrix = (Matrix)new MatrixTranspose().transform(chooseExperiments(Data, libraryInfo, this));
 					
 					EMModelCollection collection
 						= (EMModelCollection)modelLoadDialog.SelectedObjects[0]; 

@@ -249,6 +249,7 @@ namespace com.elvanex.app {
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
 			modelPage.ContextMenu = modelContextMenu;
+			initModelPage();
 			graphPage.ContextMenu = graphTableContextMenu;
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
@@ -459,9 +460,104 @@ namespace com.elvanex.app {
 			notJoined("Function Graph");
 		}
 
+		private com.elvanex.widget.EMCollectionVisualiser modelVisualiser = new com.elvanex.widget.EMCollectionVisualiser();
+		private static Type[] emTypes = { typeof(GradientEM), typeof(CosineSplineEM), typeof(PearsonDistanceEM),
+			typeof(EucledianDistanceLinearEM), typeof(LinearEM), typeof(RobustNormalEM), typeof(GradientSplineEM) };
+		private static Type[] emCommands = { typeof(GradientEMCommand), typeof(CosineSplineEMCommand), typeof(PearsonEMCommand),
+			typeof(EucledianLinearEMCommand), typeof(LinearEMCommand), typeof(NormalEMCommand), typeof(GradientSplineEMCommand) };
+
+		private void initModelPage()
+		{
+			modelVisualiser.Dock = DockStyle.Fill;
+			modelVisualiser.ContextMenu = modelContextMenu;
+			modelVisualiser.setProbCache(CommandObjectManager.getHandle().getProbModelCache());
+			modelPage.Controls.Add(modelVisualiser);
+		}
+
+		private void message(string text)
+		{
+			MessageBox.Show(this, text, "SeqExpress", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// The seeds: the inner selections of the set chosen in the Genes tab, else as many random
+		/// clusters as the user asks for; null without data or on cancel.
+		/// </summary>
+		private Selection[] chooseComponents()
+		{
+			if (Data == null) {
+				message("No data loaded");
+				return null;
+			}
+			foreach (ListViewItem item in geneList.SelectedItems) {
+				SelectionSet set = CommandObjectManager.getHandle().getSelectionTable()[item.Name] as SelectionSet;
+				if (set != null)
+					return set.InnerSelections;
+			}
+			com.elvanex.widget.RenameSelectionDialog d = new com.elvanex.widget.RenameSelectionDialog();
+			d.Text = "Number of clusters";
+			d.SelectionName = "2";
+			int n;
+			if (d.ShowDialog(this) != DialogResult.OK || !int.TryParse(d.SelectionName, out n) || n < 1)
+				return null;
+			return AbstractEM.generateComponentsRandomly(n, new MatrixTranspose().transform(Data));
+		}
+
+		private void cluster(Type command, Selection[] comps)
+		{
+			if (comps == null)
+				return;
+			ProbClusterCommand c = (ProbClusterCommand)Activator.CreateInstance(command,
+				Data, comps, new SelectionHelper(Data.Headers), false, 0.0, false);
+			c.execute();
+			tabControl1.SelectedTab = modelPage;
+		}
+
+		private com.elvanex.widget.prob.EMModelCollection chosenModel()
+		{
+			com.elvanex.widget.prob.EMModelCollection col = modelVisualiser.getSelectedCollection();
+			if (col == null)
+				message("Choose a model in the Models tab");
+			return col;
+		}
+
+		private void showChild(string title, Control c)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.AutoScroll = true;
+			f.Size = new System.Drawing.Size(400, 400);
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+		}
+
 		private void menuItem60_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			if (chosenModel() == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			com.elvanex.widget.prob.ProbabilityModelControl pc = new com.elvanex.widget.prob.ProbabilityModelControl((EMModel[])r.Models, r.Weights, r.SelectionHelper);
+			com.elvanex.widget.SelectionModel genes = new com.elvanex.widget.SelectionModel(), models = new com.elvanex.widget.SelectionModel();
+			genes.Selection = new Selection(r.SelectionHelper.RowNames.Length);
+			models.Selection = new Selection(r.Models.Length);
+			com.elvanex.widget.OrderedSelectionModel geneOrder = new com.elvanex.widget.OrderedSelectionModel(), modelOrder = new com.elvanex.widget.OrderedSelectionModel();
+			modelOrder.SelectionOrder = com.elvanex.widget.prob.ProbabilityModelHelper.modelAutomaticOrder(modelVisualiser.getSelectedCollection().template.Weights);
+			geneOrder.SelectionOrder = com.elvanex.widget.prob.ProbabilityModelHelper.createGeneIndexer(modelOrder.SelectionOrder, com.elvanex.widget.prob.ORDERMODE.AUTOMATIC, r.Weights);
+			com.elvanex.widget.prob.ProbabilityVisualisationPanel graph = new com.elvanex.widget.prob.ProbabilityVisualisationPanel();
+			graph.setProbabilityControl(pc);
+			graph.setGeneSelectionModel(genes);
+			graph.setGeneOrderModel(geneOrder);
+			graph.setProbOrderModel(modelOrder);
+			graph.setProbSelectionModel(models);
+			showChild(r.DisplayString, graph);
+			com.elvanex.widget.prob.ModelTablePanel table = new com.elvanex.widget.prob.ModelTablePanel();
+			table.setProbabilityControl(pc);
+			table.setProbOrderModel(modelOrder);
+			table.setProbSelectionModel(models);
+			table.setGeneSelectionModel(genes);
+			table.setGeneOrderModel(geneOrder);
+			showChild(r.DisplayString, table);
 		}
 
 		private void menuItem29_Click(object sender, System.EventArgs e)
@@ -471,27 +567,27 @@ namespace com.elvanex.app {
 
 		private void gradientClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By gradient distance (order dependent slope change)");
+			cluster(typeof(GradientEMCommand), chooseComponents());
 		}
 
 		private void cosineClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By cosine distance (normalised shape change)");
+			cluster(typeof(CosineSplineEMCommand), chooseComponents());
 		}
 
 		private void menuItem52_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By pearson distance (shape change)");
+			cluster(typeof(PearsonEMCommand), chooseComponents());
 		}
 
 		private void eucClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By eucledian distance (similiar values)");
+			cluster(typeof(EucledianLinearEMCommand), chooseComponents());
 		}
 
 		private void manhattanDistanceMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By manhattan distance (similarity change)");
+			cluster(typeof(LinearEMCommand), chooseComponents());
 		}
 
 		private void menuItem5_Click(object sender, System.EventArgs e)
@@ -526,7 +622,9 @@ namespace com.elvanex.app {
 
 		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Model");
+			com.elvanex.widget.prob.EMModelCollection col = chosenModel();
+			if (col != null)
+				cluster(emCommands[Array.IndexOf(emTypes, col.template.EMType)], chooseComponents());
 		}
 
 		private void cindexMenu_Click(object sender, System.EventArgs e)
@@ -536,17 +634,36 @@ namespace com.elvanex.app {
 
 		private void discoverModelMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Model");
+			cluster(typeof(NormalEMCommand), chooseComponents());
 		}
 
 		private void fitModelDataMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Fit Data");
+			if (Data == null) {
+				message("No data loaded");
+				return;
+			}
+			ProbModelCache cache = CommandObjectManager.getHandle().getProbModelCache();
+			com.elvanex.dialogs.LoadDialog d = new com.elvanex.dialogs.LoadDialog(cache.getArray(), null);
+			d.MaxSelected = 1;
+			if (d.ShowDialog(this) != DialogResult.OK || d.SelectedObjects.Length == 0)
+				return;
+			Matrix m = TestModelRecreation.chooseExperiments(Data, libraryInfo, this);
+			if (m == null)
+				return;
+			com.elvanex.widget.prob.EMModelCollection col = (com.elvanex.widget.prob.EMModelCollection)d.SelectedObjects[0];
+			cache.Add(col, col.createResult(new MatrixTranspose().transform(m)));
 		}
 
 		private void menuItem20_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			if (chosenModel() == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			Selection[] sels = r.getClusters();
+			SelectionSet set = new SelectionSet(sels, sels[0].Length);
+			set.DisplayName = r.DisplayString;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void eucMstMenu_Click(object sender, System.EventArgs e)
@@ -676,22 +793,38 @@ namespace com.elvanex.app {
 
 		private void viewModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			menuItem60_Click(sender, e);
 		}
 
 		private void removeModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Model");
+			com.elvanex.widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			if (r == col.template)
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col);
+			else
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col, r);
 		}
 
 		private void menuIrenameModelContextMenutem31_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Model");
+			com.elvanex.widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			com.elvanex.widget.RenameSelectionDialog d = new com.elvanex.widget.RenameSelectionDialog();
+			d.Text = "Rename Model";
+			d.SelectionName = col.DisplayString;
+			if (d.ShowDialog(this) != DialogResult.OK)
+				return;
+			col.DisplayString = d.SelectionName;
+			CommandObjectManager.getHandle().getProbModelCache().fireEvent();
 		}
 
 		private void generateClustersModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			menuItem20_Click(sender, e);
 		}
 
 		private void renameGraphContextMenu_Click(object sender, System.EventArgs e)

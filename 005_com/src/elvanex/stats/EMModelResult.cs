@@ -30,7 +30,10 @@ namespace com.elvanex.stats
 		public Selection[] getClusters()
 		{
 			Selection[] s = new Selection[Weights.GetLength(1)];
-			for (int j = 0; j < s.Length; j++) s[j] = new Selection(Weights.GetLength(0));
+			for (int j = 0; j < s.Length; j++) {
+				s[j] = new Selection(Weights.GetLength(0));
+				s[j].Name = "Model " + j;
+			}
 			for (int i = 0; i < Weights.GetLength(0); i++) {
 				int best = 0;
 				for (int j = 1; j < s.Length; j++)

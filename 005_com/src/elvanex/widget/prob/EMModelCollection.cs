@@ -12,7 +12,15 @@ namespace com.elvanex.widget.prob
 	public class EMModelCollection
 	{
 		public EMModelResult template;
-		public string DisplayString;
+
+		/// <summary>
+		/// The name of the collection is the name of its template.
+		/// </summary>
+		public string DisplayString
+		{
+			get { return template.DisplayString; }
+			set { template.DisplayString = value; }
+		}
 		protected ArrayList results = new ArrayList();
 
 		public EMModelCollection(EMModelResult template, SelectionHelper sh)

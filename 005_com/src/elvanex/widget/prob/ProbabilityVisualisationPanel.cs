@@ -11,7 +11,7 @@ namespace com.elvanex.widget.prob
 	/// </summary>
 	public class ProbabilityVisualisationPanel : Control
 	{
-		const int LEFT = 70, CELL = 14, BAND = 60, BOTTOM = 90;
+		const int LEFT = 70, CELL = 16, BAND = 60, BOTTOM = 90;
 		protected ProbabilityModelControl probControl;
 		protected SelectionModel geneSelection, probSelection;
 		protected OrderedSelectionModel geneOrder, probOrder;
@@ -82,10 +82,12 @@ namespace com.elvanex.widget.prob
 						LEFT + k * CELL + 1, top + BAND - 2 - h, CELL - 2, h);
 				}
 			}
-			StringFormat f = new StringFormat(StringFormatFlags.DirectionVertical);
-			for (int k = 0; k < genes.Length; k++)
-				g.DrawString(probControl.getGeneName(genes[k]), Font, Brushes.Black,
-					new RectangleF(LEFT + k * CELL, models.Length * BAND + 2, CELL, BOTTOM - 4), f);
+			for (int k = 0; k < genes.Length; k++) {
+				g.TranslateTransform(LEFT + (k + 1) * CELL, models.Length * BAND + 2);
+				g.RotateTransform(90);
+				g.DrawString(probControl.getGeneName(genes[k]), Font, Brushes.Black, 0, 0);
+				g.ResetTransform();
+			}
 		}
 	}
 }
