@@ -544,7 +544,7 @@ namespace com.elvanex.app {
 			notJoined("Function Graph");
 		}
 
-		private com.elvanex.widget.EMCollectionVisualiser modelVisualiser = new com.elvanex.widget.EMCollectionVisualiser();
+		private widget.EMCollectionVisualiser modelVisualiser = new widget.EMCollectionVisualiser();
 		private static Type[] emTypes = { typeof(GradientEM), typeof(CosineSplineEM), typeof(PearsonDistanceEM),
 			typeof(EucledianDistanceLinearEM), typeof(LinearEM), typeof(RobustNormalEM), typeof(GradientSplineEM) };
 		private static Type[] emCommands = { typeof(GradientEMCommand), typeof(CosineSplineEMCommand), typeof(PearsonEMCommand),
@@ -573,12 +573,10 @@ namespace com.elvanex.app {
 				message("No data loaded");
 				return null;
 			}
-			foreach (ListViewItem item in geneList.SelectedItems) {
-				SelectionSet set = CommandObjectManager.getHandle().getSelectionTable()[item.Name] as SelectionSet;
-				if (set != null)
-					return set.InnerSelections;
-			}
-			com.elvanex.widget.RenameSelectionDialog d = new com.elvanex.widget.RenameSelectionDialog();
+			foreach (ListViewItem item in geneList.SelectedItems)
+				if (item.Tag is SelectionSet)
+					return ((SelectionSet)item.Tag).InnerSelections;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
 			d.Text = "Number of clusters";
 			d.SelectionName = "2";
 			int n;
@@ -597,15 +595,15 @@ namespace com.elvanex.app {
 			tabControl1.SelectedTab = modelPage;
 		}
 
-		private com.elvanex.widget.prob.EMModelCollection chosenModel()
+		private widget.prob.EMModelCollection chosenModel()
 		{
-			com.elvanex.widget.prob.EMModelCollection col = modelVisualiser.getSelectedCollection();
+			widget.prob.EMModelCollection col = modelVisualiser.getSelectedCollection();
 			if (col == null)
 				message("Choose a model in the Models tab");
 			return col;
 		}
 
-		private void showChild(string title, Control c)
+		private void showModelWindow(string title, Control c)
 		{
 			Form f = new Form();
 			f.Text = title;
@@ -618,30 +616,31 @@ namespace com.elvanex.app {
 
 		private void menuItem60_Click(object sender, System.EventArgs e)
 		{
-			if (chosenModel() == null)
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
 				return;
 			EMModelResult r = modelVisualiser.getSelectedResult();
-			com.elvanex.widget.prob.ProbabilityModelControl pc = new com.elvanex.widget.prob.ProbabilityModelControl((EMModel[])r.Models, r.Weights, r.SelectionHelper);
-			com.elvanex.widget.SelectionModel genes = new com.elvanex.widget.SelectionModel(), models = new com.elvanex.widget.SelectionModel();
+			widget.prob.ProbabilityModelControl pc = new widget.prob.ProbabilityModelControl((EMModel[])r.Models, r.Weights, r.SelectionHelper);
+			widget.SelectionModel genes = new widget.SelectionModel(), models = new widget.SelectionModel();
 			genes.Selection = new Selection(r.SelectionHelper.RowNames.Length);
 			models.Selection = new Selection(r.Models.Length);
-			com.elvanex.widget.OrderedSelectionModel geneOrder = new com.elvanex.widget.OrderedSelectionModel(), modelOrder = new com.elvanex.widget.OrderedSelectionModel();
-			modelOrder.SelectionOrder = com.elvanex.widget.prob.ProbabilityModelHelper.modelAutomaticOrder(modelVisualiser.getSelectedCollection().template.Weights);
-			geneOrder.SelectionOrder = com.elvanex.widget.prob.ProbabilityModelHelper.createGeneIndexer(modelOrder.SelectionOrder, com.elvanex.widget.prob.ORDERMODE.AUTOMATIC, r.Weights);
-			com.elvanex.widget.prob.ProbabilityVisualisationPanel graph = new com.elvanex.widget.prob.ProbabilityVisualisationPanel();
+			widget.OrderedSelectionModel geneOrder = new widget.OrderedSelectionModel(), modelOrder = new widget.OrderedSelectionModel();
+			modelOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.modelAutomaticOrder(col.template.Weights);
+			geneOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.createGeneIndexer(modelOrder.SelectionOrder, widget.prob.ORDERMODE.AUTOMATIC, r.Weights);
+			widget.prob.ProbabilityVisualisationPanel graph = new widget.prob.ProbabilityVisualisationPanel();
 			graph.setProbabilityControl(pc);
 			graph.setGeneSelectionModel(genes);
 			graph.setGeneOrderModel(geneOrder);
 			graph.setProbOrderModel(modelOrder);
 			graph.setProbSelectionModel(models);
-			showChild(r.DisplayString, graph);
-			com.elvanex.widget.prob.ModelTablePanel table = new com.elvanex.widget.prob.ModelTablePanel();
+			showModelWindow(r.DisplayString, graph);
+			widget.prob.ModelTablePanel table = new widget.prob.ModelTablePanel();
 			table.setProbabilityControl(pc);
 			table.setProbOrderModel(modelOrder);
 			table.setProbSelectionModel(models);
 			table.setGeneSelectionModel(genes);
 			table.setGeneOrderModel(geneOrder);
-			showChild(r.DisplayString, table);
+			showModelWindow(r.DisplayString, table);
 		}
 
 		private void menuItem29_Click(object sender, System.EventArgs e)
@@ -706,7 +705,7 @@ namespace com.elvanex.app {
 
 		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
 		{
-			com.elvanex.widget.prob.EMModelCollection col = chosenModel();
+			widget.prob.EMModelCollection col = chosenModel();
 			if (col != null)
 				cluster(emCommands[Array.IndexOf(emTypes, col.template.EMType)], chooseComponents());
 		}
@@ -728,14 +727,14 @@ namespace com.elvanex.app {
 				return;
 			}
 			ProbModelCache cache = CommandObjectManager.getHandle().getProbModelCache();
-			com.elvanex.dialogs.LoadDialog d = new com.elvanex.dialogs.LoadDialog(cache.getArray(), null);
+			dialogs.LoadDialog d = new dialogs.LoadDialog(cache.getArray(), null);
 			d.MaxSelected = 1;
 			if (d.ShowDialog(this) != DialogResult.OK || d.SelectedObjects.Length == 0)
 				return;
 			Matrix m = TestModelRecreation.chooseExperiments(Data, libraryInfo, this);
 			if (m == null)
 				return;
-			com.elvanex.widget.prob.EMModelCollection col = (com.elvanex.widget.prob.EMModelCollection)d.SelectedObjects[0];
+			widget.prob.EMModelCollection col = (widget.prob.EMModelCollection)d.SelectedObjects[0];
 			cache.Add(col, col.createResult(new MatrixTranspose().transform(m)));
 		}
 
@@ -886,7 +885,7 @@ namespace com.elvanex.app {
 
 		private void removeModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			com.elvanex.widget.prob.EMModelCollection col = chosenModel();
+			widget.prob.EMModelCollection col = chosenModel();
 			if (col == null)
 				return;
 			EMModelResult r = modelVisualiser.getSelectedResult();
@@ -898,10 +897,10 @@ namespace com.elvanex.app {
 
 		private void menuIrenameModelContextMenutem31_Click(object sender, System.EventArgs e)
 		{
-			com.elvanex.widget.prob.EMModelCollection col = chosenModel();
+			widget.prob.EMModelCollection col = chosenModel();
 			if (col == null)
 				return;
-			com.elvanex.widget.RenameSelectionDialog d = new com.elvanex.widget.RenameSelectionDialog();
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
 			d.Text = "Rename Model";
 			d.SelectionName = col.DisplayString;
 			if (d.ShowDialog(this) != DialogResult.OK)
