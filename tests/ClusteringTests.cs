@@ -1,8 +1,10 @@
 using System;
+using System.IO;
 using com.elvanex.command;
 using com.elvanex.model;
 using com.elvanex.stats;
 using com.elvanex.widget.prob;
+using com.seqexpress.util;
 using Xunit;
 
 namespace GeneExpression.Tests
@@ -70,6 +72,17 @@ namespace GeneExpression.Tests
 			EMModelResult r = col.createResult(new MatrixTranspose().transform(data(3)));
 			Assert.Equal("g3", r.SelectionHelper.RowNames[0]);
 			Assert.Equal(rising, bits(r.getClusters()[0]));
+		}
+
+		[Fact]
+		public void ModelsSurviveTheWorkFileFormat()
+		{
+			EMModelCollection col = cluster(typeof(LinearEMCommand));
+			MemoryStream s = new MemoryStream();
+			FileFormat.Serialize(s, new string[] { "m" }, new object[] { col });
+			s.Position = 0;
+			EMModelCollection back = (EMModelCollection)FileFormat.DeSerialize(s, new string[] { "m" })[0];
+			Assert.Equal(col.template.Weights, back.template.Weights);
 		}
 
 		[Fact]

@@ -1,5 +1,6 @@
 namespace com.elvanex.stats
 {
+	[System.Serializable]
 	public abstract class EMSubModel:EMModel
 	{
 		public EMSubModel()
