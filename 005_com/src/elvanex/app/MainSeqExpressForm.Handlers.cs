@@ -251,6 +251,7 @@ namespace com.elvanex.app {
 			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
 			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
+			initModelPage();
 			makeGraphLists();
 			importMenu.MenuItems.Add("Open GEO SOFT File...", new EventHandler(openGeoMenu_Click));
 			importMenu.MenuItems.Add("Open MAGE-ML File...", new EventHandler(openMageMenu_Click));
@@ -1044,9 +1045,103 @@ namespace com.elvanex.app {
 			notJoined("Function Graph");
 		}
 
+		private widget.EMCollectionVisualiser modelVisualiser = new widget.EMCollectionVisualiser();
+		private static Type[] emTypes = { typeof(GradientEM), typeof(CosineSplineEM), typeof(PearsonDistanceEM),
+			typeof(EucledianDistanceLinearEM), typeof(LinearEM), typeof(RobustNormalEM), typeof(GradientSplineEM) };
+		private static Type[] emCommands = { typeof(GradientEMCommand), typeof(CosineSplineEMCommand), typeof(PearsonEMCommand),
+			typeof(EucledianLinearEMCommand), typeof(LinearEMCommand), typeof(NormalEMCommand), typeof(GradientSplineEMCommand) };
+
+		private void initModelPage()
+		{
+			modelVisualiser.Dock = DockStyle.Fill;
+			modelVisualiser.ContextMenu = modelContextMenu;
+			modelVisualiser.setProbCache(CommandObjectManager.getHandle().getProbModelCache());
+			modelPage.Controls.Add(modelVisualiser);
+		}
+
+		private void message(string text)
+		{
+			MessageBox.Show(this, text, "SeqExpress", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// The seeds: the inner selections of the set chosen in the Genes tab, else as many random
+		/// clusters as the user asks for; null without data or on cancel.
+		/// </summary>
+		private Selection[] chooseComponents()
+		{
+			if (Data == null) {
+				message("No data loaded");
+				return null;
+			}
+			foreach (ListViewItem item in geneList.SelectedItems)
+				if (item.Tag is SelectionSet)
+					return ((SelectionSet)item.Tag).InnerSelections;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = "Number of clusters";
+			d.SelectionName = "2";
+			int n;
+			if (d.ShowDialog(this) != DialogResult.OK || !int.TryParse(d.SelectionName, out n) || n < 1)
+				return null;
+			return AbstractEM.generateComponentsRandomly(n, new MatrixTranspose().transform(Data));
+		}
+
+		private void cluster(Type command, Selection[] comps)
+		{
+			if (comps == null)
+				return;
+			ProbClusterCommand c = (ProbClusterCommand)Activator.CreateInstance(command,
+				Data, comps, new SelectionHelper(Data.Headers), false, 0.0, false);
+			c.execute();
+			tabControl1.SelectedTab = modelPage;
+		}
+
+		private widget.prob.EMModelCollection chosenModel()
+		{
+			widget.prob.EMModelCollection col = modelVisualiser.getSelectedCollection();
+			if (col == null)
+				message("Choose a model in the Models tab");
+			return col;
+		}
+
+		private void showModelWindow(string title, Control c)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.AutoScroll = true;
+			f.Size = new System.Drawing.Size(400, 400);
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+		}
+
 		private void menuItem60_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			widget.prob.ProbabilityModelControl pc = new widget.prob.ProbabilityModelControl((EMModel[])r.Models, r.Weights, r.SelectionHelper);
+			widget.SelectionModel genes = new widget.SelectionModel(), models = new widget.SelectionModel();
+			genes.Selection = new Selection(r.SelectionHelper.RowNames.Length);
+			models.Selection = new Selection(r.Models.Length);
+			widget.OrderedSelectionModel geneOrder = new widget.OrderedSelectionModel(), modelOrder = new widget.OrderedSelectionModel();
+			modelOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.modelAutomaticOrder(col.template.Weights);
+			geneOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.createGeneIndexer(modelOrder.SelectionOrder, widget.prob.ORDERMODE.AUTOMATIC, r.Weights);
+			widget.prob.ProbabilityVisualisationPanel graph = new widget.prob.ProbabilityVisualisationPanel();
+			graph.setProbabilityControl(pc);
+			graph.setGeneSelectionModel(genes);
+			graph.setGeneOrderModel(geneOrder);
+			graph.setProbOrderModel(modelOrder);
+			graph.setProbSelectionModel(models);
+			showModelWindow(r.DisplayString, graph);
+			widget.prob.ModelTablePanel table = new widget.prob.ModelTablePanel();
+			table.setProbabilityControl(pc);
+			table.setProbOrderModel(modelOrder);
+			table.setProbSelectionModel(models);
+			table.setGeneSelectionModel(genes);
+			table.setGeneOrderModel(geneOrder);
+			showModelWindow(r.DisplayString, table);
 		}
 
 		private void menuItem29_Click(object sender, System.EventArgs e)
@@ -1059,27 +1154,27 @@ namespace com.elvanex.app {
 
 		private void gradientClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By gradient distance (order dependent slope change)");
+			cluster(typeof(GradientEMCommand), chooseComponents());
 		}
 
 		private void cosineClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By cosine distance (normalised shape change)");
+			cluster(typeof(CosineSplineEMCommand), chooseComponents());
 		}
 
 		private void menuItem52_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By pearson distance (shape change)");
+			cluster(typeof(PearsonEMCommand), chooseComponents());
 		}
 
 		private void eucClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By eucledian distance (similiar values)");
+			cluster(typeof(EucledianLinearEMCommand), chooseComponents());
 		}
 
 		private void manhattanDistanceMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By manhattan distance (similarity change)");
+			cluster(typeof(LinearEMCommand), chooseComponents());
 		}
 
 		private void menuItem5_Click(object sender, System.EventArgs e)
@@ -1114,7 +1209,9 @@ namespace com.elvanex.app {
 
 		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col != null)
+				cluster(emCommands[Array.IndexOf(emTypes, col.template.EMType)], chooseComponents());
 		}
 
 		private void cindexMenu_Click(object sender, System.EventArgs e)
@@ -1124,17 +1221,36 @@ namespace com.elvanex.app {
 
 		private void discoverModelMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Model");
+			cluster(typeof(NormalEMCommand), chooseComponents());
 		}
 
 		private void fitModelDataMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Fit Data");
+			if (Data == null) {
+				message("No data loaded");
+				return;
+			}
+			ProbModelCache cache = CommandObjectManager.getHandle().getProbModelCache();
+			dialogs.LoadDialog d = new dialogs.LoadDialog(cache.getArray(), null);
+			d.MaxSelected = 1;
+			if (d.ShowDialog(this) != DialogResult.OK || d.SelectedObjects.Length == 0)
+				return;
+			Matrix m = TestModelRecreation.chooseExperiments(Data, libraryInfo, this);
+			if (m == null)
+				return;
+			widget.prob.EMModelCollection col = (widget.prob.EMModelCollection)d.SelectedObjects[0];
+			cache.Add(col, col.createResult(new MatrixTranspose().transform(m)));
 		}
 
 		private void menuItem20_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			if (chosenModel() == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			Selection[] sels = r.getClusters();
+			SelectionSet set = new SelectionSet(sels, sels[0].Length);
+			set.DisplayName = r.DisplayString;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void eucMstMenu_Click(object sender, System.EventArgs e)
@@ -1383,22 +1499,38 @@ namespace com.elvanex.app {
 
 		private void viewModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			menuItem60_Click(sender, e);
 		}
 
 		private void removeModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			if (r == col.template)
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col);
+			else
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col, r);
 		}
 
 		private void menuIrenameModelContextMenutem31_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = "Rename Model";
+			d.SelectionName = col.DisplayString;
+			if (d.ShowDialog(this) != DialogResult.OK)
+				return;
+			col.DisplayString = d.SelectionName;
+			CommandObjectManager.getHandle().getProbModelCache().fireEvent();
 		}
 
 		private void generateClustersModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			menuItem20_Click(sender, e);
 		}
 
 		private void renameGraphContextMenu_Click(object sender, System.EventArgs e)
