@@ -248,10 +248,17 @@ namespace com.elvanex.app {
 			messagePanel.AutoSize = StatusBarPanelAutoSize.Spring;
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
+			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
+			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
-			graphPage.ContextMenu = graphTableContextMenu;
+			initModelPage();
+			makeGraphLists();
+			importMenu.MenuItems.Add("Open GEO SOFT File...", new EventHandler(openGeoMenu_Click));
+			importMenu.MenuItems.Add("Open MAGE-ML File...", new EventHandler(openMageMenu_Click));
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
+			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
+			editMenu.Popup += delegate { selectProfileMenu.Enabled = Data != null; };
 		}
 
 		protected override void Dispose( bool disposing )
@@ -279,34 +286,249 @@ namespace com.elvanex.app {
 			statusBar1.Panels[0].Text = menu + " is not joined yet";
 		}
 
+		protected string workFile;
+		static readonly string[] workNames = {"SageConnection", "Libraries", "Selections", "Filters", "FilterNames", "Constraints", "Transformations", "Models"};
+
+		/// <summary>
+		/// Writes the work: the connection, filters, constraints and transformations, the selections
+		/// (a set brings its own) and the models.
+		/// </summary>
+		public void saveWork(string file)
+		{
+			System.Collections.ArrayList selections = new System.Collections.ArrayList();
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (s.parent == null)
+					selections.Add(s);
+			using (System.IO.Stream f = System.IO.File.Create(file))
+				FileFormat.Serialize(f, workNames, new object[] {sageConnection, libs, selections.ToArray(typeof(Selection)), filters, sageConnection.getFilterNames(),
+					constraints, sageConnection.Transformations, CommandObjectManager.getHandle().getProbModelCache().getArray()});
+			workFile = file;
+		}
+
+		/// <summary>
+		/// Restores what saveWork wrote; a file that is not a work file leaves the open work as it is.
+		/// SageConnection and SelectionTable empty themselves when read back, so filters, constraints,
+		/// transformations and selections are put back from their own entries.
+		/// </summary>
+		public bool openWork(string file)
+		{
+			object[] o;
+			using (System.IO.Stream f = System.IO.File.OpenRead(file))
+				o = FileFormat.DeSerialize(f, workNames);
+			if (!(o[0] is connection.SageConnection))
+				return false;
+			closeMenu_Click(this, EventArgs.Empty);
+			sageConnection = (connection.SageConnection)o[0];
+			filters = (System.Collections.Hashtable)o[3];
+			constraints = (System.Collections.Hashtable)o[5];
+			sageConnection.addFilterNames((string[])o[4]);
+			foreach (FilterByValue fv in filters.Values)
+				sageConnection.addFilter(fv.Action, fv);
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			sageConnection.Transformations = (System.Collections.ArrayList)o[6];
+			loadConnection(sageConnection.CurrentConnection, (string[])o[1]);
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in (Selection[])o[2])
+			{
+				s.SelectionHelper = st.SelectionHelper;
+				st.addSelection(s);
+			}
+			foreach (widget.prob.EMModelCollection m in (widget.prob.EMModelCollection[])o[7])
+				CommandObjectManager.getHandle().getProbModelCache().Add(m);
+			workFile = file;
+			return true;
+		}
+
 		private void openMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open");
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Filter = "Work files (*.tex)|*.tex|All files (*.*)|*.*";
+			if (ofd.ShowDialog() == DialogResult.OK && !openWork(ofd.FileName))
+				MessageBox.Show(ofd.FileName + " is not a work file", "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
+		}
+
+		protected connection.SageConnection sageConnection=new connection.SageConnection();
+		protected string[] libs;
+
+		/// <summary>
+		/// Shows a finished connection (only the libraries in only, when given): its data registered
+		/// with CommandObjectManager as "Data", the experiments with their statistics, and the
+		/// selections in the Genes tab.
+		/// </summary>
+		public void loadConnection(connection.Connection c, string[] only=null)
+		{
+			sageConnection.CurrentConnection=c;
+			libs=only ?? sageConnection.LibraryName;
+			libraryInfo=sageConnection.getLibraryInfo(libs);
+			Data=sageConnection.getData(libs);
+			mappings=sageConnection.getMappings(libraryInfo[0].dbname);
+			CommandObjectManager com=CommandObjectManager.getHandle();
+			com.setMatrix("Data", Data);
+			com.setConnection(c);
+			SelectionTable st=com.getSelectionTable();
+			st.SelectionHelper=new SelectionHelper(Data.Headers);
+			st.selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
+			st.selectionChangedHandler+=new SelectionDataChangedEventHandler(selectionsChanged);
+			MatrixStats ms=Data.Statistics;
+			listView1.Items.Clear();
+			for (int i=0;i<Data.NumberOfRows;i++)
+				listView1.Items.Add(new ListViewItem(new string[] {Data.RowNames[i], ms.getRowMeans()[i].ToString("0.##"),
+					ms.getRowStdDevs()[i].ToString("0.##"), ms.getRowMaxs()[i].ToString("0.##"), ms.getRowMins()[i].ToString("0.##")}));
+			fillGeneList();
+			statusBar1.Panels[0].Text=Data.NumberOfColumns+" genes, "+Data.NumberOfRows+" experiments loaded";
+		}
+
+		private void selectionsChanged(SelectionDataChangedArgs a)
+		{
+			if (InvokeRequired)
+				BeginInvoke(new MethodInvoker(fillGeneList));
+			else
+				fillGeneList();
+		}
+
+		/// <summary>
+		/// One row per selection: name, size, colour and whether it is a set.
+		/// </summary>
+		private void fillGeneList()
+		{
+			geneList.Items.Clear();
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+			{
+				ListViewItem item=new ListViewItem(new string[] {"", s.DisplayName, s.NoSelected.ToString(), "", "", s is SelectionSet ? "Set" : "Selection"});
+				item.Tag=s;
+				item.UseItemStyleForSubItems=false;
+				item.SubItems[3].BackColor=s.PrincipleColor;
+				geneList.Items.Add(item);
+			}
+		}
+
+		private void experimentRenamed(object sender, LabelEditEventArgs e)
+		{
+			listView1.LabelEdit=false;
+			listView1.AfterLabelEdit-=new LabelEditEventHandler(experimentRenamed);
+			if (e.Label==null)
+				return;
+			// RowNames is the libs array, whose names the connection still needs.
+			Data.RowNames=(string[])Data.RowNames.Clone();
+			Data.RowNames[e.Item]=e.Label;
 		}
 
 		private void openFileMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Text  File");
+			OpenFileDialog ofd=new OpenFileDialog();
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			import.ImportForm importForm=new import.ImportForm();
+			importForm.FileName=ofd.FileName;
+			if (importForm.showWizard())
+				loadConnection(importForm.connection);
 		}
 
 		private void importDalrizoMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Zensaro File");
+			OpenFileDialog chp=new OpenFileDialog();
+			chp.Title="Open CHP files";
+			chp.Filter="CHP files (*.chp)|*.chp;*.CHP|All files (*.*)|*.*";
+			chp.Multiselect=true;
+			if (chp.ShowDialog()!=DialogResult.OK)
+				return;
+			OpenFileDialog cdf=new OpenFileDialog();
+			cdf.Title="Open the CDF file of the chip";
+			cdf.Filter="CDF files (*.cdf)|*.cdf;*.CDF|All files (*.*)|*.*";
+			if (cdf.ShowDialog()!=DialogResult.OK)
+				return;
+			connection.DalrizoConnection c;
+			try
+			{
+				c=new connection.DalrizoConnection(chp.FileNames, cdf.FileName, null, true);
+			}
+			catch (System.IO.IOException ex)
+			{
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			loadConnection(c);
+		}
+
+		private void openGeoMenu_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog ofd=new OpenFileDialog();
+			ofd.Filter="GEO SOFT files (*.soft)|*.soft|All files (*.*)|*.*";
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			connection.GEODataSetConnection c=new connection.GEODataSetConnection();
+			c.fileName=ofd.FileName;
+			try
+			{
+				c.init();
+			}
+			catch (Exception)
+			{
+				MessageBox.Show(ofd.FileName+" holds no GEO SOFT data set", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			loadConnection(c);
+		}
+
+		private void openMageMenu_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog ofd=new OpenFileDialog();
+			ofd.Filter="MAGE-ML files (*.xml)|*.xml|All files (*.*)|*.*";
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			mage.MageParser parser;
+			try
+			{
+				System.Xml.XmlDocument d=new System.Xml.XmlDocument();
+				d.Load(ofd.FileName);
+				parser=new mage.MageParser(d);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			MageChooserDialog mcd=new MageChooserDialog();
+			mcd.AssayData=parser.bioAssayData;
+			if (mcd.ShowDialog(this)==DialogResult.OK && mcd.Selected.Length>0)
+				loadConnection(new connection.MageReader(parser.bioAssayData, System.IO.Path.GetDirectoryName(ofd.FileName), mcd.Selected));
 		}
 
 		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Database");
+			connection.DbConnection db=new connection.DbConnection();
+			ExperimentGroup[] groups=db.getGroups();
+			if (groups==null)
+			{
+				MessageBox.Show("Unable to connect to the database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			dialogs.LoadDialog ld=new dialogs.LoadDialog(Array.ConvertAll(groups, g => (object)g.Id), null);
+			ld.Text="Select experiment groups to open";
+			if (ld.ShowDialog()!=DialogResult.OK || ld.Selected.Length==0) return;
+			System.Collections.ArrayList selected=new System.Collections.ArrayList();
+			foreach (ExperimentGroup g in groups)
+				if (Array.IndexOf(ld.Selected, g.Id)>=0) selected.AddRange(g.LibraryIds);
+			loadConnection(db, (string[])selected.ToArray(typeof(string)));
 		}
 
 		private void saveMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Save");
+			if (workFile == null)
+				saveAsMenu_Click(sender, e);
+			else
+				saveWork(workFile);
 		}
 
 		private void saveAsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Save As");
+			if (Data == null)
+				return;
+			SaveFileDialog sfd = new SaveFileDialog();
+			sfd.Filter = "Work files (*.tex)|*.tex";
+			if (sfd.ShowDialog() == DialogResult.OK)
+				saveWork(sfd.FileName);
 		}
 
 		private void exportMenu_Click(object sender, System.EventArgs e)
@@ -326,7 +548,25 @@ namespace com.elvanex.app {
 
 		private void closeMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Close");
+			CommandObjectManager com=CommandObjectManager.getHandle();
+			com.getSelectionTable().Reset();
+			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
+			com.getProbModelCache().Reset();
+			hierarchyCache.Reset();
+			graphs.Clear();
+			graphList.Items.Clear();
+			com.getSpeciesLocationModel().Reset();
+			com.setMatrix("Data", null);
+			com.setConnection(null);
+			sageConnection.Reset();
+			Data=null;
+			libs=null;
+			libraryInfo=null;
+			mappings=null;
+			geneList.Items.Clear();
+			listView1.Items.Clear();
+			listView2.Items.Clear();
+			statusBar1.Panels[0].Text="";
 		}
 
 		private void fileExit_Click(object sender, System.EventArgs e)
@@ -334,34 +574,156 @@ namespace com.elvanex.app {
 			Close();
 		}
 
+		private Selection[] selectionsOf(System.Collections.IList items)
+		{
+			Selection[] sels = new Selection[items.Count];
+			for (int i = 0; i < sels.Length; i++)
+				sels[i] = (Selection)((ListViewItem)items[i]).Tag;
+			return sels;
+		}
+
+		private Selection currentSelection()
+		{
+			return geneList.SelectedItems.Count == 0 ? null : (Selection)geneList.SelectedItems[0].Tag;
+		}
+
+		private void copyGenes(System.Collections.IList items)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (Selection s in selectionsOf(items))
+				for (int i = 0; i < s.Length; i++)
+					if (s[i]) sb.Append(Data.Headers[i] + Environment.NewLine);
+			Clipboard.SetDataObject(sb.ToString(), true);
+		}
+
+		private Form showChild(Control c, string title)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.ClientSize = c.Size;
+			c.Dock = DockStyle.Fill;
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+			return f;
+		}
+
+		private void addFound(Selection sel, string name)
+		{
+			sel.DisplayName = name;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(sel);
+		}
+
+		private Selection experimentGroup(string title)
+		{
+			dialogs.LoadDialog ld = new dialogs.LoadDialog(libraryInfo, null);
+			ld.Text = title;
+			if (ld.ShowDialog(this) != DialogResult.OK) return null;
+			Selection sel = new Selection(Data.NumberOfRows);
+			foreach (object o in ld.SelectedObjects) sel[Array.IndexOf(libraryInfo, o)] = true;
+			return sel;
+		}
+
+		private void selectProfileMenu_Click(object sender, System.EventArgs e)
+		{
+			widget.DefineProfile dp = new widget.DefineProfile();
+			Button b = new Button();
+			b.Text = "Make Selection";
+			b.Dock = DockStyle.Bottom;
+			b.Click += delegate {
+				dp.changeOperator(0);
+				Selection sel = new Selection(Data.NumberOfColumns);
+				for (int i = 0; i < sel.Length; i++)
+				{
+					sel[i] = true;
+					for (int j = 0; j < Data.NumberOfRows; j++) sel[i] = sel[i] && dp.resultCache[j][i];
+				}
+				addFound(sel, "profile");
+			};
+			Panel p = new Panel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.AutoScroll = true;
+			p.Controls.Add(dp);
+			Form f = showChild(p, "Search by Profile");
+			f.Controls.Add(b);
+			dp.Libraries = libraryInfo;
+			dp.Data = Data;
+			dp.Selected = currentSelection();
+			dp.ParentOnResize(p, EventArgs.Empty);
+		}
+
 		private void copySelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Copy Selected");
+			copyGenes(geneList.SelectedItems);
 		}
 
 		private void copyAllSelection_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Copy All");
+			copyGenes(geneList.Items);
 		}
 
 		private void editMergeSelection_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Merge Selections");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			if (sels.Length == 0) return;
+			// The set takes copies, since the table renames the selections a set holds.
+			for (int i = 0; i < sels.Length; i++) sels[i] = (Selection)sels[i].Clone();
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(new SelectionSet(sels, Data.NumberOfColumns));
 		}
 
 		private void keywordMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Keyword");
+			if (Data == null) return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.Text = "Search by Keyword";
+			if (rsd.ShowDialog(this) != DialogResult.OK) return;
+			string[] ids = sageConnection.getSelectionByDescription(rsd.SelectionName, libraryInfo[0].dbname);
+			Selection sel = new Selection(Data.NumberOfColumns);
+			for (int i = 0; ids != null && i < sel.Length; i++) sel[i] = Array.IndexOf(ids, Data.Headers[i]) >= 0;
+			addFound(sel, rsd.SelectionName);
 		}
 
 		private void selectByFilterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Filter");
+			if (Data == null) return;
+			string[] h = new string[Data.NumberOfRows + 4];
+			Data.RowNames.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, Data.NumberOfRows);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog(h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK) return;
+			Selection sel = new Selection(Data.NumberOfColumns, true);
+			foreach (FilterByValue f in fd.Filters.Values)
+			{
+				Selection s = util.SelectionByFilter.getSelection(Data, f);
+				for (int i = 0; i < sel.Length; i++) sel[i] = sel[i] && s != null && s[i];
+			}
+			addFound(sel, "filter");
 		}
+
 
 		private void DistanceMeasureMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Similarity");
+			Selection cur = currentSelection();
+			if (cur == null) return;
+			dialogs.ThresholdDialog td = new dialogs.ThresholdDialog();
+			if (td.ShowDialog(this) != DialogResult.OK) return;
+			process.ChiDistance chi = new process.ChiDistance(td.Measure == dialogs.ThresholdDialog.SimiliaryMeasure.EUCLEDIAN ? process.ChiDistance.MODE.EUC
+				: td.Measure == dialogs.ThresholdDialog.SimiliaryMeasure.CHIDISTANCE ? process.ChiDistance.MODE.CHI : process.ChiDistance.MODE.COS);
+			chi.Mode = td.Measure;
+			chi.Data = Data;
+			chi.Selected = cur;
+			chi.Threshold = td.Threshold;
+			chi.RunAsThread = true;
+			dialogs.DistanceCalculationDialog dlg = new dialogs.DistanceCalculationDialog(chi);
+			chi.progressHandler += delegate(object s, EventArgs a) { dlg.BeginInvoke(new EventHandler(dlg.onProgression), s, a); };
+			chi.stateHandler += delegate(process.ProcessState ps, process.StateChangedEventArgs a) {
+				if (a.ToState != process.States.Stopped) return;
+				chi.ResultSelection.DisplayName = "similar to " + cur.DisplayName;
+				dlg.BeginInvoke(new widget.SelectionEventHandler(dlg.SelectionConsumer), ps, new widget.SelectionEventArgs(chi.ResultSelection));
+			};
+			process.ThreadManager.getHandle().RegisterThread(chi);
+			dlg.Show(this);
+			chi.RequestStart();
 		}
 
 		private void ontologyMenu_Click(object sender, System.EventArgs e)
@@ -371,12 +733,24 @@ namespace com.elvanex.app {
 
 		private void menuItem64_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Change");
+			if (Data == null) return;
+			Selection x = experimentGroup("First group of experiments");
+			Selection y = x == null ? null : experimentGroup("Second group of experiments");
+			if (y == null) return;
+			widget.MatrixVariancePanel p = new widget.MatrixVariancePanel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.Model = Data;
+			p.XGroup = x;
+			p.YGroup = y;
+			showChild(p, "Search by Change");
 		}
 
 		private void loadSelectionsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Selections");
+			if (Data == null) return;
+			OpenFileDialog fd = new OpenFileDialog();
+			if (fd.ShowDialog(this) != DialogResult.OK) return;
+			addFound(widget.CurrentGeneListControl.readSelection(fd.FileName, Data.Headers), System.IO.Path.GetFileName(fd.FileName));
 		}
 
 		private void loadOntologyMenu_Click(object sender, System.EventArgs e)
@@ -389,54 +763,266 @@ namespace com.elvanex.app {
 			notJoined("Load Locations");
 		}
 
+		/// <summary>
+		/// Shows a view of Data in an MDI child; it marks the selection picked in the Genes tab.
+		/// </summary>
+		private void showView(widget.DataView v, string title)
+		{
+			if (Data == null) return;
+			v.Data = Data;
+			v.Selected = currentSelection();
+			EventHandler h = delegate { v.selectionConsumer(this, new widget.SelectionEventArgs(currentSelection())); };
+			geneList.SelectedIndexChanged += h;
+			showChild(v, title).FormClosed += delegate { geneList.SelectedIndexChanged -= h; };
+		}
+
+		private void geneCloudMenu_Click(object sender, System.EventArgs e)
+		{
+			showView(new widget.CloudView(), "Gene Cloud");
+		}
+
 		private void menuItem2_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View");
+			foreach (MenuItem m in new MenuItem[] { geneTableMenu, distributionsMenu, scatterplotsMenu, parallelPlotsMenu, geneSpectrumMenu, menuItem13, clusterPlotMenu, menuItem41 })
+				m.Enabled = Data != null;
 		}
 
 		private void geneTableMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene Table");
+			showView(new widget.GeneTable(), "Gene Table");
 		}
 
 		private void EditSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene List Editor");
+			if (Data == null) return;
+			widget.CurrentGeneListControl c = new widget.CurrentGeneListControl();
+			c.Headers = Data.Headers;
+			showChild(c, "Gene List Editor");
 		}
 
 		private void viewDistributions_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Distributions");
+			showView(new widget.DistributionView(), "Distributions");
 		}
 
 		private void menuItem24_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Scatter Plots");
+			showView(new widget.ScatterView(), "Scatter Plots");
 		}
 
 		private void parallelPlotsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Parallel Plots");
+			showView(new widget.ParallelView(), "Parallel Plots");
 		}
 
 		private void geneSpectrumMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene Spectrum");
+			showView(new widget.SpectrumView(), "Gene Spectrum");
 		}
 
 		private void clusterPlotMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster Analyser");
+			widget.ClusterView v = new widget.ClusterView();
+			v.Set = currentSelection() as SelectionSet;
+			if (v.Set != null) showView(v, "Cluster Analyser: " + v.Set.DisplayName);
 		}
 
 		private void menuItem41_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster Comparer");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			if (sels.Length != 2) return;
+			widget.BarCodeComparerPanel p = new widget.BarCodeComparerPanel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.Model = new MatrixTranspose().transform(Data);
+			p.XGroup = sels[0];
+			p.YGroup = sels[1];
+			showChild(p, "Cluster Comparer: " + sels[0].DisplayName + " / " + sels[1].DisplayName);
+		}
+
+		protected HierarchyCache hierarchyCache = new HierarchyCache();
+		protected System.Collections.ArrayList graphs = new System.Collections.ArrayList();
+		protected ListView graphList, hierarchyList;
+
+		/// <summary>
+		/// The Graphs tab: the graphs above, the hierarchies below, each list with its popup menu.
+		/// </summary>
+		private void makeGraphLists()
+		{
+			hierarchyList = makeList("Hierarchy", hierarchyContextMenu, DockStyle.Fill);
+			graphList = makeList("Graph", graphTableContextMenu, DockStyle.Top);
+			hierarchyCache.cacheChanged += delegate { fillList(hierarchyList, hierarchyCache.getArray()); };
+		}
+
+		private ListView makeList(string title, ContextMenu menu, DockStyle dock)
+		{
+			ListView l = new ListView();
+			l.View = View.Details;
+			l.FullRowSelect = true;
+			l.HideSelection = false;
+			l.MultiSelect = false;
+			l.Columns.Add(title, 200, HorizontalAlignment.Left);
+			l.ContextMenu = menu;
+			l.Dock = dock;
+			graphPage.Controls.Add(l);
+			return l;
+		}
+
+		private void fillList(ListView l, System.Collections.ICollection items)
+		{
+			l.Items.Clear();
+			foreach (GraphDefinition g in items)
+			{
+				ListViewItem i = new ListViewItem(g.Details);
+				i.Tag = g;
+				l.Items.Add(i);
+			}
+		}
+
+		private GraphDefinition chosen(ListView l)
+		{
+			if (l.SelectedItems.Count > 0)
+				return (GraphDefinition)l.SelectedItems[0].Tag;
+			MessageBox.Show("Choose one in the Graphs tab first", "Graphs", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			return null;
+		}
+
+		/// <summary>
+		/// Runs a process through the ThreadManager; done runs on the window's thread once it has
+		/// stopped.
+		/// </summary>
+		private void runProcess(process.ProcessState ps, MethodInvoker done)
+		{
+			process.ThreadManager.getHandle().RegisterThread(ps);
+			ps.stateHandler += delegate(process.ProcessState p, process.StateChangedEventArgs a) {
+				if (a.ToState == process.States.Running)
+					return;
+				process.ThreadManager.getHandle().DeregisterThread(p);
+				CommandObjectManager.getHandle().setStatus(p.Id, p.DisplayName + " " + process.ProcessState.getProcessStateName(a.ToState));
+				if (a.ToState == process.States.Stopped)
+					BeginInvoke(done);
+			};
+			ps.RequestStart();
+		}
+
+		private int askNumber(string title, int value)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.FormBorderStyle = FormBorderStyle.FixedDialog;
+			f.ClientSize = new System.Drawing.Size(220, 40);
+			NumericUpDown n = new NumericUpDown();
+			n.SetBounds(8, 8, 120, 24);
+			n.Minimum = 1;
+			n.Maximum = 100000;
+			n.Value = value;
+			Button ok = new Button();
+			ok.Text = "OK";
+			ok.SetBounds(136, 8, 76, 24);
+			ok.DialogResult = DialogResult.OK;
+			f.AcceptButton = ok;
+			f.Controls.Add(n);
+			f.Controls.Add(ok);
+			return f.ShowDialog(this) == DialogResult.OK ? (int)n.Value : 0;
+		}
+
+		/// <summary>
+		/// Clusters the columns of m hierarchically into the hierarchy cache and shows the tree.
+		/// </summary>
+		private void discoverHierarchy(Matrix m, string[] names, string what)
+		{
+			process.HierarchyAnalysis ha = new process.HierarchyAnalysis(new stats.models.EucledianDistanceMeasure(new MatrixTranspose().transform(m)), "Hierarchy of " + what, m);
+			runProcess(ha, delegate {
+				HierarchyDefinition hd = new HierarchyDefinition();
+				hd.Order = ha.order;
+				hd.Connection = ha.merged;
+				hd.Distance = Array.ConvertAll(ha.heights, h => (float)h);
+				hd.Names = names;
+				hd.Details = ha.DisplayName;
+				hierarchyCache.Add(hd);
+				showHierarchy(hd);
+			});
+		}
+
+		private void showHierarchy(HierarchyDefinition hd)
+		{
+			Form f = new Form();
+			f.Text = hd.Details;
+			f.MdiParent = this;
+			widget.Dendogram d = new widget.Dendogram();
+			d.Order = hd.Order;
+			d.Merge = hd.Connection;
+			d.Distance = hd.Distance;
+			d.Labels = hd.Names;
+			d.Dock = DockStyle.Fill;
+			f.Controls.Add(d);
+			f.Show();
+		}
+
+		/// <summary>
+		/// The clusters left after all but the last k-1 merges of a gene hierarchy: leaf c is group
+		/// c, and merge s joins its two sides into group n+s.
+		/// </summary>
+		public static Selection[] cutTree(HierarchyDefinition hd, int k)
+		{
+			int n = hd.Order.Length;
+			int[] group = new int[n];
+			for (int i = 0; i < n; i++)
+				group[i] = i;
+			for (int s = 0; s < n - k; s++)
+				foreach (int m in hd.Connection[s])
+					for (int i = 0; i < n; i++)
+						if (group[i] == (m < 0 ? -m - 1 : n + m - 1))
+							group[i] = n + s;
+			System.Collections.Hashtable sels = new System.Collections.Hashtable();
+			for (int i = 0; i < n; i++)
+			{
+				if (!sels.Contains(group[i]))
+					sels[group[i]] = new Selection(n);
+				((Selection)sels[group[i]])[i] = true;
+			}
+			Selection[] ret = new Selection[sels.Count];
+			sels.Values.CopyTo(ret, 0);
+			return ret;
+		}
+
+		/// <summary>
+		/// Finds the graph of the genes with the MspProcess and adds it to the Graphs tab.
+		/// </summary>
+		private void discoverGraph(IGraphCreator creator)
+		{
+			if (Data == null)
+				return;
+			process.MspProcess msp = new process.MspProcess(Data);
+			msp.setGraphCreator(creator);
+			runProcess(msp, delegate {
+				GraphDefinition g = new GraphDefinition();
+				g.Connection = creator.getConnectionTable();
+				System.Collections.ArrayList d = new System.Collections.ArrayList();
+				for (int i = 0; i < g.Connection.Length; i++)
+					foreach (int j in g.Connection[i])
+						d.Add((float)creator.getDistance(i, j));
+				g.Distance = (float[])d.ToArray(typeof(float));
+				g.Details = ((AbstractGraph)creator).getDisplayString();
+				graphs.Add(g);
+				fillList(graphList, graphs);
+			});
+		}
+
+		private void renameIn(ListView l)
+		{
+			GraphDefinition g = chosen(l);
+			if (g == null)
+				return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.SelectionName = g.Details;
+			if (rsd.ShowDialog(this) == DialogResult.OK)
+				g.Details = l.SelectedItems[0].Text = rsd.SelectionName;
 		}
 
 		private void viewHierarchy_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Experiment Hierarchy");
+			if (Data != null)
+				discoverHierarchy(new MatrixTranspose().transform(Data), Data.RowNames, "experiments");
 		}
 
 		private void menuItem6_Click(object sender, System.EventArgs e)
@@ -459,39 +1045,136 @@ namespace com.elvanex.app {
 			notJoined("Function Graph");
 		}
 
+		private widget.EMCollectionVisualiser modelVisualiser = new widget.EMCollectionVisualiser();
+		private static Type[] emTypes = { typeof(GradientEM), typeof(CosineSplineEM), typeof(PearsonDistanceEM),
+			typeof(EucledianDistanceLinearEM), typeof(LinearEM), typeof(RobustNormalEM), typeof(GradientSplineEM) };
+		private static Type[] emCommands = { typeof(GradientEMCommand), typeof(CosineSplineEMCommand), typeof(PearsonEMCommand),
+			typeof(EucledianLinearEMCommand), typeof(LinearEMCommand), typeof(NormalEMCommand), typeof(GradientSplineEMCommand) };
+
+		private void initModelPage()
+		{
+			modelVisualiser.Dock = DockStyle.Fill;
+			modelVisualiser.ContextMenu = modelContextMenu;
+			modelVisualiser.setProbCache(CommandObjectManager.getHandle().getProbModelCache());
+			modelPage.Controls.Add(modelVisualiser);
+		}
+
+		private void message(string text)
+		{
+			MessageBox.Show(this, text, "SeqExpress", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// The seeds: the inner selections of the set chosen in the Genes tab, else as many random
+		/// clusters as the user asks for; null without data or on cancel.
+		/// </summary>
+		private Selection[] chooseComponents()
+		{
+			if (Data == null) {
+				message("No data loaded");
+				return null;
+			}
+			foreach (ListViewItem item in geneList.SelectedItems)
+				if (item.Tag is SelectionSet)
+					return ((SelectionSet)item.Tag).InnerSelections;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = "Number of clusters";
+			d.SelectionName = "2";
+			int n;
+			if (d.ShowDialog(this) != DialogResult.OK || !int.TryParse(d.SelectionName, out n) || n < 1)
+				return null;
+			return AbstractEM.generateComponentsRandomly(n, new MatrixTranspose().transform(Data));
+		}
+
+		private void cluster(Type command, Selection[] comps)
+		{
+			if (comps == null)
+				return;
+			ProbClusterCommand c = (ProbClusterCommand)Activator.CreateInstance(command,
+				Data, comps, new SelectionHelper(Data.Headers), false, 0.0, false);
+			c.execute();
+			tabControl1.SelectedTab = modelPage;
+		}
+
+		private widget.prob.EMModelCollection chosenModel()
+		{
+			widget.prob.EMModelCollection col = modelVisualiser.getSelectedCollection();
+			if (col == null)
+				message("Choose a model in the Models tab");
+			return col;
+		}
+
+		private void showModelWindow(string title, Control c)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.AutoScroll = true;
+			f.Size = new System.Drawing.Size(400, 400);
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+		}
+
 		private void menuItem60_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			widget.prob.ProbabilityModelControl pc = new widget.prob.ProbabilityModelControl((EMModel[])r.Models, r.Weights, r.SelectionHelper);
+			widget.SelectionModel genes = new widget.SelectionModel(), models = new widget.SelectionModel();
+			genes.Selection = new Selection(r.SelectionHelper.RowNames.Length);
+			models.Selection = new Selection(r.Models.Length);
+			widget.OrderedSelectionModel geneOrder = new widget.OrderedSelectionModel(), modelOrder = new widget.OrderedSelectionModel();
+			modelOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.modelAutomaticOrder(col.template.Weights);
+			geneOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.createGeneIndexer(modelOrder.SelectionOrder, widget.prob.ORDERMODE.AUTOMATIC, r.Weights);
+			widget.prob.ProbabilityVisualisationPanel graph = new widget.prob.ProbabilityVisualisationPanel();
+			graph.setProbabilityControl(pc);
+			graph.setGeneSelectionModel(genes);
+			graph.setGeneOrderModel(geneOrder);
+			graph.setProbOrderModel(modelOrder);
+			graph.setProbSelectionModel(models);
+			showModelWindow(r.DisplayString, graph);
+			widget.prob.ModelTablePanel table = new widget.prob.ModelTablePanel();
+			table.setProbabilityControl(pc);
+			table.setProbOrderModel(modelOrder);
+			table.setProbSelectionModel(models);
+			table.setGeneSelectionModel(genes);
+			table.setGeneOrderModel(geneOrder);
+			showModelWindow(r.DisplayString, table);
 		}
 
 		private void menuItem29_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Hierarchy");
+			dialogs.LoadDialog ld = new dialogs.LoadDialog(hierarchyCache.getArray(), null);
+			ld.MaxSelected = 1;
+			if (ld.ShowDialog(this) == DialogResult.OK && ld.SelectedObjects.Length > 0)
+				showHierarchy((HierarchyDefinition)ld.SelectedObjects[0]);
 		}
 
 		private void gradientClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By gradient distance (order dependent slope change)");
+			cluster(typeof(GradientEMCommand), chooseComponents());
 		}
 
 		private void cosineClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By cosine distance (normalised shape change)");
+			cluster(typeof(CosineSplineEMCommand), chooseComponents());
 		}
 
 		private void menuItem52_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By pearson distance (shape change)");
+			cluster(typeof(PearsonEMCommand), chooseComponents());
 		}
 
 		private void eucClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By eucledian distance (similiar values)");
+			cluster(typeof(EucledianLinearEMCommand), chooseComponents());
 		}
 
 		private void manhattanDistanceMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By manhattan distance (similarity change)");
+			cluster(typeof(LinearEMCommand), chooseComponents());
 		}
 
 		private void menuItem5_Click(object sender, System.EventArgs e)
@@ -526,7 +1209,9 @@ namespace com.elvanex.app {
 
 		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col != null)
+				cluster(emCommands[Array.IndexOf(emTypes, col.template.EMType)], chooseComponents());
 		}
 
 		private void cindexMenu_Click(object sender, System.EventArgs e)
@@ -536,22 +1221,41 @@ namespace com.elvanex.app {
 
 		private void discoverModelMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Model");
+			cluster(typeof(NormalEMCommand), chooseComponents());
 		}
 
 		private void fitModelDataMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Fit Data");
+			if (Data == null) {
+				message("No data loaded");
+				return;
+			}
+			ProbModelCache cache = CommandObjectManager.getHandle().getProbModelCache();
+			dialogs.LoadDialog d = new dialogs.LoadDialog(cache.getArray(), null);
+			d.MaxSelected = 1;
+			if (d.ShowDialog(this) != DialogResult.OK || d.SelectedObjects.Length == 0)
+				return;
+			Matrix m = TestModelRecreation.chooseExperiments(Data, libraryInfo, this);
+			if (m == null)
+				return;
+			widget.prob.EMModelCollection col = (widget.prob.EMModelCollection)d.SelectedObjects[0];
+			cache.Add(col, col.createResult(new MatrixTranspose().transform(m)));
 		}
 
 		private void menuItem20_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			if (chosenModel() == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			Selection[] sels = r.getClusters();
+			SelectionSet set = new SelectionSet(sels, sels[0].Length);
+			set.DisplayName = r.DisplayString;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void eucMstMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Minimal Spanning Tree");
+			discoverGraph(new SpanningTreeGraphCreator(new stats.models.EucledianDistanceMeasure()));
 		}
 
 		private void menuItem51_Click(object sender, System.EventArgs e)
@@ -566,7 +1270,15 @@ namespace com.elvanex.app {
 
 		private void generateClustersContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			GraphDefinition g = chosen(graphList);
+			if (g == null)
+				return;
+			int k = askNumber("Number of clusters", 2);
+			if (k < 1)
+				return;
+			process.GraphPartitioner gp = new process.GraphPartitioner(g, CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
+			gp.NoPartitions = k;
+			runProcess(gp, delegate { });
 		}
 
 		private void conceptMenu_Click(object sender, System.EventArgs e)
@@ -576,7 +1288,8 @@ namespace com.elvanex.app {
 
 		private void menuItem33_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Discover by hierarchical analysis");
+			if (Data != null)
+				discoverHierarchy(Data, Data.Headers, "genes");
 		}
 
 		private void svdMenu_Click(object sender, System.EventArgs e)
@@ -599,34 +1312,131 @@ namespace com.elvanex.app {
 			notJoined("Cluster transformed");
 		}
 
+		protected System.Collections.Hashtable filters = new System.Collections.Hashtable(), constraints = new System.Collections.Hashtable();
+		protected dialogs.ConfigureDialog configureDialog;
+
+		/// <summary>
+		/// Reloads Data with the connection's current filters, constraints and transformations, and
+		/// maps each selection to the new gene columns by gene name.
+		/// </summary>
+		private void reloadData()
+		{
+			string[] old = Data.Headers;
+			loadConnection(sageConnection.CurrentConnection, libs);
+			System.Collections.Hashtable index = new System.Collections.Hashtable();
+			for (int j = 0; j < Data.Headers.Length; j++)
+				index[Data.Headers[j]] = j;
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in st.Values)
+			{
+				System.Collections.BitArray b = s.bitArray;
+				s.bitArray = new System.Collections.BitArray(Data.NumberOfColumns);
+				for (int i = 0; i < old.Length; i++)
+					if (index.Contains(old[i]))
+						s[(int)index[old[i]]] = b[i];
+				s.SelectionHelper = st.SelectionHelper;
+			}
+			fillGeneList();
+		}
+
+		/// <summary>
+		/// The connection's name filter lists the genes to leave out: those outside the selection
+		/// chosen in the Genes tab (include), or those in it.
+		/// </summary>
+		private void filterBySelection(bool include)
+		{
+			if (Data == null || geneList.SelectedIndices.Count == 0)
+				return;
+			Selection sel = null;
+			int n = geneList.SelectedIndices[0];
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (n-- == 0)
+					sel = s;
+			System.Collections.ArrayList names = new System.Collections.ArrayList(sageConnection.getFilterNames());
+			for (int i = 0; i < sel.Length; i++)
+				if (sel[i] != include)
+					names.Add(Data.Headers[i]);
+			sageConnection.addFilterNames((string[])names.ToArray(typeof(string)));
+			reloadData();
+		}
+
 		private void filterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Filter By Value");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 4];
+			libs.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, libs.Length);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog((System.Collections.Hashtable)filters.Clone(), h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK)
+				return;
+			filters = fd.Filters;
+			// resetFilters also drops the gene names left out by selection; they are kept.
+			string[] names = sageConnection.getFilterNames();
+			sageConnection.resetFilters();
+			sageConnection.addFilterNames(names);
+			foreach (FilterByValue f in filters.Values)
+				sageConnection.addFilter(f.Action, f);
+			reloadData();
 		}
 
 		private void filterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include genes in current selection");
+			filterBySelection(true);
 		}
 
 		private void excludefilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Exclude genes in current selection");
+			filterBySelection(false);
 		}
 
 		private void resetFilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include ALL genes");
+			if (Data == null)
+				return;
+			sageConnection.addFilterNames(new string[0]);
+			reloadData();
 		}
 
 		private void constraintMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Constrain");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 1];
+			libs.CopyTo(h, 0);
+			h[libs.Length] = "All Experiments";
+			dialogs.ConstraintDialog cd = new dialogs.ConstraintDialog((System.Collections.Hashtable)constraints.Clone(), h);
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			constraints = cd.Constraints;
+			sageConnection.resetConstraints();
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			reloadData();
 		}
 
 		private void configuremenuItem_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Transform");
+			if (Data == null)
+				return;
+			if (configureDialog == null)
+				configureDialog = new dialogs.ConfigureDialog();
+			dialogs.ConfigureDialog cd = configureDialog;
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			System.Collections.ArrayList t = new System.Collections.ArrayList();
+			if (cd.proportionalSelected)
+				t.Add(new ProportionalMatrix(cd.tissueSelected, cd.independenceSelected));
+			if (cd.logSelected)
+				t.Add(new LogMatrix());
+			if (cd.rankSelected)
+				t.Add(new RankMatrix(cd.globalRank));
+			if (cd.ZeroNormalise)
+				t.Add(cd.ZeroMeanOnly ? (MatrixTransformation)new ZeroMeanMatrix() : new ZeroMeanAndSdMatrix());
+			if (cd.Normalise)
+				t.Add(new NormaliseMatrix(cd.NormaliseByGene));
+			sageConnection.Transformations = t;
+			reloadData();
 		}
 
 		private void CascadeWindows_Click(object sender, System.EventArgs e)
@@ -656,17 +1466,30 @@ namespace com.elvanex.app {
 
 		private void removeSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Selection");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			string[] names = new string[sels.Length];
+			for (int i = 0; i < sels.Length; i++) names[i] = sels[i].Name;
+			CommandObjectManager.getHandle().getSelectionTable().removeSelections(names);
 		}
 
 		private void renameMenu(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Selection");
+			Selection sel = currentSelection();
+			if (sel == null) return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.SelectionName = sel.DisplayName;
+			if (rsd.ShowDialog(this) != DialogResult.OK) return;
+			sel.DisplayName = rsd.SelectionName;
+			CommandObjectManager.getHandle().getSelectionTable().modifySelection(sel.Name);
 		}
 
 		private void renameExperimentMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Experiment");
+			if (listView1.SelectedItems.Count==0)
+				return;
+			listView1.LabelEdit=true;
+			listView1.AfterLabelEdit+=new LabelEditEventHandler(experimentRenamed);
+			listView1.SelectedItems[0].BeginEdit();
 		}
 
 		private void deleteProjections_Click(object sender, System.EventArgs e)
@@ -676,47 +1499,83 @@ namespace com.elvanex.app {
 
 		private void viewModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			menuItem60_Click(sender, e);
 		}
 
 		private void removeModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			if (r == col.template)
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col);
+			else
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col, r);
 		}
 
 		private void menuIrenameModelContextMenutem31_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = "Rename Model";
+			d.SelectionName = col.DisplayString;
+			if (d.ShowDialog(this) != DialogResult.OK)
+				return;
+			col.DisplayString = d.SelectionName;
+			CommandObjectManager.getHandle().getProbModelCache().fireEvent();
 		}
 
 		private void generateClustersModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			menuItem20_Click(sender, e);
 		}
 
 		private void renameGraphContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename");
+			renameIn(graphList);
 		}
 
 		private void removeGraphContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove");
+			GraphDefinition g = chosen(graphList);
+			if (g != null)
+			{
+				graphs.Remove(g);
+				fillList(graphList, graphs);
+			}
 		}
 
 		private void removeHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove");
+			GraphDefinition g = chosen(hierarchyList);
+			if (g != null)
+				hierarchyCache.Remove((HierarchyDefinition)g);
 		}
 
 		private void renameHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename");
+			renameIn(hierarchyList);
 		}
 
 		private void generateClustersHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			HierarchyDefinition hd = (HierarchyDefinition)chosen(hierarchyList);
+			if (hd == null || Data == null)
+				return;
+			if (hd.Order.Length != Data.NumberOfColumns)
+			{
+				MessageBox.Show("Clusters come from a hierarchy of the genes", "Generate Clusters", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			int k = askNumber("Number of clusters", 2);
+			if (k < 1 || k > hd.Order.Length)
+				return;
+			SelectionSet set = new SelectionSet(cutTree(hd, k), hd.Order.Length);
+			set.DisplayName = hd.Details + " " + k + " clusters";
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void viewLocationTreeContextMenu_Click(object sender, System.EventArgs e)
