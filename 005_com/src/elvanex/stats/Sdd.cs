@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace com.elvanex.stats
 {
@@ -37,8 +38,12 @@ namespace com.elvanex.stats
 			for (NoFactorsCalculated = 0; NoFactorsCalculated < noFactors && !stopped; NoFactorsCalculated++)
 			{
 				int k = NoFactorsCalculated;
+				// Start from the column of the residual with the largest norm.
 				int[] x = null, y = new int[n];
-				y[k % n] = 1;
+				double[] norm = new double[n];
+				for (int i = 0; i < m; i++)
+					for (int j = 0; j < n; j++) norm[j] += r[i, j] * r[i, j];
+				y[Array.IndexOf(norm, norm.Max())] = 1;
 				for (NoIterationsInThisCycle = 0; NoIterationsInThisCycle < noIterations && !stopped; NoIterationsInThisCycle++)
 				{
 					x = best(r, y, true);
