@@ -42,10 +42,11 @@ namespace GeneExpression.Tests
 			Assert.Equal(before + 1, st.selectionSetList.Count);
 			SelectionSet set = null;
 			foreach (SelectionSet s in st.selectionSetList.Values)
-				if (s.Details.StartsWith("KMeans")) set = s;
+				if (s.DisplayName == "KMeans") set = s;
 			Assert.Equal(2, set.InnerSelections.Length);
 			Assert.True(set.InnerSelections[0].Equals(sel(0, 6)));
 			Assert.True(set.InnerSelections[1].Equals(sel(6, 12)));
+			st.removeSelections(new string[] { set.Name });
 		}
 
 		[Fact]
@@ -76,7 +77,6 @@ namespace GeneExpression.Tests
 			Assert.Equal(States.Stopped, e.currentState);
 			Selection[] r = e.getResults();
 			Assert.NotEmpty(r);
-			Console.WriteLine("EM: " + r.Length + " " + string.Join(";", Array.ConvertAll(r, s => s.ToString())));
 		}
 	}
 }

@@ -1,4 +1,7 @@
 using System;
+using System.Reflection;
+using System.Windows.Forms;
+using com.elvanex.app;
 using com.elvanex.command;
 using com.elvanex.stats;
 using Xunit;
@@ -64,6 +67,29 @@ namespace GeneExpression.Tests
 				double sum = 0;
 				for (int g = 0; g < 6; g++) sum += p[a][g];
 				Assert.Equal(1, sum, 9);
+			}
+		}
+
+		[Fact]
+		public void UseProjectionsFeedsTheChosenProjectionToAnalyses()
+		{
+			using (MainSeqExpressForm form = new MainSeqExpressForm())
+			{
+				form.Show();
+				Matrix m = table();
+				form.Data = m;
+				CommandObjectManager.getHandle().setMatrix("Data", m);
+				typeof(MainSeqExpressForm).GetMethod("pcaMenuClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
+				ListView projections = (ListView)form.Controls.Find("listView2", true)[0];
+				CheckBox use = (CheckBox)form.Controls.Find("useProjectionsButton", true)[0];
+				Assert.Equal("SVD 1", projections.Items[0].Text);
+				use.Checked = true;
+				projections.Items[0].Selected = true;
+				Matrix p = CommandObjectManager.getHandle().getMatrix("SVD");
+				Assert.Same(p, form.Data);
+				Assert.Same(p, CommandObjectManager.getHandle().getMatrix("Data"));
+				use.Checked = false;
+				Assert.Same(m, form.Data);
 			}
 		}
 	}

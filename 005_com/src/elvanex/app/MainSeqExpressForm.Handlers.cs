@@ -259,6 +259,7 @@ namespace com.elvanex.app {
 			locationPage.ContextMenu = locationContextMenu;
 			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
 			editMenu.Popup += delegate { selectProfileMenu.Enabled = Data != null; };
+			menuItem2.Popup += delegate { emMenu.Enabled = Data != null; };
 		}
 
 		protected override void Dispose( bool disposing )
@@ -1177,14 +1178,60 @@ namespace com.elvanex.app {
 			cluster(typeof(LinearEMCommand), chooseComponents());
 		}
 
-		private void menuItem5_Click(object sender, System.EventArgs e)
+		private bool loaded()
 		{
-			notJoined("KMeans");
+			if (Data == null)
+				message("No data loaded");
+			return Data != null;
 		}
 
+		/// <summary>
+		/// Clusters the genes of m by subdistributions (process EM) with its progress in an EMDialog;
+		/// the clusters become a set in the Genes tab.
+		/// </summary>
+		private void subdistributions(Matrix m)
+		{
+			process.ThreadManagerEventHandler show = new process.ThreadManagerEventHandler(showEMDialog);
+			process.ThreadManager.getHandle().threadManagerEvent += show;
+			new EMClusterCommand(m, true, true).execute();
+			process.ThreadManager.getHandle().threadManagerEvent -= show;
+		}
+
+		private void showEMDialog(process.ThreadManager tm, process.ThreadManagerEventArgs a)
+		{
+			if (a.reason == process.ThreadManagerEventArgs.Reason.New && a.processState is process.EM)
+				new widget.EMDialog((process.EM)a.processState).Show(this);
+		}
+
+		private void menuItem5_Click(object sender, System.EventArgs e)
+		{
+			if (!loaded())
+				return;
+			int k = askNumber("Number of clusters", 2);
+			if (k > Data.NumberOfColumns)
+				message("There are only " + Data.NumberOfColumns + " genes to cluster");
+			else if (k > 0)
+				new KMeansCommand(Data, k).execute();
+		}
+
+		/// <summary>
+		/// Groups the genes by their pattern of values above mean+2sd or below mean-2sd of each
+		/// experiment.
+		/// </summary>
 		private void ontologyFindMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By significance (highly expressed peaks)");
+			if (!loaded())
+				return;
+			process.EM em = new process.EM();
+			em.Data = new MatrixTranspose().transform(Data);
+			Selection[] peaks = em.getPeakSelections();
+			if (peaks.Length == 0) {
+				message("No gene lies two standard deviations from an experiment's mean");
+				return;
+			}
+			SelectionSet set = new SelectionSet(peaks, Data.NumberOfColumns);
+			set.DisplayName = "Significance peaks";
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void menuItem15_Click(object sender, System.EventArgs e)
@@ -1194,7 +1241,7 @@ namespace com.elvanex.app {
 
 		private void emMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By subdistributions");
+			subdistributions(Data);
 		}
 
 		private void menuItem17_Click(object sender, System.EventArgs e)
@@ -1216,7 +1263,18 @@ namespace com.elvanex.app {
 
 		private void cindexMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Calculate C-Index");
+			if (!loaded())
+				return;
+			System.Collections.ICollection sets = CommandObjectManager.getHandle().getSelectionTable().selectionSetList.Values;
+			object[] choices = new object[sets.Count];
+			sets.CopyTo(choices, 0);
+			dialogs.LoadDialog d = new dialogs.LoadDialog(choices, null);
+			d.Text = "Cluster set";
+			d.MaxSelected = 1;
+			if (d.ShowDialog(this) != DialogResult.OK || d.SelectedObjects.Length == 0)
+				return;
+			SelectionSet set = (SelectionSet)d.SelectedObjects[0];
+			message("C-index of " + set.DisplayName + ": " + CIndex.calculate(new MatrixTranspose().transform(Data), set.InnerSelections).ToString("0.###"));
 		}
 
 		private void discoverModelMenu_Click(object sender, System.EventArgs e)
@@ -1292,24 +1350,84 @@ namespace com.elvanex.app {
 				discoverHierarchy(Data, Data.Headers, "genes");
 		}
 
+		private Matrix loadedData, projected;
+
+		/// <summary>
+		/// Runs a concepts command that stores its projection under name and lists the projection's
+		/// rows in listView2; with a source, a row's eigen value is the variance of source along it.
+		/// </summary>
+		private void project(CommandBase c, string name, string source)
+		{
+			c.setAsynchronous(false);
+			c.execute();
+			CommandObjectManager com = CommandObjectManager.getHandle();
+			Matrix p = com.getMatrix(name);
+			unlist(name);
+			if (p == null) {
+				message(name + " could not be calculated");
+				return;
+			}
+			Matrix f = source == null ? null : MatrixMaths.multiply(com.getMatrix(source), new MatrixTranspose().transform(p));
+			for (int i = 0; i < p.NumberOfRows; i++) {
+				double ev = 0;
+				for (int r = 0; f != null && r < f.NumberOfRows; r++)
+					ev += f[r][i] * f[r][i] / (p.NumberOfColumns - 1);
+				ListViewItem item = new ListViewItem(new string[] {name + " " + (i + 1), f == null ? "" : ev.ToString("0.###")});
+				item.Tag = name;
+				listView2.Items.Add(item);
+			}
+			tabControl1.SelectedTab = experimentPage;
+		}
+
+		private void unlist(string name)
+		{
+			for (int i = listView2.Items.Count - 1; i >= 0; i--)
+				if ((string)listView2.Items[i].Tag == name)
+					listView2.Items.RemoveAt(i);
+		}
+
+		/// <summary>
+		/// Analyses see the projection chosen in listView2 while Use Projections is checked, else
+		/// the loaded data.
+		/// </summary>
+		private void useProjection(object sender, EventArgs e)
+		{
+			if (Data != projected)
+				loadedData = Data;
+			projected = null;
+			if (useProjectionsButton.Checked && listView2.SelectedItems.Count > 0)
+				projected = CommandObjectManager.getHandle().getMatrix((string)listView2.SelectedItems[0].Tag);
+			Data = projected ?? loadedData;
+			CommandObjectManager.getHandle().setMatrix("Data", Data);
+			statusBar1.Panels[0].Text = projected == null ? "" : "Analyses use " + listView2.SelectedItems[0].Tag;
+		}
+
 		private void svdMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Co-variance concepts (centered)");
+			if (!loaded())
+				return;
+			CommandObjectManager.getHandle().setMatrix("Centred data", new ZeroMeanAndSdMatrix().transform(Data));
+			project(new SVDCommand("Centred data", "Centred SVD"), "Centred SVD", "Centred data");
 		}
 
 		private void probAspectsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Co-occurance concepts");
+			if (loaded())
+				project(new AspectCommand("Data", "Aspect"), "Aspect", null);
 		}
 
 		private void pcaMenuClick(object sender, System.EventArgs e)
 		{
-			notJoined("Co-variance concepts (uncentered)");
+			if (loaded())
+				project(new SVDCommand("Data", "SVD"), "SVD", "Data");
 		}
 
 		private void modelTransformMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster transformed");
+			if (listView2.SelectedItems.Count == 0)
+				message("Choose a projection on the Experiments tab (Use Projections)");
+			else
+				subdistributions(CommandObjectManager.getHandle().getMatrix((string)listView2.SelectedItems[0].Tag));
 		}
 
 		protected System.Collections.Hashtable filters = new System.Collections.Hashtable(), constraints = new System.Collections.Hashtable();
@@ -1494,7 +1612,15 @@ namespace com.elvanex.app {
 
 		private void deleteProjections_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Delete");
+			System.Collections.ArrayList names = new System.Collections.ArrayList();
+			foreach (ListViewItem item in listView2.SelectedItems)
+				if (!names.Contains(item.Tag))
+					names.Add(item.Tag);
+			foreach (string name in names) {
+				CommandObjectManager.getHandle().setMatrix(name, null);
+				unlist(name);
+			}
+			useProjection(sender, e);
 		}
 
 		private void viewModelContextMenu_Click(object sender, System.EventArgs e)
@@ -1610,7 +1736,11 @@ namespace com.elvanex.app {
 
 		private void useProjectionsButton_CheckedChanged(object sender, System.EventArgs e)
 		{
-			notJoined("Use Projections");
+			listView1.Visible = !useProjectionsButton.Checked;
+			listView2.Visible = useProjectionsButton.Checked;
+			listView2.SelectedIndexChanged -= new EventHandler(useProjection);
+			listView2.SelectedIndexChanged += new EventHandler(useProjection);
+			useProjection(sender, e);
 		}
 
 		private void toolBar1_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)

@@ -29,7 +29,8 @@ namespace com.elvanex.command
 				if (sels != null && sels.Length != 0)
 				{
 					SelectionSet set = new SelectionSet(sels, sels[0].Length);
-					set.Details = ps.DisplayName + ": " + ps.Details;
+					set.DisplayName = ps.DisplayName;
+					set.Details = ps.Details;
 					CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 				}
 				CommandObjectManager.getHandle().setStatus(ps.Id, ps.DisplayName + " complete");
