@@ -136,6 +136,7 @@ namespace com.elvanex.stats
                     for(int j=0; j<myTarget.Length; j++) {
                         Concept thisConcept =
                             goGraph.MetaInformation.getConceptByAcc(myTarget[j]);
+                        if(thisConcept == null) continue;
                         Concept[] parents = goGraph.MetaInformation.findParentConcepts(thisConcept);
                         for(int k=0; k<parents.Length; k++) {
                             if(!altGeneConcepts.ContainsKey(parents[k].Acc)) {
