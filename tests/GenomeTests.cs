@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using com.elvanex;
+using com.elvanex.command;
+using com.elvanex.model;
+using com.elvanex.process;
+using com.elvanex.stats;
+using com.seqexpress.genome.connection;
+using com.seqexpress.genome.model;
+using Xunit;
+
+namespace GeneExpression.Tests
+{
+	public class GenomeTests
+	{
+		static string data(string name)
+		{
+			return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "genome", name);
+		}
+
+		static FeatureParser parse(FeatureParser p, string file)
+		{
+			p.FileName = data(file);
+			p.preParse();
+			p.doAnalysis();
+			Assert.True(p.FullProcessingComplete);
+			return p;
+		}
+
+		static TemplateSequence named(TemplateSequence[] ts, string name)
+		{
+			return Array.Find(ts, t => t.name == name);
+		}
+
+		[Fact]
+		public void GffGroupsBecomeFeatureBlocksOnTheirTemplates()
+		{
+			FeatureParser p = parse(new GFFParser(), "features.gff3");
+			Assert.Equal(2, p.Templates.Length);
+			FeatureBlock adh1 = named(p.Targets, "ADH1").blocks[0][0];
+			Assert.Equal("gene", adh1.Track.FeatureName);
+			Assert.Equal(new int[] { 1000, 2000 }, new int[] { adh1.TemplateStart, adh1.TemplateEnd });
+			Assert.Equal(2, adh1.Blocks.Length);
+			Assert.False(named(p.Targets, "GFAP").blocks[0][0].TemplateForwardDirection);
+			Assert.Same(named(p.Templates, "chr1"), adh1.Template);
+		}
+
+		[Fact]
+		public void PslTrackBecomesAFeatureTrack()
+		{
+			FeatureParser p = parse(new PSLParser(), "alignments.psl");
+			TemplateSequence chr1 = named(p.Templates, "chr1");
+			Assert.Equal(p.FeatureNames[0], chr1.blockTracks[0].FeatureName);
+			Assert.Equal(2, named(p.Targets, "1002_at").blocks[0][0].Blocks.Length);
+			Assert.Equal(new int[] { 1010, 1650 }, new int[] { chr1.Start, chr1.End });
+		}
+
+		[Fact]
+		public void LocationLoadRunsItsStagesAndMapsGenes()
+		{
+			ProcessState first = LocationModelWidgetHelper.getFirstParser(data("alignments.psl"));
+			((LocationParsingThread)first).doAnalysis();
+			FeatureParser p = ((LocationParsingThread)first).featureParser;
+			FullLocationLoadProcess second = (FullLocationLoadProcess)LocationModelWidgetHelper.getSecondParser(p, null, p.FeatureNames);
+			second.doAnalysis();
+			Assert.Equal(States.Stopped, second.currentState);
+			GenerateLocationMappingProcess third = (GenerateLocationMappingProcess)LocationModelWidgetHelper.getThirdStageParser(
+				new string[] { "1003_at", "1001_at", "none" }, "ProbeID", "ProbeID", p.FeatureNames[0], p.Templates);
+			third.doAnalysis();
+			int[,] hit = third.GeneToFeatureArray[0][Array.FindIndex(p.Templates, t => t.name == "chr2")];
+			Assert.Equal("1003_at", p.Templates[Array.FindIndex(p.Templates, t => t.name == "chr2")].blocks[hit[0, 0]][hit[0, 1]].TargetName);
+			Assert.Null(third.GeneToFeatureArray[2]);
+		}
+
+		[Fact]
+		public void NeitherGffNorPslAbortsTheFirstStage()
+		{
+			LocationParsingThread lpt = (LocationParsingThread)LocationModelWidgetHelper.getFirstParser(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "go_tiny.obo"));
+			lpt.doAnalysis();
+			Assert.Equal(States.Aborted, lpt.currentState);
+		}
+
+		[Fact]
+		public void LocationEMGroupsNeighbouringGenes()
+		{
+			FeatureParser p = parse(new GFFParser(), "near.gff");
+			string[] genes = { "g1", "g4", "g2", "g5", "g3", "g6" };
+			GenerateLocationMappingProcess map = new GenerateLocationMappingProcess(genes, "id", "id", "gene", p.Templates);
+			map.doAnalysis();
+			LocationDistanceEM em = new LocationDistanceEM(map.GeneToFeatureArray, p.Templates, 0);
+			em.Data = new PopulatedMatrix(new double[6, 1], 6, 1);
+			Selection a = new Selection(6), b = new Selection(6);
+			a[0] = a[1] = a[2] = true;
+			b[3] = b[4] = b[5] = true;
+			em.Model = em.getModelFromComponents(new Selection[] { a, b });
+			em.doAnalysis();
+			Assert.Equal(States.Stopped, em.currentState);
+			int[] best = new int[6];
+			for (int i = 0; i < 6; i++)
+				best[i] = em.Weights[i][0] > em.Weights[i][1] ? 0 : 1;
+			Assert.Equal(new int[] { best[0], best[1], best[0], best[1], best[0], best[1] }, best);
+			Assert.NotEqual(best[0], best[1]);
+		}
+	}
+}
