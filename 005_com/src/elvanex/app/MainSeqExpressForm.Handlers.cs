@@ -1,5 +1,19 @@
 using System;
+using System.Collections;
+using System.Drawing;
 using System.Windows.Forms;
+using com.elvanex.chromosome.connection;
+using com.elvanex.chromosome.model;
+using com.elvanex.chromosome.widget;
+using com.elvanex.dialogs;
+using com.elvanex.process;
+using com.elvanex.stats.models;
+using com.elvanex.widget;
+using com.seqexpress.genome.model;
+using com.seqexpress.genome.widget;
+using org.welvano.ontology.connection;
+using org.welvano.ontology.model;
+using org.welvano.ontology.widget;
 using com.elvanex.command;
 using com.elvanex.model;
 using com.elvanex.stats;
@@ -252,6 +266,7 @@ namespace com.elvanex.app {
 			graphPage.ContextMenu = graphTableContextMenu;
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
+			initGenomeAndFunctionTabs();
 		}
 
 		protected override void Dispose( bool disposing )
@@ -448,9 +463,273 @@ namespace com.elvanex.app {
 			notJoined("Search by Similarity");
 		}
 
+		private ListView ontologyList = new ListView(), speciesList = new ListView();
+		private LocationParserTable locationParserTable = new LocationParserTable();
+		private string ontologyMapping = "go";
+
+		private void initGenomeAndFunctionTabs()
+		{
+			ontologyList.View = speciesList.View = View.List;
+			ontologyList.Dock = locationParserTable.Dock = DockStyle.Fill;
+			ontologyList.ContextMenu = functionContextMenu;
+			ontologyPage.Controls.Add(ontologyList);
+			loadOntologyMenu.Enabled = true;
+			foreach (Concept c in OntologyConceptFactory.getDefaultOntologies())
+				addOntologies(new ConceptMetaInformation[] {c.MetaInformation});
+			locationParserTable.mainForm = this;
+			locationParserTable.ContextMenu = locationContextMenu;
+			speciesList.Dock = DockStyle.Bottom;
+			speciesList.LabelEdit = true;
+			speciesList.ContextMenu = locationTreeContextMenu;
+			speciesList.AfterLabelEdit += delegate(object s, LabelEditEventArgs a) {
+				if (a.Label != null) CommandObjectManager.getHandle().getSpeciesLocationModel().setDisplayName((string)speciesList.Items[a.Item].Tag, a.Label);
+			};
+			locationPage.Controls.Add(locationParserTable);
+			locationPage.Controls.Add(speciesList);
+			CommandObjectManager.getHandle().getSpeciesLocationModel().SpeciesChanged += new SpeciesChangedEventHandler(speciesChanged);
+			editMenu.Popup += new EventHandler(fillAnnotations);
+		}
+
+		private void speciesChanged(object sender, SpeciesChangedEventArgs args)
+		{
+			SpeciesLocationModel slm = (SpeciesLocationModel)sender;
+			speciesList.Items.Clear();
+			foreach (string s in slm.AllSpecies)
+				speciesList.Items.Add(slm.getDisplayName(s) + "").Tag = s;
+			menuItem15.Enabled = speciesList.Items.Count > 0;
+		}
+
+		private void fillAnnotations(object sender, EventArgs e)
+		{
+			editMappingsMenu.MenuItems.Clear();
+			if (mappings != null)
+				foreach (string m in mappings)
+					editMappingsMenu.MenuItems.Add(m, delegate(object s, EventArgs a) { ontologyMapping = ((MenuItem)s).Text; }).Checked = m == ontologyMapping;
+		}
+
+		private void addOntologies(ConceptMetaInformation[] metas)
+		{
+			if (metas == null)
+			{
+				statusBar1.Panels[0].Text = "The ontology file could not be read";
+				return;
+			}
+			foreach (ConceptMetaInformation meta in metas)
+				if (meta.RootConcept != null)
+					ontologyList.Items.Add(meta.RootConcept.Name).Tag = new ConceptModel(meta);
+			ontologyMenu.Enabled = ontologyList.Items.Count > 0;
+		}
+
+		/// <summary>
+		/// The item chosen in a tab's list, or its only item.
+		/// </summary>
+		private object chosen(ListView list, string what)
+		{
+			if (list.SelectedItems.Count > 0)
+				return list.SelectedItems[0].Tag;
+			if (list.Items.Count == 1)
+				return list.Items[0].Tag;
+			statusBar1.Panels[0].Text = "Choose " + what + " first";
+			return null;
+		}
+
+		private string[] genesOf(Selection sel)
+		{
+			ArrayList genes = new ArrayList();
+			for (int i = 0; i < sel.Length; i++)
+				if (sel[i]) genes.Add(Data.Headers[i]);
+			return (string[])genes.ToArray(typeof(string));
+		}
+
+		/// <summary>
+		/// Runs a process through the ThreadManager; done runs on this window's thread once it has stopped.
+		/// </summary>
+		private void whenStopped(ProcessState ps, MethodInvoker done)
+		{
+			StateChangedEventHandler h = null;
+			h = delegate(ProcessState p, StateChangedEventArgs a) {
+				if (a.ToState == States.Running) return;
+				p.stateHandler -= h;
+				ThreadManager.getHandle().DeregisterThread(p);
+				CommandObjectManager.getHandle().setStatus(p.Id, p.DisplayName + ": " + ProcessState.getProcessStateName(a.ToState));
+				if (a.ToState == States.Stopped) BeginInvoke(done);
+			};
+			ThreadManager.getHandle().RegisterThread(ps);
+			ps.stateHandler += h;
+			ps.RequestStart();
+		}
+
+		private void showView(string title, Control view)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.MdiParent = this;
+			f.Size = new Size(600, 450);
+			Panel p = new Panel();
+			p.Dock = DockStyle.Fill;
+			p.AutoScroll = true;
+			f.Controls.Add(p);
+			view.Size = p.ClientSize;
+			view.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+			p.Controls.Add(view);
+			f.Show();
+		}
+
+		private ListView tableView(params string[] columns)
+		{
+			ListView lv = new ListView();
+			lv.View = View.Details;
+			lv.FullRowSelect = true;
+			foreach (string c in columns)
+				lv.Columns.Add(c, 100, HorizontalAlignment.Left);
+			return lv;
+		}
+
+		/// <summary>
+		/// The genes of the current selection scored on the chosen ontology, shown in view.
+		/// </summary>
+		private void showFunction(string title, IOntologyBrowser view)
+		{
+			ConceptModel cm = (ConceptModel)chosen(ontologyList, "an ontology in the Function tab");
+			if (cm == null || Data == null) return;
+			ConceptScoreProcess csp = new ConceptScoreProcess(title, genesOf(currentGeneSelection()), libraryInfo[0].dbname, ontologyMapping);
+			whenStopped(csp, delegate {
+				view.setConceptModel(cm);
+				view.setScoreModel(new ExpressionOntologyScoreModel(csp.InverseDirectMap, cm));
+				view.setSelectionModel(new GraphSelectionModel());
+				showView(title + ": " + cm.Concept.Name, (Control)view);
+			});
+		}
+
+		private void refineNext(ConceptModel cm, Selection[] clusters, int i, TermDetection last)
+		{
+			if (i == clusters.Length)
+			{
+				ListView lv = tableView("Cluster", "Term", "In cluster", "In all", "P");
+				foreach (Selection c in clusters)
+					foreach (TermPredictionResult r in c.termPredictions.Values)
+						lv.Items.Add(new ListViewItem(new string[] {c.DisplayName, r.Concept.Name, r.ConceptInSelectionSize + "", r.ConceptInTotalSize + "", r.Probability.ToString("g3")}));
+				showView("Term predictions", lv);
+				return;
+			}
+			TermDetection td = new TermDetection();
+			td.Selection = clusters[i];
+			td.Concept = cm.Concept;
+			td.ids = Data.Headers;
+			td.sourceDatabase = libraryInfo[0].dbname;
+			td.dbconnection = CommandObjectManager.getHandle().getConnection();
+			if (last != null)
+			{
+				td.ConceptMap = last.ConceptMap;
+				td.ConceptScores = last.ConceptScores;
+				td.totalNoWithTerms = last.totalNoWithTerms;
+			}
+			whenStopped(td, delegate {
+				clusters[i].termPredictions = td.AnalysisResults;
+				refineNext(cm, clusters, i + 1, td);
+			});
+		}
+
+		/// <summary>
+		/// Where the current selection's genes lie in the chosen species' locations.
+		/// </summary>
+		private void showFeatures(string species)
+		{
+			LocationSelectionModel lsm = CommandObjectManager.getHandle().getSpeciesLocationModel().getLocationSelectionModel(species);
+			ListView lv = tableView("Sequence", "Feature", "Name", "Start", "End", "Strand");
+			EventHandler mark = delegate {
+				foreach (ListViewItem it in lv.Items)
+				{
+					int[] at = (int[])it.Tag;
+					it.BackColor = lsm.featureSelectionModels[at[0]].isSelected(at[1], at[2]) ? Color.Gold : Color.White;
+				}
+			};
+			for (int i = 0; i < lsm.templateSequences.Length; i++)
+			{
+				TemplateSequence ts = lsm.templateSequences[i];
+				for (int j = 0; j < ts.blocks.Length; j++)
+					for (int k = 0; k < ts.blocks[j].Length; k++)
+					{
+						FeatureBlock fb = ts.blocks[j][k];
+						lv.Items.Add(new ListViewItem(new string[] {ts.name, ts.blockTracks[j].FeatureName, fb.TargetName, fb.TemplateStart + "", fb.TemplateEnd + "", fb.TemplateForwardDirection ? "+" : "-"})).Tag = new int[] {i, j, k};
+					}
+				lsm.featureSelectionModels[i].FeaturesSelected += mark;
+			}
+			showView("Locations: " + species, lv);
+			lsm.SelectionConsumer(this, new SelectionEventArgs(currentGeneSelection()));
+		}
+
+		private Selection currentGeneSelection()
+		{
+			foreach (ListViewItem it in geneList.SelectedItems)
+				foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+					if (s.DisplayName == it.SubItems[1].Text) return s;
+			return new Selection(Data.Headers.Length, true);
+		}
+
+		private void addSet(string name, Selection[] clusters)
+		{
+			ArrayList kept = new ArrayList();
+			foreach (Selection s in clusters)
+				if (s.NoSelected > 0) kept.Add(s);
+			SelectionSet set = new SelectionSet((Selection[])kept.ToArray(typeof(Selection)), Data.Headers.Length);
+			set.DisplayName = name;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
+		}
+
+		/// <summary>
+		/// The loaded locations of the chosen species, and the index of the feature track the genes were mapped to.
+		/// </summary>
+		private LocationSelectionModel chosenLocations(out int feature)
+		{
+			feature = 0;
+			string species = (string)chosen(speciesList, "a species in the Genomes tab");
+			if (species == null || Data == null) return null;
+			LocationSelectionModel lsm = CommandObjectManager.getHandle().getSpeciesLocationModel().getLocationSelectionModel(species);
+			foreach (int[][,] row in lsm.MappingArray)
+				if (row != null)
+					foreach (int[,] hits in row)
+						if (hits.Length > 0)
+						{
+							feature = hits[0, 0];
+							return lsm;
+						}
+			return lsm;
+		}
+
+		/// <summary>
+		/// Cuts a gene graph into clusters, which the partitioner adds to the selection table.
+		/// </summary>
+		private void partitionGraph(IGraphCreator graph, string name)
+		{
+			GraphDefinition g = new GraphDefinition();
+			g.Connection = graph.getConnectionTable();
+			g.Details = name;
+			ArrayList d = new ArrayList();
+			for (int i = 0; i < g.Connection.Length; i++)
+				foreach (int j in g.Connection[i])
+					d.Add((float)graph.getDistance(i, j));
+			g.Distance = (float[])d.ToArray(typeof(float));
+			GraphPartitioner gp = new GraphPartitioner(g, CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
+			gp.MINIMUMCLUSTERSIZE = 4;
+			whenStopped(gp, delegate {});
+		}
+
 		private void ontologyMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Ontology");
+			ConceptModel cm = (ConceptModel)chosen(ontologyList, "an ontology in the Function tab");
+			if (cm == null || Data == null) return;
+			ConceptScoreProcess csp = new ConceptScoreProcess("Search by Ontology", Data.Headers, libraryInfo[0].dbname, ontologyMapping);
+			whenStopped(csp, delegate {
+				SelectGoTermDialog dlg = new SelectGoTermDialog(cm.Concept, csp.InverseDirectMap);
+				if (dlg.ShowDialog(this) != DialogResult.OK || dlg.CurrentNode == null) return;
+				string[] genes = (string[])csp.InverseDirectMap[dlg.CurrentNode];
+				Selection sel = new Selection(Data.Headers.Length);
+				for (int i = 0; i < sel.Length; i++)
+					sel[i] = genes != null && Array.IndexOf(genes, Data.Headers[i]) >= 0;
+				sel.DisplayName = cm.MetaInformation.getConceptByAcc(dlg.CurrentNode).Name;
+				CommandObjectManager.getHandle().getSelectionTable().addSelection(sel);
+			});
 		}
 
 		private void menuItem64_Click(object sender, System.EventArgs e)
@@ -465,12 +744,18 @@ namespace com.elvanex.app {
 
 		private void loadOntologyMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Ontologies");
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Filter = "OBO files (*.obo)|*.obo|All files|*.*";
+			if (ofd.ShowDialog() == DialogResult.OK)
+				addOntologies(OBOReader.loadFromFile(ofd.FileName, ofd.FileName + ".ser"));
 		}
 
 		private void loadLocationConextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Locations");
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Filter = "GFF or PSL files|*.gff;*.gff2;*.gff3;*.psl|All files|*.*";
+			if (Data != null && ofd.ShowDialog() == DialogResult.OK)
+				locationParserTable.addItem(ofd.FileName);
 		}
 
 		private void menuItem2_Click(object sender, System.EventArgs e)
@@ -525,22 +810,41 @@ namespace com.elvanex.app {
 
 		private void menuItem6_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Genome Features");
+			string species = (string)chosen(speciesList, "a species in the Genomes tab");
+			if (species == null || Data == null) return;
+			TemplateSequence[] ts = CommandObjectManager.getHandle().getSpeciesLocationModel().getTemplates(species);
+			Chromosome[] chromosomes = new Chromosome[ts.Length];
+			for (int i = 0; i < ts.Length; i++)
+			{
+				chromosomes[i] = new Chromosome();
+				chromosomes[i].name = ts[i].name;
+				chromosomes[i].Length = ts[i].End;
+			}
+			ChromosomeGroup group = new ChromosomeGroup();
+			showView("Genome features: " + species, group);
+			group.Data = Data;
+			group.Chromosomes = chromosomes;
+			TagGeneSelectionTransformer tags = new TagGeneSelectionTransformer(group);
+			tags.tagNames = Data.Headers;
+			tags.species = species;
+			tags.connection = new ChromosomeConnection();
+			group.Selected = currentGeneSelection();
+			tags.selectionConsumer(this, new SelectionEventArgs(group.Selected));
 		}
 
 		private void viewFunctionTreeMapMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Function Tree Map");
+			showFunction("Function Tree Map", new OntologyTreeMapWidget());
 		}
 
 		private void viewFunctionListMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Function List");
+			showFunction("Function List", new OntologyListWidget());
 		}
 
 		private void viewFunctionGraphMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Function Graph");
+			showFunction("Function Graph", new OntologyGraphWidget());
 		}
 
 		private void menuItem60_Click(object sender, System.EventArgs e)
@@ -590,7 +894,27 @@ namespace com.elvanex.app {
 
 		private void menuItem15_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Location");
+			int feature;
+			LocationSelectionModel lsm = chosenLocations(out feature);
+			if (lsm == null) return;
+			LocationDistanceEM em = new LocationDistanceEM(lsm.MappingArray, lsm.templateSequences, feature);
+			em.Data = new MatrixTranspose().transform(Data);
+			em.Components = em.generateComponentsRandomly(2 * lsm.templateSequences.Length);
+			em.Model = em.getModelFromComponents(em.Components);
+			whenStopped(em, delegate {
+				Selection[] clusters = new Selection[em.Model.Length];
+				for (int j = 0; j < clusters.Length; j++)
+					clusters[j] = new Selection(Data.Headers.Length);
+				for (int i = 0; i < em.Weights.Length; i++)
+					if (lsm.MappingArray[i] != null)
+					{
+						int best = 0;
+						for (int j = 1; j < clusters.Length; j++)
+							if (em.Weights[i][j] > em.Weights[i][best]) best = j;
+						clusters[best][i] = true;
+					}
+				addSet("By Location", clusters);
+			});
 		}
 
 		private void emMenu_Click(object sender, System.EventArgs e)
@@ -600,12 +924,29 @@ namespace com.elvanex.app {
 
 		private void menuItem17_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Use location and expression profiles");
+			int feature;
+			LocationSelectionModel lsm = chosenLocations(out feature);
+			if (lsm == null) return;
+			LocationClusterCommand command = new LocationClusterCommand(Data, lsm.templateSequences, lsm.MappingArray, feature, new EucledianDistanceMeasure(), -1);
+			MspProcess msp = (MspProcess)command.getProcess();
+			msp.stateHandler += delegate(ProcessState ps, StateChangedEventArgs a) {
+				if (a.ToState == States.Stopped && msp.getResults() == null)
+					BeginInvoke(new MethodInvoker(delegate { partitionGraph(msp.GraphCreator, "Location and expression"); }));
+			};
+			command.execute();
 		}
 
 		private void refineOntologyMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Ontology Terms");
+			ConceptModel cm = (ConceptModel)chosen(ontologyList, "an ontology in the Function tab");
+			if (cm == null || Data == null) return;
+			ArrayList sets = new ArrayList();
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (s is SelectionSet) sets.Add(s);
+			LoadDialog ld = new LoadDialog(sets.ToArray(), null);
+			ld.Text = "Choose the cluster set to refine";
+			if (ld.ShowDialog(this) == DialogResult.OK && ld.SelectedObjects.Length > 0)
+				refineNext(cm, ((SelectionSet)ld.SelectedObjects[0]).InnerSelections, 0, null);
 		}
 
 		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
@@ -809,27 +1150,31 @@ namespace com.elvanex.app {
 
 		private void viewLocationTreeContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Location");
+			string species = (string)chosen(speciesList, "a species in the Genomes tab");
+			if (species != null && Data != null)
+				showFeatures(species);
 		}
 
 		private void removeLocationTreeContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Location");
+			string species = (string)chosen(speciesList, "a species in the Genomes tab");
+			CommandObjectManager.getHandle().getSpeciesLocationModel().removeSpecies(species);
 		}
 
 		private void renameLocationTreeContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Location");
+			if (speciesList.SelectedItems.Count > 0)
+				speciesList.SelectedItems[0].BeginEdit();
 		}
 
 		private void loadOntologyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Ontology");
+			loadOntologyMenu_Click(sender, e);
 		}
 
 		private void loadMasterOntologyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Master Ontology");
+			addOntologies(OBOReader.loadFromFile(SeqExpressDefaults.DefaultMasterOntologyDataFile, SeqExpressDefaults.DefaultMasterOntologyCacheFile));
 		}
 
 		private void statusBarClicked(object sender, System.Windows.Forms.StatusBarPanelClickEventArgs e)

@@ -133,10 +133,9 @@ namespace com.elvanex.widget
 			md.SourceList = mappings;
 			md.TargetList = gffParser.getFeatures();
 			string[] GeneIds = new string[mappings.Length];
-			// Only the first COUNT column headers are sent as synonyms; this assumes Data.Headers
-			// has at least ten entries, or the copy loop throws.
+			// Only the first COUNT column headers are sent as synonyms.
 			int COUNT = 10;
-			string[] synonyms = new string[COUNT];
+			string[] synonyms = new string[Math.Min(COUNT, Data.Headers.Length)];
 			for(int i=0;i<synonyms.Length;i++) synonyms[i] = Data.Headers[i];
 
 			//use the first ten mapping items to query out the first
