@@ -262,6 +262,8 @@ namespace com.elvanex.app {
 			messagePanel.AutoSize = StatusBarPanelAutoSize.Spring;
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
+			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
+			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
 			graphPage.ContextMenu = graphTableContextMenu;
 			ontologyPage.ContextMenu = functionContextMenu;
@@ -294,22 +296,80 @@ namespace com.elvanex.app {
 			statusBar1.Panels[0].Text = menu + " is not joined yet";
 		}
 
+		protected string workFile;
+		static readonly string[] workNames = {"SageConnection", "Libraries", "Selections", "Filters", "FilterNames", "Constraints", "Transformations", "Models"};
+
+		/// <summary>
+		/// Writes the work: the connection, filters, constraints and transformations, the selections
+		/// (a set brings its own) and the models.
+		/// </summary>
+		public void saveWork(string file)
+		{
+			System.Collections.ArrayList selections = new System.Collections.ArrayList();
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (s.parent == null)
+					selections.Add(s);
+			using (System.IO.Stream f = System.IO.File.Create(file))
+				FileFormat.Serialize(f, workNames, new object[] {sageConnection, libs, selections.ToArray(typeof(Selection)), filters, sageConnection.getFilterNames(),
+					constraints, sageConnection.Transformations, CommandObjectManager.getHandle().getProbModelCache().getArray()});
+			workFile = file;
+		}
+
+		/// <summary>
+		/// Restores what saveWork wrote; a file that is not a work file leaves the open work as it is.
+		/// SageConnection and SelectionTable empty themselves when read back, so filters, constraints,
+		/// transformations and selections are put back from their own entries.
+		/// </summary>
+		public bool openWork(string file)
+		{
+			object[] o;
+			using (System.IO.Stream f = System.IO.File.OpenRead(file))
+				o = FileFormat.DeSerialize(f, workNames);
+			if (!(o[0] is connection.SageConnection))
+				return false;
+			closeMenu_Click(this, EventArgs.Empty);
+			sageConnection = (connection.SageConnection)o[0];
+			filters = (System.Collections.Hashtable)o[3];
+			constraints = (System.Collections.Hashtable)o[5];
+			sageConnection.addFilterNames((string[])o[4]);
+			foreach (FilterByValue fv in filters.Values)
+				sageConnection.addFilter(fv.Action, fv);
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			sageConnection.Transformations = (System.Collections.ArrayList)o[6];
+			loadConnection(sageConnection.CurrentConnection, (string[])o[1]);
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in (Selection[])o[2])
+			{
+				s.SelectionHelper = st.SelectionHelper;
+				st.addSelection(s);
+			}
+			foreach (widget.prob.EMModelCollection m in (widget.prob.EMModelCollection[])o[7])
+				CommandObjectManager.getHandle().getProbModelCache().Add(m);
+			workFile = file;
+			return true;
+		}
+
 		private void openMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open");
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Filter = "Work files (*.tex)|*.tex|All files (*.*)|*.*";
+			if (ofd.ShowDialog() == DialogResult.OK && !openWork(ofd.FileName))
+				MessageBox.Show(ofd.FileName + " is not a work file", "Open", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		protected connection.SageConnection sageConnection=new connection.SageConnection();
 		protected string[] libs;
 
 		/// <summary>
-		/// Shows a finished connection: its data registered with CommandObjectManager as "Data", the
-		/// experiments with their statistics, and the selections in the Genes tab.
+		/// Shows a finished connection (only the libraries in only, when given): its data registered
+		/// with CommandObjectManager as "Data", the experiments with their statistics, and the
+		/// selections in the Genes tab.
 		/// </summary>
-		public void loadConnection(connection.Connection c)
+		public void loadConnection(connection.Connection c, string[] only=null)
 		{
 			sageConnection.CurrentConnection=c;
-			libs=sageConnection.LibraryName;
+			libs=only ?? sageConnection.LibraryName;
 			libraryInfo=sageConnection.getLibraryInfo(libs);
 			Data=sageConnection.getData(libs);
 			mappings=sageConnection.getMappings(libraryInfo[0].dbname);
@@ -381,17 +441,38 @@ namespace com.elvanex.app {
 
 		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Database");
+			connection.DbConnection db=new connection.DbConnection();
+			ExperimentGroup[] groups=db.getGroups();
+			if (groups==null)
+			{
+				MessageBox.Show("Unable to connect to the database", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			dialogs.LoadDialog ld=new dialogs.LoadDialog(Array.ConvertAll(groups, g => (object)g.Id), null);
+			ld.Text="Select experiment groups to open";
+			if (ld.ShowDialog()!=DialogResult.OK || ld.Selected.Length==0) return;
+			System.Collections.ArrayList selected=new System.Collections.ArrayList();
+			foreach (ExperimentGroup g in groups)
+				if (Array.IndexOf(ld.Selected, g.Id)>=0) selected.AddRange(g.LibraryIds);
+			loadConnection(db, (string[])selected.ToArray(typeof(string)));
 		}
 
 		private void saveMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Save");
+			if (workFile == null)
+				saveAsMenu_Click(sender, e);
+			else
+				saveWork(workFile);
 		}
 
 		private void saveAsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Save As");
+			if (Data == null)
+				return;
+			SaveFileDialog sfd = new SaveFileDialog();
+			sfd.Filter = "Work files (*.tex)|*.tex";
+			if (sfd.ShowDialog() == DialogResult.OK)
+				saveWork(sfd.FileName);
 		}
 
 		private void exportMenu_Click(object sender, System.EventArgs e)
@@ -413,6 +494,7 @@ namespace com.elvanex.app {
 		{
 			CommandObjectManager com=CommandObjectManager.getHandle();
 			com.getSelectionTable().Reset();
+			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
 			com.getProbModelCache().Reset();
 			com.getSpeciesLocationModel().Reset();
 			com.setMatrix("Data", null);
@@ -1024,34 +1106,131 @@ namespace com.elvanex.app {
 			notJoined("Cluster transformed");
 		}
 
+		protected System.Collections.Hashtable filters = new System.Collections.Hashtable(), constraints = new System.Collections.Hashtable();
+		protected dialogs.ConfigureDialog configureDialog;
+
+		/// <summary>
+		/// Reloads Data with the connection's current filters, constraints and transformations, and
+		/// maps each selection to the new gene columns by gene name.
+		/// </summary>
+		private void reloadData()
+		{
+			string[] old = Data.Headers;
+			loadConnection(sageConnection.CurrentConnection, libs);
+			System.Collections.Hashtable index = new System.Collections.Hashtable();
+			for (int j = 0; j < Data.Headers.Length; j++)
+				index[Data.Headers[j]] = j;
+			SelectionTable st = CommandObjectManager.getHandle().getSelectionTable();
+			foreach (Selection s in st.Values)
+			{
+				System.Collections.BitArray b = s.bitArray;
+				s.bitArray = new System.Collections.BitArray(Data.NumberOfColumns);
+				for (int i = 0; i < old.Length; i++)
+					if (index.Contains(old[i]))
+						s[(int)index[old[i]]] = b[i];
+				s.SelectionHelper = st.SelectionHelper;
+			}
+			fillGeneList();
+		}
+
+		/// <summary>
+		/// The connection's name filter lists the genes to leave out: those outside the selection
+		/// chosen in the Genes tab (include), or those in it.
+		/// </summary>
+		private void filterBySelection(bool include)
+		{
+			if (Data == null || geneList.SelectedIndices.Count == 0)
+				return;
+			Selection sel = null;
+			int n = geneList.SelectedIndices[0];
+			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+				if (n-- == 0)
+					sel = s;
+			System.Collections.ArrayList names = new System.Collections.ArrayList(sageConnection.getFilterNames());
+			for (int i = 0; i < sel.Length; i++)
+				if (sel[i] != include)
+					names.Add(Data.Headers[i]);
+			sageConnection.addFilterNames((string[])names.ToArray(typeof(string)));
+			reloadData();
+		}
+
 		private void filterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Filter By Value");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 4];
+			libs.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, libs.Length);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog((System.Collections.Hashtable)filters.Clone(), h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK)
+				return;
+			filters = fd.Filters;
+			// resetFilters also drops the gene names left out by selection; they are kept.
+			string[] names = sageConnection.getFilterNames();
+			sageConnection.resetFilters();
+			sageConnection.addFilterNames(names);
+			foreach (FilterByValue f in filters.Values)
+				sageConnection.addFilter(f.Action, f);
+			reloadData();
 		}
 
 		private void filterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include genes in current selection");
+			filterBySelection(true);
 		}
 
 		private void excludefilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Exclude genes in current selection");
+			filterBySelection(false);
 		}
 
 		private void resetFilterSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Include ALL genes");
+			if (Data == null)
+				return;
+			sageConnection.addFilterNames(new string[0]);
+			reloadData();
 		}
 
 		private void constraintMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Constrain");
+			if (Data == null)
+				return;
+			string[] h = new string[libs.Length + 1];
+			libs.CopyTo(h, 0);
+			h[libs.Length] = "All Experiments";
+			dialogs.ConstraintDialog cd = new dialogs.ConstraintDialog((System.Collections.Hashtable)constraints.Clone(), h);
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			constraints = cd.Constraints;
+			sageConnection.resetConstraints();
+			foreach (ConstrainByValue c in constraints.Values)
+				sageConnection.addConstraint(c.Action, c);
+			reloadData();
 		}
 
 		private void configuremenuItem_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Transform");
+			if (Data == null)
+				return;
+			if (configureDialog == null)
+				configureDialog = new dialogs.ConfigureDialog();
+			dialogs.ConfigureDialog cd = configureDialog;
+			if (cd.ShowDialog(this) != DialogResult.OK)
+				return;
+			System.Collections.ArrayList t = new System.Collections.ArrayList();
+			if (cd.proportionalSelected)
+				t.Add(new ProportionalMatrix(cd.tissueSelected, cd.independenceSelected));
+			if (cd.logSelected)
+				t.Add(new LogMatrix());
+			if (cd.rankSelected)
+				t.Add(new RankMatrix(cd.globalRank));
+			if (cd.ZeroNormalise)
+				t.Add(cd.ZeroMeanOnly ? (MatrixTransformation)new ZeroMeanMatrix() : new ZeroMeanAndSdMatrix());
+			if (cd.Normalise)
+				t.Add(new NormaliseMatrix(cd.NormaliseByGene));
+			sageConnection.Transformations = t;
+			reloadData();
 		}
 
 		private void CascadeWindows_Click(object sender, System.EventArgs e)
