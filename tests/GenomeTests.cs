@@ -1,12 +1,17 @@
 using System;
 using System.IO;
+using System.Linq;
 using com.elvanex;
+using com.elvanex.chromosome.connection;
+using com.elvanex.chromosome.model;
+using com.elvanex.chromosome.widget;
 using com.elvanex.command;
 using com.elvanex.model;
 using com.elvanex.process;
 using com.elvanex.stats;
 using com.seqexpress.genome.connection;
 using com.seqexpress.genome.model;
+using com.seqexpress.genome.widget;
 using Xunit;
 
 namespace GeneExpression.Tests
@@ -100,6 +105,23 @@ namespace GeneExpression.Tests
 				best[i] = em.Weights[i][0] > em.Weights[i][1] ? 0 : 1;
 			Assert.Equal(new int[] { best[0], best[1], best[0], best[1], best[0], best[1] }, best);
 			Assert.NotEqual(best[0], best[1]);
+		}
+
+		[Fact]
+		public void GenomeFeaturesPlaceTheSelectedGenesOnTheirChromosomes()
+		{
+			FeatureParser p = parse(new PSLParser(), "alignments.psl");
+			string[] genes = { "1001_at", "1002_at", "1003_at" };
+			GenerateLocationMappingProcess map = new GenerateLocationMappingProcess(genes, "id", "id", p.FeatureNames[0], p.Templates);
+			map.doAnalysis();
+			CommandObjectManager.getHandle().getSpeciesLocationModel().addSpeciesLocation("features view", new LocationSelectionModel(new SelectionHelper(genes), p.Templates, map.GeneToFeatureArray));
+			GeneTag[] tags = new ChromosomeConnection().getTag("features view", new string[] { "1003_at", "1001_at" }, null);
+			Assert.Equal(new string[] { "1003_at chr2 520", "1001_at chr1 1010" }, tags.Select(t => t.name + " " + t.chrname + " " + t.position).ToArray());
+			ChromosomeGroup group = new ChromosomeGroup();
+			group.Chromosomes = p.Templates.Select(t => { Chromosome c = new Chromosome(); c.name = t.name; c.Length = t.End; return c; }).ToArray();
+			group.GeneTags = tags;
+			ChromosomeViewer macro = (ChromosomeViewer)group.Controls.OfType<ScrollPanel>().Single().Controls[0];
+			Assert.Equal(macro.Chromosome.name, ((GeneTag)Assert.Single(macro.tags)).chrname);
 		}
 	}
 }

@@ -754,6 +754,7 @@ namespace com.elvanex.app {
 			ArrayList kept = new ArrayList();
 			foreach (Selection s in clusters)
 				if (s.NoSelected > 0) kept.Add(s);
+			if (kept.Count == 0) return;
 			SelectionSet set = new SelectionSet((Selection[])kept.ToArray(typeof(Selection)), Data.Headers.Length);
 			set.DisplayName = name;
 			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);

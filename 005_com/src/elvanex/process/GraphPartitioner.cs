@@ -790,7 +790,8 @@ namespace com.elvanex.process {
 				if(currentState==States.Aborted)return;
 
 				for(int i=0; i<Selections.Length; i++){
-					// One selection set is added to the shared table for each partitioning result.
+					// One selection set is added to the shared table for each partitioning result that found clusters.
+					if(Selections[i].Length==0)continue;
 					SelectionSet ss = new SelectionSet(Selections[i], selectionHelper.RowNames.Length);
 					ss.DisplayName = GraphCreator.Details+" "+i;
 					CommandObjectManager.getHandle().getSelectionTable().addSelection(ss);

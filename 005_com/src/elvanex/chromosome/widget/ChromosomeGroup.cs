@@ -31,7 +31,7 @@ namespace com.elvanex.chromosome.widget {
 		protected int macroviewHeight = 100;
 		protected double macroviewmag = 0.1;
 
-		protected int currentMacroChromosome = 1;
+		protected int currentMacroChromosome = 0;
 
 		protected int xOffset = 10, yOffset = 10;
 		///////////////////////////////////////////

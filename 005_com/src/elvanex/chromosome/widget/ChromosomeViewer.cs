@@ -20,7 +20,7 @@ namespace com.elvanex.chromosome.widget {
 
 		public ChromosomeViewer() {
 			BackColor = Color.White;
-			DoubleBuffered = true;
+			DoubleBuffered = ResizeRedraw = true;
 		}
 
 		double ratio {
