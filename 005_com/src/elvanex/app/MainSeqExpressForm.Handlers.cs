@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using com.elvanex.chromosome.connection;
 using com.elvanex.chromosome.model;
 using com.elvanex.chromosome.widget;
-using com.elvanex.dialogs;
 using com.elvanex.process;
 using com.elvanex.stats.models;
 using com.elvanex.widget;
@@ -265,9 +264,14 @@ namespace com.elvanex.app {
 			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
 			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
-			graphPage.ContextMenu = graphTableContextMenu;
+			initModelPage();
+			makeGraphLists();
+			importMenu.MenuItems.Add("Open GEO SOFT File...", new EventHandler(openGeoMenu_Click));
+			importMenu.MenuItems.Add("Open MAGE-ML File...", new EventHandler(openMageMenu_Click));
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
+			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
+			editMenu.Popup += delegate { selectProfileMenu.Enabled = Data != null; };
 			initGenomeAndFunctionTabs();
 		}
 
@@ -406,6 +410,7 @@ namespace com.elvanex.app {
 			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
 			{
 				ListViewItem item=new ListViewItem(new string[] {"", s.DisplayName, s.NoSelected.ToString(), "", "", s is SelectionSet ? "Set" : "Selection"});
+				item.Tag=s;
 				item.UseItemStyleForSubItems=false;
 				item.SubItems[3].BackColor=s.PrincipleColor;
 				geneList.Items.Add(item);
@@ -436,7 +441,72 @@ namespace com.elvanex.app {
 
 		private void importDalrizoMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Zensaro File");
+			OpenFileDialog chp=new OpenFileDialog();
+			chp.Title="Open CHP files";
+			chp.Filter="CHP files (*.chp)|*.chp;*.CHP|All files (*.*)|*.*";
+			chp.Multiselect=true;
+			if (chp.ShowDialog()!=DialogResult.OK)
+				return;
+			OpenFileDialog cdf=new OpenFileDialog();
+			cdf.Title="Open the CDF file of the chip";
+			cdf.Filter="CDF files (*.cdf)|*.cdf;*.CDF|All files (*.*)|*.*";
+			if (cdf.ShowDialog()!=DialogResult.OK)
+				return;
+			connection.DalrizoConnection c;
+			try
+			{
+				c=new connection.DalrizoConnection(chp.FileNames, cdf.FileName, null, true);
+			}
+			catch (System.IO.IOException ex)
+			{
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			loadConnection(c);
+		}
+
+		private void openGeoMenu_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog ofd=new OpenFileDialog();
+			ofd.Filter="GEO SOFT files (*.soft)|*.soft|All files (*.*)|*.*";
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			connection.GEODataSetConnection c=new connection.GEODataSetConnection();
+			c.fileName=ofd.FileName;
+			try
+			{
+				c.init();
+			}
+			catch (Exception)
+			{
+				MessageBox.Show(ofd.FileName+" holds no GEO SOFT data set", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			loadConnection(c);
+		}
+
+		private void openMageMenu_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog ofd=new OpenFileDialog();
+			ofd.Filter="MAGE-ML files (*.xml)|*.xml|All files (*.*)|*.*";
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			mage.MageParser parser;
+			try
+			{
+				System.Xml.XmlDocument d=new System.Xml.XmlDocument();
+				d.Load(ofd.FileName);
+				parser=new mage.MageParser(d);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			MageChooserDialog mcd=new MageChooserDialog();
+			mcd.AssayData=parser.bioAssayData;
+			if (mcd.ShowDialog(this)==DialogResult.OK && mcd.Selected.Length>0)
+				loadConnection(new connection.MageReader(parser.bioAssayData, System.IO.Path.GetDirectoryName(ofd.FileName), mcd.Selected));
 		}
 
 		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
@@ -496,6 +566,9 @@ namespace com.elvanex.app {
 			com.getSelectionTable().Reset();
 			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
 			com.getProbModelCache().Reset();
+			hierarchyCache.Reset();
+			graphs.Clear();
+			graphList.Items.Clear();
 			com.getSpeciesLocationModel().Reset();
 			com.setMatrix("Data", null);
 			com.setConnection(null);
@@ -515,34 +588,156 @@ namespace com.elvanex.app {
 			Close();
 		}
 
+		private Selection[] selectionsOf(System.Collections.IList items)
+		{
+			Selection[] sels = new Selection[items.Count];
+			for (int i = 0; i < sels.Length; i++)
+				sels[i] = (Selection)((ListViewItem)items[i]).Tag;
+			return sels;
+		}
+
+		private Selection currentSelection()
+		{
+			return geneList.SelectedItems.Count == 0 ? null : (Selection)geneList.SelectedItems[0].Tag;
+		}
+
+		private void copyGenes(System.Collections.IList items)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			foreach (Selection s in selectionsOf(items))
+				for (int i = 0; i < s.Length; i++)
+					if (s[i]) sb.Append(Data.Headers[i] + Environment.NewLine);
+			Clipboard.SetDataObject(sb.ToString(), true);
+		}
+
+		private Form showChild(Control c, string title)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.ClientSize = c.Size;
+			c.Dock = DockStyle.Fill;
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+			return f;
+		}
+
+		private void addFound(Selection sel, string name)
+		{
+			sel.DisplayName = name;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(sel);
+		}
+
+		private Selection experimentGroup(string title)
+		{
+			dialogs.LoadDialog ld = new dialogs.LoadDialog(libraryInfo, null);
+			ld.Text = title;
+			if (ld.ShowDialog(this) != DialogResult.OK) return null;
+			Selection sel = new Selection(Data.NumberOfRows);
+			foreach (object o in ld.SelectedObjects) sel[Array.IndexOf(libraryInfo, o)] = true;
+			return sel;
+		}
+
+		private void selectProfileMenu_Click(object sender, System.EventArgs e)
+		{
+			widget.DefineProfile dp = new widget.DefineProfile();
+			Button b = new Button();
+			b.Text = "Make Selection";
+			b.Dock = DockStyle.Bottom;
+			b.Click += delegate {
+				dp.changeOperator(0);
+				Selection sel = new Selection(Data.NumberOfColumns);
+				for (int i = 0; i < sel.Length; i++)
+				{
+					sel[i] = true;
+					for (int j = 0; j < Data.NumberOfRows; j++) sel[i] = sel[i] && dp.resultCache[j][i];
+				}
+				addFound(sel, "profile");
+			};
+			Panel p = new Panel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.AutoScroll = true;
+			p.Controls.Add(dp);
+			Form f = showChild(p, "Search by Profile");
+			f.Controls.Add(b);
+			dp.Libraries = libraryInfo;
+			dp.Data = Data;
+			dp.Selected = currentSelection();
+			dp.ParentOnResize(p, EventArgs.Empty);
+		}
+
 		private void copySelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Copy Selected");
+			copyGenes(geneList.SelectedItems);
 		}
 
 		private void copyAllSelection_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Copy All");
+			copyGenes(geneList.Items);
 		}
 
 		private void editMergeSelection_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Merge Selections");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			if (sels.Length == 0) return;
+			// The set takes copies, since the table renames the selections a set holds.
+			for (int i = 0; i < sels.Length; i++) sels[i] = (Selection)sels[i].Clone();
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(new SelectionSet(sels, Data.NumberOfColumns));
 		}
 
 		private void keywordMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Keyword");
+			if (Data == null) return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.Text = "Search by Keyword";
+			if (rsd.ShowDialog(this) != DialogResult.OK) return;
+			string[] ids = sageConnection.getSelectionByDescription(rsd.SelectionName, libraryInfo[0].dbname);
+			Selection sel = new Selection(Data.NumberOfColumns);
+			for (int i = 0; ids != null && i < sel.Length; i++) sel[i] = Array.IndexOf(ids, Data.Headers[i]) >= 0;
+			addFound(sel, rsd.SelectionName);
 		}
 
 		private void selectByFilterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Filter");
+			if (Data == null) return;
+			string[] h = new string[Data.NumberOfRows + 4];
+			Data.RowNames.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, Data.NumberOfRows);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog(h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK) return;
+			Selection sel = new Selection(Data.NumberOfColumns, true);
+			foreach (FilterByValue f in fd.Filters.Values)
+			{
+				Selection s = util.SelectionByFilter.getSelection(Data, f);
+				for (int i = 0; i < sel.Length; i++) sel[i] = sel[i] && s != null && s[i];
+			}
+			addFound(sel, "filter");
 		}
+
 
 		private void DistanceMeasureMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Similarity");
+			Selection cur = currentSelection();
+			if (cur == null) return;
+			dialogs.ThresholdDialog td = new dialogs.ThresholdDialog();
+			if (td.ShowDialog(this) != DialogResult.OK) return;
+			process.ChiDistance chi = new process.ChiDistance(td.Measure == dialogs.ThresholdDialog.SimiliaryMeasure.EUCLEDIAN ? process.ChiDistance.MODE.EUC
+				: td.Measure == dialogs.ThresholdDialog.SimiliaryMeasure.CHIDISTANCE ? process.ChiDistance.MODE.CHI : process.ChiDistance.MODE.COS);
+			chi.Mode = td.Measure;
+			chi.Data = Data;
+			chi.Selected = cur;
+			chi.Threshold = td.Threshold;
+			chi.RunAsThread = true;
+			dialogs.DistanceCalculationDialog dlg = new dialogs.DistanceCalculationDialog(chi);
+			chi.progressHandler += delegate(object s, EventArgs a) { dlg.BeginInvoke(new EventHandler(dlg.onProgression), s, a); };
+			chi.stateHandler += delegate(process.ProcessState ps, process.StateChangedEventArgs a) {
+				if (a.ToState != process.States.Stopped) return;
+				chi.ResultSelection.DisplayName = "similar to " + cur.DisplayName;
+				dlg.BeginInvoke(new widget.SelectionEventHandler(dlg.SelectionConsumer), ps, new widget.SelectionEventArgs(chi.ResultSelection));
+			};
+			process.ThreadManager.getHandle().RegisterThread(chi);
+			dlg.Show(this);
+			chi.RequestStart();
 		}
 
 		private ListView ontologyList = new ListView(), speciesList = new ListView();
@@ -593,7 +788,7 @@ namespace com.elvanex.app {
 		{
 			if (metas == null)
 			{
-				statusBar1.Panels[0].Text = "The ontology file could not be read";
+				message("The ontology file could not be read");
 				return;
 			}
 			foreach (ConceptMetaInformation meta in metas)
@@ -605,13 +800,13 @@ namespace com.elvanex.app {
 		/// <summary>
 		/// The item chosen in a tab's list, or its only item.
 		/// </summary>
-		private object chosen(ListView list, string what)
+		private object chosenItem(ListView list, string what)
 		{
 			if (list.SelectedItems.Count > 0)
 				return list.SelectedItems[0].Tag;
 			if (list.Items.Count == 1)
 				return list.Items[0].Tag;
-			statusBar1.Panels[0].Text = "Choose " + what + " first";
+			message("Choose " + what + " first");
 			return null;
 		}
 
@@ -623,40 +818,6 @@ namespace com.elvanex.app {
 			return (string[])genes.ToArray(typeof(string));
 		}
 
-		/// <summary>
-		/// Runs a process through the ThreadManager; done runs on this window's thread once it has stopped.
-		/// </summary>
-		private void whenStopped(ProcessState ps, MethodInvoker done)
-		{
-			StateChangedEventHandler h = null;
-			h = delegate(ProcessState p, StateChangedEventArgs a) {
-				if (a.ToState == States.Running) return;
-				p.stateHandler -= h;
-				ThreadManager.getHandle().DeregisterThread(p);
-				CommandObjectManager.getHandle().setStatus(p.Id, p.DisplayName + ": " + ProcessState.getProcessStateName(a.ToState));
-				if (a.ToState == States.Stopped) BeginInvoke(done);
-			};
-			ThreadManager.getHandle().RegisterThread(ps);
-			ps.stateHandler += h;
-			ps.RequestStart();
-		}
-
-		private void showView(string title, Control view)
-		{
-			Form f = new Form();
-			f.Text = title;
-			f.MdiParent = this;
-			f.Size = new Size(600, 450);
-			Panel p = new Panel();
-			p.Dock = DockStyle.Fill;
-			p.AutoScroll = true;
-			f.Controls.Add(p);
-			view.Size = p.ClientSize;
-			view.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
-			p.Controls.Add(view);
-			f.Show();
-		}
-
 		private ListView tableView(params string[] columns)
 		{
 			ListView lv = new ListView();
@@ -664,6 +825,7 @@ namespace com.elvanex.app {
 			lv.FullRowSelect = true;
 			foreach (string c in columns)
 				lv.Columns.Add(c, 100, HorizontalAlignment.Left);
+			lv.Size = new Size(600, 400);
 			return lv;
 		}
 
@@ -672,14 +834,15 @@ namespace com.elvanex.app {
 		/// </summary>
 		private void showFunction(string title, IOntologyBrowser view)
 		{
-			ConceptModel cm = (ConceptModel)chosen(ontologyList, "an ontology in the Function tab");
+			ConceptModel cm = (ConceptModel)chosenItem(ontologyList, "an ontology in the Function tab");
 			if (cm == null || Data == null) return;
-			ConceptScoreProcess csp = new ConceptScoreProcess(title, genesOf(currentGeneSelection()), libraryInfo[0].dbname, ontologyMapping);
-			whenStopped(csp, delegate {
+			ConceptScoreProcess csp = new ConceptScoreProcess(title, genesOf(currentOrAllGenes()), libraryInfo[0].dbname, ontologyMapping);
+			runProcess(csp, delegate {
 				view.setConceptModel(cm);
 				view.setScoreModel(new ExpressionOntologyScoreModel(csp.InverseDirectMap, cm));
 				view.setSelectionModel(new GraphSelectionModel());
-				showView(title + ": " + cm.Concept.Name, (Control)view);
+				((Control)view).Size = new Size(600, 450);
+				showChild((Control)view, title + ": " + cm.Concept.Name);
 			});
 		}
 
@@ -691,7 +854,7 @@ namespace com.elvanex.app {
 				foreach (Selection c in clusters)
 					foreach (TermPredictionResult r in c.termPredictions.Values)
 						lv.Items.Add(new ListViewItem(new string[] {c.DisplayName, r.Concept.Name, r.ConceptInSelectionSize + "", r.ConceptInTotalSize + "", r.Probability.ToString("g3")}));
-				showView("Term predictions", lv);
+				showChild(lv, "Term predictions");
 				return;
 			}
 			TermDetection td = new TermDetection();
@@ -706,7 +869,7 @@ namespace com.elvanex.app {
 				td.ConceptScores = last.ConceptScores;
 				td.totalNoWithTerms = last.totalNoWithTerms;
 			}
-			whenStopped(td, delegate {
+			runProcess(td, delegate {
 				clusters[i].termPredictions = td.AnalysisResults;
 				refineNext(cm, clusters, i + 1, td);
 			});
@@ -737,16 +900,13 @@ namespace com.elvanex.app {
 					}
 				lsm.featureSelectionModels[i].FeaturesSelected += mark;
 			}
-			showView("Locations: " + species, lv);
-			lsm.SelectionConsumer(this, new SelectionEventArgs(currentGeneSelection()));
+			showChild(lv, "Locations: " + species);
+			lsm.SelectionConsumer(this, new SelectionEventArgs(currentOrAllGenes()));
 		}
 
-		private Selection currentGeneSelection()
+		private Selection currentOrAllGenes()
 		{
-			foreach (ListViewItem it in geneList.SelectedItems)
-				foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
-					if (s.DisplayName == it.SubItems[1].Text) return s;
-			return new Selection(Data.Headers.Length, true);
+			return currentSelection() ?? new Selection(Data.Headers.Length, true);
 		}
 
 		private void addSet(string name, Selection[] clusters)
@@ -766,7 +926,7 @@ namespace com.elvanex.app {
 		private LocationSelectionModel chosenLocations(out int feature)
 		{
 			feature = 0;
-			string species = (string)chosen(speciesList, "a species in the Genomes tab");
+			string species = (string)chosenItem(speciesList, "a species in the Genomes tab");
 			if (species == null || Data == null) return null;
 			LocationSelectionModel lsm = CommandObjectManager.getHandle().getSpeciesLocationModel().getLocationSelectionModel(species);
 			foreach (int[][,] row in lsm.MappingArray)
@@ -795,15 +955,15 @@ namespace com.elvanex.app {
 			g.Distance = (float[])d.ToArray(typeof(float));
 			GraphPartitioner gp = new GraphPartitioner(g, CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
 			gp.MINIMUMCLUSTERSIZE = 4;
-			whenStopped(gp, delegate {});
+			runProcess(gp, delegate {});
 		}
 
 		private void ontologyMenu_Click(object sender, System.EventArgs e)
 		{
-			ConceptModel cm = (ConceptModel)chosen(ontologyList, "an ontology in the Function tab");
+			ConceptModel cm = (ConceptModel)chosenItem(ontologyList, "an ontology in the Function tab");
 			if (cm == null || Data == null) return;
 			ConceptScoreProcess csp = new ConceptScoreProcess("Search by Ontology", Data.Headers, libraryInfo[0].dbname, ontologyMapping);
-			whenStopped(csp, delegate {
+			runProcess(csp, delegate {
 				SelectGoTermDialog dlg = new SelectGoTermDialog(cm.Concept, csp.InverseDirectMap);
 				if (dlg.ShowDialog(this) != DialogResult.OK || dlg.CurrentNode == null) return;
 				string[] genes = (string[])csp.InverseDirectMap[dlg.CurrentNode];
@@ -817,12 +977,24 @@ namespace com.elvanex.app {
 
 		private void menuItem64_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Change");
+			if (Data == null) return;
+			Selection x = experimentGroup("First group of experiments");
+			Selection y = x == null ? null : experimentGroup("Second group of experiments");
+			if (y == null) return;
+			widget.MatrixVariancePanel p = new widget.MatrixVariancePanel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.Model = Data;
+			p.XGroup = x;
+			p.YGroup = y;
+			showChild(p, "Search by Change");
 		}
 
 		private void loadSelectionsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Selections");
+			if (Data == null) return;
+			OpenFileDialog fd = new OpenFileDialog();
+			if (fd.ShowDialog(this) != DialogResult.OK) return;
+			addFound(widget.CurrentGeneListControl.readSelection(fd.FileName, Data.Headers), System.IO.Path.GetFileName(fd.FileName));
 		}
 
 		private void loadOntologyMenu_Click(object sender, System.EventArgs e)
@@ -841,59 +1013,271 @@ namespace com.elvanex.app {
 				locationParserTable.addItem(ofd.FileName);
 		}
 
+		/// <summary>
+		/// Shows a view of Data in an MDI child; it marks the selection picked in the Genes tab.
+		/// </summary>
+		private void showView(widget.DataView v, string title)
+		{
+			if (Data == null) return;
+			v.Data = Data;
+			v.Selected = currentSelection();
+			EventHandler h = delegate { v.selectionConsumer(this, new widget.SelectionEventArgs(currentSelection())); };
+			geneList.SelectedIndexChanged += h;
+			showChild(v, title).FormClosed += delegate { geneList.SelectedIndexChanged -= h; };
+		}
+
+		private void geneCloudMenu_Click(object sender, System.EventArgs e)
+		{
+			showView(new widget.CloudView(), "Gene Cloud");
+		}
+
 		private void menuItem2_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View");
+			foreach (MenuItem m in new MenuItem[] { geneTableMenu, distributionsMenu, scatterplotsMenu, parallelPlotsMenu, geneSpectrumMenu, menuItem13, clusterPlotMenu, menuItem41 })
+				m.Enabled = Data != null;
 		}
 
 		private void geneTableMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene Table");
+			showView(new widget.GeneTable(), "Gene Table");
 		}
 
 		private void EditSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene List Editor");
+			if (Data == null) return;
+			widget.CurrentGeneListControl c = new widget.CurrentGeneListControl();
+			c.Headers = Data.Headers;
+			showChild(c, "Gene List Editor");
 		}
 
 		private void viewDistributions_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Distributions");
+			showView(new widget.DistributionView(), "Distributions");
 		}
 
 		private void menuItem24_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Scatter Plots");
+			showView(new widget.ScatterView(), "Scatter Plots");
 		}
 
 		private void parallelPlotsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Parallel Plots");
+			showView(new widget.ParallelView(), "Parallel Plots");
 		}
 
 		private void geneSpectrumMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene Spectrum");
+			showView(new widget.SpectrumView(), "Gene Spectrum");
 		}
 
 		private void clusterPlotMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster Analyser");
+			widget.ClusterView v = new widget.ClusterView();
+			v.Set = currentSelection() as SelectionSet;
+			if (v.Set != null) showView(v, "Cluster Analyser: " + v.Set.DisplayName);
 		}
 
 		private void menuItem41_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster Comparer");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			if (sels.Length != 2) return;
+			widget.BarCodeComparerPanel p = new widget.BarCodeComparerPanel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.Model = new MatrixTranspose().transform(Data);
+			p.XGroup = sels[0];
+			p.YGroup = sels[1];
+			showChild(p, "Cluster Comparer: " + sels[0].DisplayName + " / " + sels[1].DisplayName);
+		}
+
+		protected HierarchyCache hierarchyCache = new HierarchyCache();
+		protected System.Collections.ArrayList graphs = new System.Collections.ArrayList();
+		protected ListView graphList, hierarchyList;
+
+		/// <summary>
+		/// The Graphs tab: the graphs above, the hierarchies below, each list with its popup menu.
+		/// </summary>
+		private void makeGraphLists()
+		{
+			hierarchyList = makeList("Hierarchy", hierarchyContextMenu, DockStyle.Fill);
+			graphList = makeList("Graph", graphTableContextMenu, DockStyle.Top);
+			hierarchyCache.cacheChanged += delegate { fillList(hierarchyList, hierarchyCache.getArray()); };
+		}
+
+		private ListView makeList(string title, ContextMenu menu, DockStyle dock)
+		{
+			ListView l = new ListView();
+			l.View = View.Details;
+			l.FullRowSelect = true;
+			l.HideSelection = false;
+			l.MultiSelect = false;
+			l.Columns.Add(title, 200, HorizontalAlignment.Left);
+			l.ContextMenu = menu;
+			l.Dock = dock;
+			graphPage.Controls.Add(l);
+			return l;
+		}
+
+		private void fillList(ListView l, System.Collections.ICollection items)
+		{
+			l.Items.Clear();
+			foreach (GraphDefinition g in items)
+			{
+				ListViewItem i = new ListViewItem(g.Details);
+				i.Tag = g;
+				l.Items.Add(i);
+			}
+		}
+
+		private GraphDefinition chosen(ListView l)
+		{
+			if (l.SelectedItems.Count > 0)
+				return (GraphDefinition)l.SelectedItems[0].Tag;
+			MessageBox.Show("Choose one in the Graphs tab first", "Graphs", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			return null;
+		}
+
+		/// <summary>
+		/// Runs a process through the ThreadManager; done runs on the window's thread once it has
+		/// stopped.
+		/// </summary>
+		private void runProcess(process.ProcessState ps, MethodInvoker done)
+		{
+			process.ThreadManager.getHandle().RegisterThread(ps);
+			ps.stateHandler += delegate(process.ProcessState p, process.StateChangedEventArgs a) {
+				if (a.ToState == process.States.Running)
+					return;
+				process.ThreadManager.getHandle().DeregisterThread(p);
+				CommandObjectManager.getHandle().setStatus(p.Id, p.DisplayName + " " + process.ProcessState.getProcessStateName(a.ToState));
+				if (a.ToState == process.States.Stopped)
+					BeginInvoke(done);
+			};
+			ps.RequestStart();
+		}
+
+		private int askNumber(string title, int value)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.FormBorderStyle = FormBorderStyle.FixedDialog;
+			f.ClientSize = new System.Drawing.Size(220, 40);
+			NumericUpDown n = new NumericUpDown();
+			n.SetBounds(8, 8, 120, 24);
+			n.Minimum = 1;
+			n.Maximum = 100000;
+			n.Value = value;
+			Button ok = new Button();
+			ok.Text = "OK";
+			ok.SetBounds(136, 8, 76, 24);
+			ok.DialogResult = DialogResult.OK;
+			f.AcceptButton = ok;
+			f.Controls.Add(n);
+			f.Controls.Add(ok);
+			return f.ShowDialog(this) == DialogResult.OK ? (int)n.Value : 0;
+		}
+
+		/// <summary>
+		/// Clusters the columns of m hierarchically into the hierarchy cache and shows the tree.
+		/// </summary>
+		private void discoverHierarchy(Matrix m, string[] names, string what)
+		{
+			process.HierarchyAnalysis ha = new process.HierarchyAnalysis(new stats.models.EucledianDistanceMeasure(new MatrixTranspose().transform(m)), "Hierarchy of " + what, m);
+			runProcess(ha, delegate {
+				HierarchyDefinition hd = new HierarchyDefinition();
+				hd.Order = ha.order;
+				hd.Connection = ha.merged;
+				hd.Distance = Array.ConvertAll(ha.heights, h => (float)h);
+				hd.Names = names;
+				hd.Details = ha.DisplayName;
+				hierarchyCache.Add(hd);
+				showHierarchy(hd);
+			});
+		}
+
+		private void showHierarchy(HierarchyDefinition hd)
+		{
+			Form f = new Form();
+			f.Text = hd.Details;
+			f.MdiParent = this;
+			widget.Dendogram d = new widget.Dendogram();
+			d.Order = hd.Order;
+			d.Merge = hd.Connection;
+			d.Distance = hd.Distance;
+			d.Labels = hd.Names;
+			d.Dock = DockStyle.Fill;
+			f.Controls.Add(d);
+			f.Show();
+		}
+
+		/// <summary>
+		/// The clusters left after all but the last k-1 merges of a gene hierarchy: leaf c is group
+		/// c, and merge s joins its two sides into group n+s.
+		/// </summary>
+		public static Selection[] cutTree(HierarchyDefinition hd, int k)
+		{
+			int n = hd.Order.Length;
+			int[] group = new int[n];
+			for (int i = 0; i < n; i++)
+				group[i] = i;
+			for (int s = 0; s < n - k; s++)
+				foreach (int m in hd.Connection[s])
+					for (int i = 0; i < n; i++)
+						if (group[i] == (m < 0 ? -m - 1 : n + m - 1))
+							group[i] = n + s;
+			System.Collections.Hashtable sels = new System.Collections.Hashtable();
+			for (int i = 0; i < n; i++)
+			{
+				if (!sels.Contains(group[i]))
+					sels[group[i]] = new Selection(n);
+				((Selection)sels[group[i]])[i] = true;
+			}
+			Selection[] ret = new Selection[sels.Count];
+			sels.Values.CopyTo(ret, 0);
+			return ret;
+		}
+
+		/// <summary>
+		/// Finds the graph of the genes with the MspProcess and adds it to the Graphs tab.
+		/// </summary>
+		private void discoverGraph(IGraphCreator creator)
+		{
+			if (Data == null)
+				return;
+			process.MspProcess msp = new process.MspProcess(Data);
+			msp.setGraphCreator(creator);
+			runProcess(msp, delegate {
+				GraphDefinition g = new GraphDefinition();
+				g.Connection = creator.getConnectionTable();
+				System.Collections.ArrayList d = new System.Collections.ArrayList();
+				for (int i = 0; i < g.Connection.Length; i++)
+					foreach (int j in g.Connection[i])
+						d.Add((float)creator.getDistance(i, j));
+				g.Distance = (float[])d.ToArray(typeof(float));
+				g.Details = ((AbstractGraph)creator).getDisplayString();
+				graphs.Add(g);
+				fillList(graphList, graphs);
+			});
+		}
+
+		private void renameIn(ListView l)
+		{
+			GraphDefinition g = chosen(l);
+			if (g == null)
+				return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.SelectionName = g.Details;
+			if (rsd.ShowDialog(this) == DialogResult.OK)
+				g.Details = l.SelectedItems[0].Text = rsd.SelectionName;
 		}
 
 		private void viewHierarchy_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Experiment Hierarchy");
+			if (Data != null)
+				discoverHierarchy(new MatrixTranspose().transform(Data), Data.RowNames, "experiments");
 		}
 
 		private void menuItem6_Click(object sender, System.EventArgs e)
 		{
-			string species = (string)chosen(speciesList, "a species in the Genomes tab");
+			string species = (string)chosenItem(speciesList, "a species in the Genomes tab");
 			if (species == null || Data == null) return;
 			TemplateSequence[] ts = CommandObjectManager.getHandle().getSpeciesLocationModel().getTemplates(species);
 			Chromosome[] chromosomes = new Chromosome[ts.Length];
@@ -904,14 +1288,15 @@ namespace com.elvanex.app {
 				chromosomes[i].Length = ts[i].End;
 			}
 			ChromosomeGroup group = new ChromosomeGroup();
-			showView("Genome features: " + species, group);
+			group.Size = new Size(600, 450);
+			showChild(group, "Genome features: " + species);
 			group.Data = Data;
 			group.Chromosomes = chromosomes;
 			TagGeneSelectionTransformer tags = new TagGeneSelectionTransformer(group);
 			tags.tagNames = Data.Headers;
 			tags.species = species;
 			tags.connection = new ChromosomeConnection();
-			group.Selected = currentGeneSelection();
+			group.Selected = currentOrAllGenes();
 			tags.selectionConsumer(this, new SelectionEventArgs(group.Selected));
 		}
 
@@ -930,39 +1315,136 @@ namespace com.elvanex.app {
 			showFunction("Function Graph", new OntologyGraphWidget());
 		}
 
+		private widget.EMCollectionVisualiser modelVisualiser = new widget.EMCollectionVisualiser();
+		private static Type[] emTypes = { typeof(GradientEM), typeof(CosineSplineEM), typeof(PearsonDistanceEM),
+			typeof(EucledianDistanceLinearEM), typeof(LinearEM), typeof(RobustNormalEM), typeof(GradientSplineEM) };
+		private static Type[] emCommands = { typeof(GradientEMCommand), typeof(CosineSplineEMCommand), typeof(PearsonEMCommand),
+			typeof(EucledianLinearEMCommand), typeof(LinearEMCommand), typeof(NormalEMCommand), typeof(GradientSplineEMCommand) };
+
+		private void initModelPage()
+		{
+			modelVisualiser.Dock = DockStyle.Fill;
+			modelVisualiser.ContextMenu = modelContextMenu;
+			modelVisualiser.setProbCache(CommandObjectManager.getHandle().getProbModelCache());
+			modelPage.Controls.Add(modelVisualiser);
+		}
+
+		private void message(string text)
+		{
+			MessageBox.Show(this, text, "SeqExpress", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// The seeds: the inner selections of the set chosen in the Genes tab, else as many random
+		/// clusters as the user asks for; null without data or on cancel.
+		/// </summary>
+		private Selection[] chooseComponents()
+		{
+			if (Data == null) {
+				message("No data loaded");
+				return null;
+			}
+			foreach (ListViewItem item in geneList.SelectedItems)
+				if (item.Tag is SelectionSet)
+					return ((SelectionSet)item.Tag).InnerSelections;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = "Number of clusters";
+			d.SelectionName = "2";
+			int n;
+			if (d.ShowDialog(this) != DialogResult.OK || !int.TryParse(d.SelectionName, out n) || n < 1)
+				return null;
+			return AbstractEM.generateComponentsRandomly(n, new MatrixTranspose().transform(Data));
+		}
+
+		private void cluster(Type command, Selection[] comps)
+		{
+			if (comps == null)
+				return;
+			ProbClusterCommand c = (ProbClusterCommand)Activator.CreateInstance(command,
+				Data, comps, new SelectionHelper(Data.Headers), false, 0.0, false);
+			c.execute();
+			tabControl1.SelectedTab = modelPage;
+		}
+
+		private widget.prob.EMModelCollection chosenModel()
+		{
+			widget.prob.EMModelCollection col = modelVisualiser.getSelectedCollection();
+			if (col == null)
+				message("Choose a model in the Models tab");
+			return col;
+		}
+
+		private void showModelWindow(string title, Control c)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.AutoScroll = true;
+			f.Size = new System.Drawing.Size(400, 400);
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+		}
+
 		private void menuItem60_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			widget.prob.ProbabilityModelControl pc = new widget.prob.ProbabilityModelControl((EMModel[])r.Models, r.Weights, r.SelectionHelper);
+			widget.SelectionModel genes = new widget.SelectionModel(), models = new widget.SelectionModel();
+			genes.Selection = new Selection(r.SelectionHelper.RowNames.Length);
+			models.Selection = new Selection(r.Models.Length);
+			widget.OrderedSelectionModel geneOrder = new widget.OrderedSelectionModel(), modelOrder = new widget.OrderedSelectionModel();
+			modelOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.modelAutomaticOrder(col.template.Weights);
+			geneOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.createGeneIndexer(modelOrder.SelectionOrder, widget.prob.ORDERMODE.AUTOMATIC, r.Weights);
+			widget.prob.ProbabilityVisualisationPanel graph = new widget.prob.ProbabilityVisualisationPanel();
+			graph.setProbabilityControl(pc);
+			graph.setGeneSelectionModel(genes);
+			graph.setGeneOrderModel(geneOrder);
+			graph.setProbOrderModel(modelOrder);
+			graph.setProbSelectionModel(models);
+			showModelWindow(r.DisplayString, graph);
+			widget.prob.ModelTablePanel table = new widget.prob.ModelTablePanel();
+			table.setProbabilityControl(pc);
+			table.setProbOrderModel(modelOrder);
+			table.setProbSelectionModel(models);
+			table.setGeneSelectionModel(genes);
+			table.setGeneOrderModel(geneOrder);
+			showModelWindow(r.DisplayString, table);
 		}
 
 		private void menuItem29_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Hierarchy");
+			dialogs.LoadDialog ld = new dialogs.LoadDialog(hierarchyCache.getArray(), null);
+			ld.MaxSelected = 1;
+			if (ld.ShowDialog(this) == DialogResult.OK && ld.SelectedObjects.Length > 0)
+				showHierarchy((HierarchyDefinition)ld.SelectedObjects[0]);
 		}
 
 		private void gradientClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By gradient distance (order dependent slope change)");
+			cluster(typeof(GradientEMCommand), chooseComponents());
 		}
 
 		private void cosineClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By cosine distance (normalised shape change)");
+			cluster(typeof(CosineSplineEMCommand), chooseComponents());
 		}
 
 		private void menuItem52_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By pearson distance (shape change)");
+			cluster(typeof(PearsonEMCommand), chooseComponents());
 		}
 
 		private void eucClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By eucledian distance (similiar values)");
+			cluster(typeof(EucledianLinearEMCommand), chooseComponents());
 		}
 
 		private void manhattanDistanceMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By manhattan distance (similarity change)");
+			cluster(typeof(LinearEMCommand), chooseComponents());
 		}
 
 		private void menuItem5_Click(object sender, System.EventArgs e)
@@ -979,12 +1461,13 @@ namespace com.elvanex.app {
 		{
 			int feature;
 			LocationSelectionModel lsm = chosenLocations(out feature);
-			if (lsm == null) return;
+			Selection[] seeds = lsm == null ? null : chooseComponents();
+			if (seeds == null) return;
 			LocationDistanceEM em = new LocationDistanceEM(lsm.MappingArray, lsm.templateSequences, feature);
 			em.Data = new MatrixTranspose().transform(Data);
-			em.Components = em.generateComponentsRandomly(2 * lsm.templateSequences.Length);
+			em.Components = seeds;
 			em.Model = em.getModelFromComponents(em.Components);
-			whenStopped(em, delegate {
+			runProcess(em, delegate {
 				Selection[] clusters = new Selection[em.Model.Length];
 				for (int j = 0; j < clusters.Length; j++)
 					clusters[j] = new Selection(Data.Headers.Length);
@@ -1021,20 +1504,19 @@ namespace com.elvanex.app {
 
 		private void refineOntologyMenu_Click(object sender, System.EventArgs e)
 		{
-			ConceptModel cm = (ConceptModel)chosen(ontologyList, "an ontology in the Function tab");
-			if (cm == null || Data == null) return;
-			ArrayList sets = new ArrayList();
-			foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
-				if (s is SelectionSet) sets.Add(s);
-			LoadDialog ld = new LoadDialog(sets.ToArray(), null);
-			ld.Text = "Choose the cluster set to refine";
-			if (ld.ShowDialog(this) == DialogResult.OK && ld.SelectedObjects.Length > 0)
-				refineNext(cm, ((SelectionSet)ld.SelectedObjects[0]).InnerSelections, 0, null);
+			ConceptModel cm = (ConceptModel)chosenItem(ontologyList, "an ontology in the Function tab");
+			SelectionSet clusters = currentSelection() as SelectionSet;
+			if (cm != null && clusters == null)
+				message("Choose a cluster set in the Genes tab first");
+			else if (cm != null)
+				refineNext(cm, clusters.InnerSelections, 0, null);
 		}
 
 		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col != null)
+				cluster(emCommands[Array.IndexOf(emTypes, col.template.EMType)], chooseComponents());
 		}
 
 		private void cindexMenu_Click(object sender, System.EventArgs e)
@@ -1044,22 +1526,41 @@ namespace com.elvanex.app {
 
 		private void discoverModelMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Model");
+			cluster(typeof(NormalEMCommand), chooseComponents());
 		}
 
 		private void fitModelDataMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Fit Data");
+			if (Data == null) {
+				message("No data loaded");
+				return;
+			}
+			ProbModelCache cache = CommandObjectManager.getHandle().getProbModelCache();
+			dialogs.LoadDialog d = new dialogs.LoadDialog(cache.getArray(), null);
+			d.MaxSelected = 1;
+			if (d.ShowDialog(this) != DialogResult.OK || d.SelectedObjects.Length == 0)
+				return;
+			Matrix m = TestModelRecreation.chooseExperiments(Data, libraryInfo, this);
+			if (m == null)
+				return;
+			widget.prob.EMModelCollection col = (widget.prob.EMModelCollection)d.SelectedObjects[0];
+			cache.Add(col, col.createResult(new MatrixTranspose().transform(m)));
 		}
 
 		private void menuItem20_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			if (chosenModel() == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			Selection[] sels = r.getClusters();
+			SelectionSet set = new SelectionSet(sels, sels[0].Length);
+			set.DisplayName = r.DisplayString;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void eucMstMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Minimal Spanning Tree");
+			discoverGraph(new SpanningTreeGraphCreator(new stats.models.EucledianDistanceMeasure()));
 		}
 
 		private void menuItem51_Click(object sender, System.EventArgs e)
@@ -1074,7 +1575,15 @@ namespace com.elvanex.app {
 
 		private void generateClustersContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			GraphDefinition g = chosen(graphList);
+			if (g == null)
+				return;
+			int k = askNumber("Number of clusters", 2);
+			if (k < 1)
+				return;
+			process.GraphPartitioner gp = new process.GraphPartitioner(g, CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
+			gp.NoPartitions = k;
+			runProcess(gp, delegate { });
 		}
 
 		private void conceptMenu_Click(object sender, System.EventArgs e)
@@ -1084,7 +1593,8 @@ namespace com.elvanex.app {
 
 		private void menuItem33_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Discover by hierarchical analysis");
+			if (Data != null)
+				discoverHierarchy(Data, Data.Headers, "genes");
 		}
 
 		private void svdMenu_Click(object sender, System.EventArgs e)
@@ -1261,12 +1771,21 @@ namespace com.elvanex.app {
 
 		private void removeSelectionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Selection");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			string[] names = new string[sels.Length];
+			for (int i = 0; i < sels.Length; i++) names[i] = sels[i].Name;
+			CommandObjectManager.getHandle().getSelectionTable().removeSelections(names);
 		}
 
 		private void renameMenu(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Selection");
+			Selection sel = currentSelection();
+			if (sel == null) return;
+			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
+			rsd.SelectionName = sel.DisplayName;
+			if (rsd.ShowDialog(this) != DialogResult.OK) return;
+			sel.DisplayName = rsd.SelectionName;
+			CommandObjectManager.getHandle().getSelectionTable().modifySelection(sel.Name);
 		}
 
 		private void renameExperimentMenu_Click(object sender, System.EventArgs e)
@@ -1285,59 +1804,95 @@ namespace com.elvanex.app {
 
 		private void viewModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			menuItem60_Click(sender, e);
 		}
 
 		private void removeModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			if (r == col.template)
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col);
+			else
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col, r);
 		}
 
 		private void menuIrenameModelContextMenutem31_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = "Rename Model";
+			d.SelectionName = col.DisplayString;
+			if (d.ShowDialog(this) != DialogResult.OK)
+				return;
+			col.DisplayString = d.SelectionName;
+			CommandObjectManager.getHandle().getProbModelCache().fireEvent();
 		}
 
 		private void generateClustersModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			menuItem20_Click(sender, e);
 		}
 
 		private void renameGraphContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename");
+			renameIn(graphList);
 		}
 
 		private void removeGraphContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove");
+			GraphDefinition g = chosen(graphList);
+			if (g != null)
+			{
+				graphs.Remove(g);
+				fillList(graphList, graphs);
+			}
 		}
 
 		private void removeHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove");
+			GraphDefinition g = chosen(hierarchyList);
+			if (g != null)
+				hierarchyCache.Remove((HierarchyDefinition)g);
 		}
 
 		private void renameHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename");
+			renameIn(hierarchyList);
 		}
 
 		private void generateClustersHierarchyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			HierarchyDefinition hd = (HierarchyDefinition)chosen(hierarchyList);
+			if (hd == null || Data == null)
+				return;
+			if (hd.Order.Length != Data.NumberOfColumns)
+			{
+				MessageBox.Show("Clusters come from a hierarchy of the genes", "Generate Clusters", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			int k = askNumber("Number of clusters", 2);
+			if (k < 1 || k > hd.Order.Length)
+				return;
+			SelectionSet set = new SelectionSet(cutTree(hd, k), hd.Order.Length);
+			set.DisplayName = hd.Details + " " + k + " clusters";
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void viewLocationTreeContextMenu_Click(object sender, System.EventArgs e)
 		{
-			string species = (string)chosen(speciesList, "a species in the Genomes tab");
+			string species = (string)chosenItem(speciesList, "a species in the Genomes tab");
 			if (species != null && Data != null)
 				showFeatures(species);
 		}
 
 		private void removeLocationTreeContextMenu_Click(object sender, System.EventArgs e)
 		{
-			string species = (string)chosen(speciesList, "a species in the Genomes tab");
+			string species = (string)chosenItem(speciesList, "a species in the Genomes tab");
 			CommandObjectManager.getHandle().getSpeciesLocationModel().removeSpecies(species);
 		}
 
