@@ -1009,7 +1009,9 @@ namespace com.elvanex.app {
 		{
 			OpenFileDialog ofd = new OpenFileDialog();
 			ofd.Filter = "GFF or PSL files|*.gff;*.gff2;*.gff3;*.psl|All files|*.*";
-			if (Data != null && ofd.ShowDialog() == DialogResult.OK)
+			if (Data == null)
+				message("No data loaded");
+			else if (ofd.ShowDialog() == DialogResult.OK)
 				locationParserTable.addItem(ofd.FileName);
 		}
 
