@@ -945,15 +945,7 @@ namespace com.elvanex.app {
 		/// </summary>
 		private void partitionGraph(IGraphCreator graph, string name)
 		{
-			GraphDefinition g = new GraphDefinition();
-			g.Connection = graph.getConnectionTable();
-			g.Details = name;
-			ArrayList d = new ArrayList();
-			for (int i = 0; i < g.Connection.Length; i++)
-				foreach (int j in g.Connection[i])
-					d.Add((float)graph.getDistance(i, j));
-			g.Distance = (float[])d.ToArray(typeof(float));
-			GraphPartitioner gp = new GraphPartitioner(g, CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
+			GraphPartitioner gp = new GraphPartitioner(graphOf(graph, name), CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
 			gp.MINIMUMCLUSTERSIZE = 4;
 			runProcess(gp, delegate {});
 		}
@@ -1238,6 +1230,22 @@ namespace com.elvanex.app {
 		}
 
 		/// <summary>
+		/// A discovered graph with the distance of each of its links, in link order.
+		/// </summary>
+		private GraphDefinition graphOf(IGraphCreator creator, string name)
+		{
+			GraphDefinition g = new GraphDefinition();
+			g.Connection = creator.getConnectionTable();
+			g.Details = name;
+			System.Collections.ArrayList d = new System.Collections.ArrayList();
+			for (int i = 0; i < g.Connection.Length; i++)
+				foreach (int j in g.Connection[i])
+					d.Add((float)creator.getDistance(i, j));
+			g.Distance = (float[])d.ToArray(typeof(float));
+			return g;
+		}
+
+		/// <summary>
 		/// Finds the graph of the genes with the MspProcess and adds it to the Graphs tab.
 		/// </summary>
 		private void discoverGraph(IGraphCreator creator)
@@ -1247,15 +1255,7 @@ namespace com.elvanex.app {
 			process.MspProcess msp = new process.MspProcess(Data);
 			msp.setGraphCreator(creator);
 			runProcess(msp, delegate {
-				GraphDefinition g = new GraphDefinition();
-				g.Connection = creator.getConnectionTable();
-				System.Collections.ArrayList d = new System.Collections.ArrayList();
-				for (int i = 0; i < g.Connection.Length; i++)
-					foreach (int j in g.Connection[i])
-						d.Add((float)creator.getDistance(i, j));
-				g.Distance = (float[])d.ToArray(typeof(float));
-				g.Details = ((AbstractGraph)creator).getDisplayString();
-				graphs.Add(g);
+				graphs.Add(graphOf(creator, ((AbstractGraph)creator).getDisplayString()));
 				fillList(graphList, graphs);
 			});
 		}
@@ -1567,12 +1567,20 @@ namespace com.elvanex.app {
 
 		private void menuItem51_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Ontology Graph");
+			ConceptModel cm = (ConceptModel)chosenItem(ontologyList, "an ontology in the Function tab");
+			if (cm == null || Data == null) return;
+			ConceptScoreProcess csp = new ConceptScoreProcess("Ontology Graph", Data.Headers, libraryInfo[0].dbname, ontologyMapping);
+			runProcess(csp, delegate {
+				discoverGraph(new SpanningTreeGraphCreator(new stats.models.OntologyDistanceMeasure(new Concept[] {cm.Concept}, new Hashtable[] {csp.DirectMap})));
+			});
 		}
 
 		private void locationGraphMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Location Graph");
+			int feature;
+			LocationSelectionModel lsm = chosenLocations(out feature);
+			if (lsm != null)
+				discoverGraph(new GenomeLocationGraphCreator(new stats.models.GenomeDistanceMeasure(lsm.templateSequences, lsm.MappingArray), lsm.MappingArray, lsm.templateSequences, feature));
 		}
 
 		private void generateClustersContextMenu_Click(object sender, System.EventArgs e)
