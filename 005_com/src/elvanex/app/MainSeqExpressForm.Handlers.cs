@@ -1,7 +1,12 @@
 using System;
+using System.Collections;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
 using com.elvanex.command;
+using com.elvanex.dialogs;
 using com.elvanex.model;
+using com.elvanex.process;
 using com.elvanex.stats;
 using com.seqexpress.util;
 
@@ -248,6 +253,7 @@ namespace com.elvanex.app {
 			messagePanel.AutoSize = StatusBarPanelAutoSize.Spring;
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
+			ThreadManager.getHandle().threadManagerEvent += new ThreadManagerEventHandler(threadManagerChanged);
 			modelPage.ContextMenu = modelContextMenu;
 			graphPage.ContextMenu = graphTableContextMenu;
 			ontologyPage.ContextMenu = functionContextMenu;
@@ -258,6 +264,7 @@ namespace com.elvanex.app {
 		{
 			if( disposing )
 			{
+				ThreadManager.getHandle().threadManagerEvent -= new ThreadManagerEventHandler(threadManagerChanged);
 				if(components != null)
 				{
 					components.Dispose();
@@ -270,8 +277,9 @@ namespace com.elvanex.app {
 		static void Main()
 		{
 			SeqExpressDefaults.init();
-			// SplashScreen is shown here once it compiles (it needs RProjectCom).
-			Application.Run(new MainSeqExpressForm());
+			MainSeqExpressForm form = new MainSeqExpressForm();
+			form.Load += new EventHandler(form.started);
+			Application.Run(form);
 		}
 
 		private void notJoined(string menu)
@@ -309,6 +317,109 @@ namespace com.elvanex.app {
 			notJoined("Save As");
 		}
 
+		private void started(object sender, System.EventArgs e)
+		{
+			openDatabaseMenu.Enabled = false;
+			aboutMenu_Click(sender, e);
+			updateMenu.Checked = SeqExpressDefaults.CheckUpdates;
+			if (updateMenu.Checked)
+				checkForUpdates();
+		}
+
+		private void splashClosed(object sender, System.EventArgs e)
+		{
+			openDatabaseMenu.Enabled = ((SplashScreen)sender).IsDatabaseAvailable;
+		}
+
+		private void checkForUpdates()
+		{
+			UpdateProcess up = new UpdateProcess();
+			ThreadManager.getHandle().RegisterThread(up);
+			up.stateHandler += new StateChangedEventHandler(updateChecked);
+			up.RequestStart();
+		}
+
+		private void updateChecked(ProcessState ps, StateChangedEventArgs a)
+		{
+			if (a.ToState == States.Running)
+				return;
+			ps.stateHandler -= new StateChangedEventHandler(updateChecked);
+			ThreadManager.getHandle().DeregisterThread(ps);
+			if (((UpdateProcess)ps).UpdateAvailable)
+				BeginInvoke(new StateChangedEventHandler(updateAvailable), new object[] {ps, a});
+		}
+
+		private void updateAvailable(ProcessState ps, StateChangedEventArgs a)
+		{
+			UpdateProcess up = (UpdateProcess)ps;
+			MessageBox.Show(this, "SeqExpress " + up.clientMajor + "." + up.clientMinor + "." + up.clientBuild + " is available; this is " + Version.getClientVersion() + ".", "Check for Updates");
+		}
+
+		private Form3 monitor;
+		private ArrayList processes = new ArrayList();
+		private ProcessState monitored;
+
+		private void threadManagerChanged(ThreadManager tm, ThreadManagerEventArgs e)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new ThreadManagerEventHandler(threadManagerChanged), new object[] {tm, e});
+				return;
+			}
+			ProcessState ps = e.processState;
+			if (!processes.Contains(ps))
+				processes.Add(ps);
+			CommandObjectManager.getHandle().setStatus(ps.Id, ps.DisplayName + ": " + ProcessState.getProcessStateName(ps.currentState));
+			showProcesses();
+		}
+
+		private void showMonitor(ProcessState ps)
+		{
+			monitored = ps;
+			if (monitor == null || monitor.IsDisposed)
+			{
+				monitor = new Form3();
+				monitor.Text = "Monitor";
+				monitor.MdiParent = this;
+				monitor.ConsoleBox.ReadOnly = true;
+				monitor.ConsoleBox.ContextMenu = new ContextMenu();
+				monitor.ConsoleBox.ContextMenu.Popup += new EventHandler(monitorPopup);
+			}
+			showProcesses();
+			monitor.Show();
+			monitor.Activate();
+		}
+
+		private void showProcesses()
+		{
+			if (monitor == null || monitor.IsDisposed)
+				return;
+			StringBuilder sb = new StringBuilder();
+			foreach (ProcessState ps in processes)
+			{
+				sb.Append(ps.DisplayName + "\t" + ProcessState.getProcessStateName(ps.currentState) + "\t" + ps.getLastMessage() + "\r\n");
+				ArrayList log = ps.getLog();
+				if (ps == monitored && log != null)
+					for (int i = 0; i < log.Count; i++)
+						sb.Append("    " + log[i] + "\r\n");
+			}
+			monitor.ConsoleBox.Text = sb.ToString();
+		}
+
+		private void monitorPopup(object sender, System.EventArgs e)
+		{
+			ContextMenu menu = (ContextMenu)sender;
+			menu.MenuItems.Clear();
+			foreach (ProcessState ps in processes)
+				if (ps.currentState == States.Running || ps.currentState == States.Started)
+					menu.MenuItems.Add("Abort " + ps.DisplayName, new EventHandler(abortProcess)).Tag = ps;
+		}
+
+		private void abortProcess(object sender, System.EventArgs e)
+		{
+			((ProcessState)((MenuItem)sender).Tag).RequestAbort();
+		}
+
 		private void exportMenu_Click(object sender, System.EventArgs e)
 		{
 			notJoined("Export");
@@ -316,12 +427,16 @@ namespace com.elvanex.app {
 
 		private void monitorMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Monitor");
+			showMonitor(null);
 		}
 
 		private void updateMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Check for Updates");
+			updateMenu.Checked = !updateMenu.Checked;
+			SeqExpressDefaults.CheckUpdates = updateMenu.Checked;
+			SeqExpressDefaults.SaveDefaults();
+			if (updateMenu.Checked)
+				checkForUpdates();
 		}
 
 		private void closeMenu_Click(object sender, System.EventArgs e)
@@ -646,12 +761,19 @@ namespace com.elvanex.app {
 
 		private void contentsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Contents");
+			Form3 help = new Form3();
+			help.Text = "Help";
+			help.MdiParent = this;
+			help.ConsoleBox.ReadOnly = true;
+			help.ConsoleBox.Text = File.ReadAllText(Path.Combine(Application.StartupPath, "help.txt"));
+			help.Show();
 		}
 
 		private void aboutMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("About");
+			SplashScreen splash = new SplashScreen();
+			splash.Closed += new EventHandler(splashClosed);
+			splash.Show(this);
 		}
 
 		private void removeSelectionMenu_Click(object sender, System.EventArgs e)
@@ -746,7 +868,12 @@ namespace com.elvanex.app {
 
 		private void statusBarClicked(object sender, System.Windows.Forms.StatusBarPanelClickEventArgs e)
 		{
-			notJoined("Status bar");
+			for (int i = processes.Count - 1; i >= 0; i--)
+				if (((ProcessState)processes[i]).Id.Equals(e.StatusBarPanel.Tag))
+				{
+					showMonitor((ProcessState)processes[i]);
+					return;
+				}
 		}
 
 		private void useProjectionsButton_CheckedChanged(object sender, System.EventArgs e)

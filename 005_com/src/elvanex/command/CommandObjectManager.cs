@@ -110,6 +110,7 @@ namespace com.elvanex.command
 			{
 				panel = new StatusBarPanel();
 				panel.AutoSize = StatusBarPanelAutoSize.Contents;
+				panel.Tag = id;
 				statusPanels[id] = panel;
 				statusBar.Panels.Add(panel);
 			}

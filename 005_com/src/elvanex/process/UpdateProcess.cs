@@ -35,7 +35,7 @@ namespace com.elvanex.process
 				WebClient  wc = new WebClient();
 				// The body is fetched as raw bytes and each byte becomes one char, so only
 				// single-byte text round-trips intact.
-				byte[] rawData = wc.DownloadData("http://updates.example/version.txt");
+				byte[] rawData = wc.DownloadData(com.seqexpress.util.SeqExpressDefaults.UpdateUrl);
 				char[] chars = new char[rawData.Length];
 				Array.Copy(rawData,0,chars,0,chars.Length);
 				String data = new String(chars);

@@ -18,6 +18,7 @@ namespace com.seqexpress.util
 		protected static string ONTOLOGYFILE = "[ExperimentOntologyOboFile]";
 		protected static string MASTERCACHE = "[MasterOntologyCacheFile]";
 		protected static string MASTERFILE = "[MasterOntologyOboFile]";
+		protected static string UPDATEURL = "[UpdateUrl]";
 		
 		/// <summary>
 		/// Parallel to defaultOntologyOBOName: entry i is the cache file for data file i, and
@@ -29,6 +30,7 @@ namespace com.seqexpress.util
 		protected static string defaultMasterOntologyOBOName = "defaultmaster.obo";
 		
 		protected static bool updateCheck = false;
+		protected static string updateUrl = "http://updates.example/version.txt";
 		protected static string defaultServer = Environment.MachineName;
 		/// <summary>
 		/// Built from defaultServer during static initialisation, so it holds the machine name
@@ -51,6 +53,7 @@ namespace com.seqexpress.util
 			{
 				sw = File.CreateText(fname);
 				sw.WriteLine(UPDATE+"\t"+updateCheck);
+				sw.WriteLine(UPDATEURL+"\t"+updateUrl);
 				sw.WriteLine(DEFAULTSERVER+"\t"+defaultServer);
 				for(int i=0; i<availableServer.Length; i++)
 					sw.WriteLine(AVAILABLESERVER+"\t"+availableServer[i]);
@@ -114,6 +117,8 @@ namespace com.seqexpress.util
 								else
 									updateCheck = false;
 								}
+							else if(tmpList[0].ToString().Equals(UPDATEURL))
+								updateUrl = tmpList[1].ToString();
 							else if(tmpList[0].ToString().Equals(DEFAULTSERVER))
 								{
 								defaultServer = tmpList[1].ToString();
@@ -207,6 +212,19 @@ namespace com.seqexpress.util
 			set
 			{
 				updateCheck=value;
+			}
+		}
+		
+		public static string UpdateUrl
+		{
+			get
+			{
+				init();
+				return updateUrl;
+			}
+			set
+			{
+				updateUrl=value;
 			}
 		}
 		
