@@ -3,7 +3,9 @@ using System.IO;
 using System.Reflection;
 using com.elvanex;
 using com.elvanex.app;
+using com.elvanex.model;
 using com.elvanex.process;
+using com.elvanex.util;
 using com.seqexpress.util;
 using Xunit;
 
@@ -33,6 +35,19 @@ namespace GeneExpression.Tests
 			Assert.Equal(States.Stopped, older.currentState);
 			Assert.False(older.UpdateAvailable);
 			Assert.Equal(States.Failed, check("http://127.0.0.1:1/version.txt").currentState);
+		}
+
+		[Fact]
+		public void ReportListsEachClusterWithItsGenes()
+		{
+			Selection a = new Selection(3), b = new Selection(3);
+			a.Name = "Model 0";
+			b.Name = "Model 1";
+			a[0] = a[2] = b[1] = true;
+			string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "index.html");
+			ReportWriter.write(file, new string[] { "Cosine <distance>" }, new Selection[][] { new Selection[] { a, b } }, new string[] { "g1", "g2", "g3" });
+			string html = File.ReadAllText(file).Replace("\r", "");
+			Assert.Contains("<h1>Cosine &lt;distance&gt;</h1>\n<h2>Model 0</h2><ul>\n<li>g1</li>\n<li>g3</li>\n</ul>\n<h2>Model 1</h2><ul>\n<li>g2</li>\n</ul>", html);
 		}
 
 		[Fact]
