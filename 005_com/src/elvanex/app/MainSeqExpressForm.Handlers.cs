@@ -257,7 +257,10 @@ namespace com.elvanex.app {
 			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
 			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
+			initModelPage();
 			makeGraphLists();
+			importMenu.MenuItems.Add("Open GEO SOFT File...", new EventHandler(openGeoMenu_Click));
+			importMenu.MenuItems.Add("Open MAGE-ML File...", new EventHandler(openMageMenu_Click));
 			ontologyPage.ContextMenu = functionContextMenu;
 			locationPage.ContextMenu = locationContextMenu;
 			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
@@ -432,7 +435,72 @@ namespace com.elvanex.app {
 
 		private void importDalrizoMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Open Zensaro File");
+			OpenFileDialog chp=new OpenFileDialog();
+			chp.Title="Open CHP files";
+			chp.Filter="CHP files (*.chp)|*.chp;*.CHP|All files (*.*)|*.*";
+			chp.Multiselect=true;
+			if (chp.ShowDialog()!=DialogResult.OK)
+				return;
+			OpenFileDialog cdf=new OpenFileDialog();
+			cdf.Title="Open the CDF file of the chip";
+			cdf.Filter="CDF files (*.cdf)|*.cdf;*.CDF|All files (*.*)|*.*";
+			if (cdf.ShowDialog()!=DialogResult.OK)
+				return;
+			connection.DalrizoConnection c;
+			try
+			{
+				c=new connection.DalrizoConnection(chp.FileNames, cdf.FileName, null, true);
+			}
+			catch (System.IO.IOException ex)
+			{
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			loadConnection(c);
+		}
+
+		private void openGeoMenu_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog ofd=new OpenFileDialog();
+			ofd.Filter="GEO SOFT files (*.soft)|*.soft|All files (*.*)|*.*";
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			connection.GEODataSetConnection c=new connection.GEODataSetConnection();
+			c.fileName=ofd.FileName;
+			try
+			{
+				c.init();
+			}
+			catch (Exception)
+			{
+				MessageBox.Show(ofd.FileName+" holds no GEO SOFT data set", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			loadConnection(c);
+		}
+
+		private void openMageMenu_Click(object sender, System.EventArgs e)
+		{
+			OpenFileDialog ofd=new OpenFileDialog();
+			ofd.Filter="MAGE-ML files (*.xml)|*.xml|All files (*.*)|*.*";
+			if (ofd.ShowDialog()!=DialogResult.OK)
+				return;
+			mage.MageParser parser;
+			try
+			{
+				System.Xml.XmlDocument d=new System.Xml.XmlDocument();
+				d.Load(ofd.FileName);
+				parser=new mage.MageParser(d);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+			MageChooserDialog mcd=new MageChooserDialog();
+			mcd.AssayData=parser.bioAssayData;
+			if (mcd.ShowDialog(this)==DialogResult.OK && mcd.Selected.Length>0)
+				loadConnection(new connection.MageReader(parser.bioAssayData, System.IO.Path.GetDirectoryName(ofd.FileName), mcd.Selected));
 		}
 
 		private void openDatabaseMenu_Click(object sender, System.EventArgs e)
@@ -732,8 +800,21 @@ namespace com.elvanex.app {
 
 		private void selectByFilterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Filter");
+			if (Data == null) return;
+			string[] h = new string[Data.NumberOfRows + 4];
+			Data.RowNames.CopyTo(h, 0);
+			new string[] {"All Experiments", "All Genes", "Gene Max-Min", "Gene Max/Min"}.CopyTo(h, Data.NumberOfRows);
+			dialogs.FilterDialog fd = new dialogs.FilterDialog(h, Data);
+			if (fd.ShowDialog(this) != DialogResult.OK) return;
+			Selection sel = new Selection(Data.NumberOfColumns, true);
+			foreach (FilterByValue f in fd.Filters.Values)
+			{
+				Selection s = util.SelectionByFilter.getSelection(Data, f);
+				for (int i = 0; i < sel.Length; i++) sel[i] = sel[i] && s != null && s[i];
+			}
+			addFound(sel, "filter");
 		}
+
 
 		private void DistanceMeasureMenu_Click(object sender, System.EventArgs e)
 		{
@@ -797,14 +878,33 @@ namespace com.elvanex.app {
 			notJoined("Load Locations");
 		}
 
+		/// <summary>
+		/// Shows a view of Data in an MDI child; it marks the selection picked in the Genes tab.
+		/// </summary>
+		private void showView(widget.DataView v, string title)
+		{
+			if (Data == null) return;
+			v.Data = Data;
+			v.Selected = currentSelection();
+			EventHandler h = delegate { v.selectionConsumer(this, new widget.SelectionEventArgs(currentSelection())); };
+			geneList.SelectedIndexChanged += h;
+			showChild(v, title).FormClosed += delegate { geneList.SelectedIndexChanged -= h; };
+		}
+
+		private void geneCloudMenu_Click(object sender, System.EventArgs e)
+		{
+			showView(new widget.CloudView(), "Gene Cloud");
+		}
+
 		private void menuItem2_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View");
+			foreach (MenuItem m in new MenuItem[] { geneTableMenu, distributionsMenu, scatterplotsMenu, parallelPlotsMenu, geneSpectrumMenu, menuItem13, clusterPlotMenu, menuItem41 })
+				m.Enabled = Data != null;
 		}
 
 		private void geneTableMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene Table");
+			showView(new widget.GeneTable(), "Gene Table");
 		}
 
 		private void EditSelectionMenu_Click(object sender, System.EventArgs e)
@@ -817,32 +917,41 @@ namespace com.elvanex.app {
 
 		private void viewDistributions_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Distributions");
+			showView(new widget.DistributionView(), "Distributions");
 		}
 
 		private void menuItem24_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Scatter Plots");
+			showView(new widget.ScatterView(), "Scatter Plots");
 		}
 
 		private void parallelPlotsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Parallel Plots");
+			showView(new widget.ParallelView(), "Parallel Plots");
 		}
 
 		private void geneSpectrumMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Gene Spectrum");
+			showView(new widget.SpectrumView(), "Gene Spectrum");
 		}
 
 		private void clusterPlotMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster Analyser");
+			widget.ClusterView v = new widget.ClusterView();
+			v.Set = currentSelection() as SelectionSet;
+			if (v.Set != null) showView(v, "Cluster Analyser: " + v.Set.DisplayName);
 		}
 
 		private void menuItem41_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Cluster Comparer");
+			Selection[] sels = selectionsOf(geneList.SelectedItems);
+			if (sels.Length != 2) return;
+			widget.BarCodeComparerPanel p = new widget.BarCodeComparerPanel();
+			p.Size = new System.Drawing.Size(640, 400);
+			p.Model = new MatrixTranspose().transform(Data);
+			p.XGroup = sels[0];
+			p.YGroup = sels[1];
+			showChild(p, "Cluster Comparer: " + sels[0].DisplayName + " / " + sels[1].DisplayName);
 		}
 
 		protected HierarchyCache hierarchyCache = new HierarchyCache();
@@ -1051,9 +1160,103 @@ namespace com.elvanex.app {
 			notJoined("Function Graph");
 		}
 
+		private widget.EMCollectionVisualiser modelVisualiser = new widget.EMCollectionVisualiser();
+		private static Type[] emTypes = { typeof(GradientEM), typeof(CosineSplineEM), typeof(PearsonDistanceEM),
+			typeof(EucledianDistanceLinearEM), typeof(LinearEM), typeof(RobustNormalEM), typeof(GradientSplineEM) };
+		private static Type[] emCommands = { typeof(GradientEMCommand), typeof(CosineSplineEMCommand), typeof(PearsonEMCommand),
+			typeof(EucledianLinearEMCommand), typeof(LinearEMCommand), typeof(NormalEMCommand), typeof(GradientSplineEMCommand) };
+
+		private void initModelPage()
+		{
+			modelVisualiser.Dock = DockStyle.Fill;
+			modelVisualiser.ContextMenu = modelContextMenu;
+			modelVisualiser.setProbCache(CommandObjectManager.getHandle().getProbModelCache());
+			modelPage.Controls.Add(modelVisualiser);
+		}
+
+		private void message(string text)
+		{
+			MessageBox.Show(this, text, "SeqExpress", MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// The seeds: the inner selections of the set chosen in the Genes tab, else as many random
+		/// clusters as the user asks for; null without data or on cancel.
+		/// </summary>
+		private Selection[] chooseComponents()
+		{
+			if (Data == null) {
+				message("No data loaded");
+				return null;
+			}
+			foreach (ListViewItem item in geneList.SelectedItems)
+				if (item.Tag is SelectionSet)
+					return ((SelectionSet)item.Tag).InnerSelections;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = "Number of clusters";
+			d.SelectionName = "2";
+			int n;
+			if (d.ShowDialog(this) != DialogResult.OK || !int.TryParse(d.SelectionName, out n) || n < 1)
+				return null;
+			return AbstractEM.generateComponentsRandomly(n, new MatrixTranspose().transform(Data));
+		}
+
+		private void cluster(Type command, Selection[] comps)
+		{
+			if (comps == null)
+				return;
+			ProbClusterCommand c = (ProbClusterCommand)Activator.CreateInstance(command,
+				Data, comps, new SelectionHelper(Data.Headers), false, 0.0, false);
+			c.execute();
+			tabControl1.SelectedTab = modelPage;
+		}
+
+		private widget.prob.EMModelCollection chosenModel()
+		{
+			widget.prob.EMModelCollection col = modelVisualiser.getSelectedCollection();
+			if (col == null)
+				message("Choose a model in the Models tab");
+			return col;
+		}
+
+		private void showModelWindow(string title, Control c)
+		{
+			Form f = new Form();
+			f.Text = title;
+			f.AutoScroll = true;
+			f.Size = new System.Drawing.Size(400, 400);
+			f.Controls.Add(c);
+			f.MdiParent = this;
+			f.Show();
+		}
+
 		private void menuItem60_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			widget.prob.ProbabilityModelControl pc = new widget.prob.ProbabilityModelControl((EMModel[])r.Models, r.Weights, r.SelectionHelper);
+			widget.SelectionModel genes = new widget.SelectionModel(), models = new widget.SelectionModel();
+			genes.Selection = new Selection(r.SelectionHelper.RowNames.Length);
+			models.Selection = new Selection(r.Models.Length);
+			widget.OrderedSelectionModel geneOrder = new widget.OrderedSelectionModel(), modelOrder = new widget.OrderedSelectionModel();
+			modelOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.modelAutomaticOrder(col.template.Weights);
+			geneOrder.SelectionOrder = widget.prob.ProbabilityModelHelper.createGeneIndexer(modelOrder.SelectionOrder, widget.prob.ORDERMODE.AUTOMATIC, r.Weights);
+			widget.prob.ProbabilityVisualisationPanel graph = new widget.prob.ProbabilityVisualisationPanel();
+			graph.setProbabilityControl(pc);
+			graph.setGeneSelectionModel(genes);
+			graph.setGeneOrderModel(geneOrder);
+			graph.setProbOrderModel(modelOrder);
+			graph.setProbSelectionModel(models);
+			showModelWindow(r.DisplayString, graph);
+			widget.prob.ModelTablePanel table = new widget.prob.ModelTablePanel();
+			table.setProbabilityControl(pc);
+			table.setProbOrderModel(modelOrder);
+			table.setProbSelectionModel(models);
+			table.setGeneSelectionModel(genes);
+			table.setGeneOrderModel(geneOrder);
+			showModelWindow(r.DisplayString, table);
 		}
 
 		private void menuItem29_Click(object sender, System.EventArgs e)
@@ -1066,27 +1269,27 @@ namespace com.elvanex.app {
 
 		private void gradientClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By gradient distance (order dependent slope change)");
+			cluster(typeof(GradientEMCommand), chooseComponents());
 		}
 
 		private void cosineClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By cosine distance (normalised shape change)");
+			cluster(typeof(CosineSplineEMCommand), chooseComponents());
 		}
 
 		private void menuItem52_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By pearson distance (shape change)");
+			cluster(typeof(PearsonEMCommand), chooseComponents());
 		}
 
 		private void eucClusterMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By eucledian distance (similiar values)");
+			cluster(typeof(EucledianLinearEMCommand), chooseComponents());
 		}
 
 		private void manhattanDistanceMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By manhattan distance (similarity change)");
+			cluster(typeof(LinearEMCommand), chooseComponents());
 		}
 
 		private void menuItem5_Click(object sender, System.EventArgs e)
@@ -1121,7 +1324,9 @@ namespace com.elvanex.app {
 
 		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col != null)
+				cluster(emCommands[Array.IndexOf(emTypes, col.template.EMType)], chooseComponents());
 		}
 
 		private void cindexMenu_Click(object sender, System.EventArgs e)
@@ -1131,17 +1336,36 @@ namespace com.elvanex.app {
 
 		private void discoverModelMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Model");
+			cluster(typeof(NormalEMCommand), chooseComponents());
 		}
 
 		private void fitModelDataMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Fit Data");
+			if (Data == null) {
+				message("No data loaded");
+				return;
+			}
+			ProbModelCache cache = CommandObjectManager.getHandle().getProbModelCache();
+			dialogs.LoadDialog d = new dialogs.LoadDialog(cache.getArray(), null);
+			d.MaxSelected = 1;
+			if (d.ShowDialog(this) != DialogResult.OK || d.SelectedObjects.Length == 0)
+				return;
+			Matrix m = TestModelRecreation.chooseExperiments(Data, libraryInfo, this);
+			if (m == null)
+				return;
+			widget.prob.EMModelCollection col = (widget.prob.EMModelCollection)d.SelectedObjects[0];
+			cache.Add(col, col.createResult(new MatrixTranspose().transform(m)));
 		}
 
 		private void menuItem20_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			if (chosenModel() == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			Selection[] sels = r.getClusters();
+			SelectionSet set = new SelectionSet(sels, sels[0].Length);
+			set.DisplayName = r.DisplayString;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
 		}
 
 		private void eucMstMenu_Click(object sender, System.EventArgs e)
@@ -1397,22 +1621,38 @@ namespace com.elvanex.app {
 
 		private void viewModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Model");
+			menuItem60_Click(sender, e);
 		}
 
 		private void removeModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			EMModelResult r = modelVisualiser.getSelectedResult();
+			if (r == col.template)
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col);
+			else
+				CommandObjectManager.getHandle().getProbModelCache().Remove(col, r);
 		}
 
 		private void menuIrenameModelContextMenutem31_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Model");
+			widget.prob.EMModelCollection col = chosenModel();
+			if (col == null)
+				return;
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = "Rename Model";
+			d.SelectionName = col.DisplayString;
+			if (d.ShowDialog(this) != DialogResult.OK)
+				return;
+			col.DisplayString = d.SelectionName;
+			CommandObjectManager.getHandle().getProbModelCache().fireEvent();
 		}
 
 		private void generateClustersModelContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Generate Clusters");
+			menuItem20_Click(sender, e);
 		}
 
 		private void renameGraphContextMenu_Click(object sender, System.EventArgs e)
