@@ -254,6 +254,7 @@ namespace com.elvanex.app {
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
 			ThreadManager.getHandle().threadManagerEvent += new ThreadManagerEventHandler(threadManagerChanged);
+			fileMenu.Popup += delegate { exportMenu.Enabled = Data != null; };
 			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
 			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
@@ -642,9 +643,41 @@ namespace com.elvanex.app {
 			((ProcessState)((MenuItem)sender).Tag).RequestAbort();
 		}
 
+		private void addReportRun(ArrayList names, ArrayList runs, string name, Type command, int clusters)
+		{
+			names.Add(name);
+			runs.Add(((ProbClusterCommand)Activator.CreateInstance(command, Data,
+				AbstractEM.generateComponentsRandomly(clusters, new MatrixTranspose().transform(Data)),
+				new SelectionHelper(Data.Headers), false, 0.0, false)).getProcess());
+		}
+
 		private void exportMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Export");
+			AutomaticReportDialog d = new AutomaticReportDialog();
+			if (d.ShowDialog(this) != DialogResult.OK)
+				return;
+			if (d.UseSdd || d.UseEm)
+				notJoined("Export with SDD or sub distribution clustering");
+			ArrayList names = new ArrayList(), runs = new ArrayList();
+			int guess = Math.Max(2, (int)Math.Sqrt(Data.Headers.Length / 2.0));
+			if (d.UseEucledian)
+				addReportRun(names, runs, "Eucledian distance", typeof(EucledianLinearEMCommand), d.GuessEuc ? guess : d.NoInitialEuc);
+			if (d.UseCosine)
+				addReportRun(names, runs, "Cosine distance", typeof(CosineSplineEMCommand), d.GuessCosine ? guess : d.NoInitialCosine);
+			if (runs.Count == 0)
+				return;
+			string file = d.FileName;
+			string[] genes = Data.Headers;
+			runProcess(new BatchProcess((ProcessState[])runs.ToArray(typeof(ProcessState)), "Report"), delegate {
+				Selection[][] clusters = new Selection[runs.Count][];
+				for (int i = 0; i < clusters.Length; i++)
+				{
+					EMModelResult r = new EMModelResult();
+					r.Weights = EMModelResult.convertWeights(((AbstractEM)runs[i]).GenerateProbs());
+					clusters[i] = r.getClusters();
+				}
+				util.ReportWriter.write(file, (string[])names.ToArray(typeof(string)), clusters, genes);
+			});
 		}
 
 		private void monitorMenu_Click(object sender, System.EventArgs e)
