@@ -29,6 +29,7 @@ namespace GeneExpression.Tests
 			File.WriteAllText(text, "not a work file");
 			using (MainSeqExpressForm form = new MainSeqExpressForm())
 			{
+				CommandObjectManager.getHandle().getSelectionTable().Reset();
 				form.loadConnection(new MemoryConnection(m));
 				FilterByValue f = new FilterByValue(FilterByValue.Operator.GreaterThan, 5);
 				f.Action = "b";
