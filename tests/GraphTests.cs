@@ -23,7 +23,7 @@ namespace GeneExpression.Tests
 			Assert.Equal(new[] { -4, -2 }, ha.merged[1].OrderBy(x => x).ToArray());
 			Assert.Equal(new[] { 1, 2 }, ha.merged[2].OrderBy(x => x).ToArray());
 			Assert.True(ha.heights[2] > ha.heights[1]);
-			Assert.Equal(new[] { 0, 1, 2, 3 }, ha.order.OrderBy(x => x).ToArray());
+			Assert.Equal(new[] { 1, 2, 3, 4 }, ha.order.OrderBy(x => x).ToArray());
 			HierarchyDefinition hd = new HierarchyDefinition();
 			hd.Order = ha.order;
 			hd.Connection = ha.merged;

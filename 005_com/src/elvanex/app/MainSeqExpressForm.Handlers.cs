@@ -1321,16 +1321,22 @@ namespace com.elvanex.app {
 		private void discoverHierarchy(Matrix m, string[] names, string what)
 		{
 			process.HierarchyAnalysis ha = new process.HierarchyAnalysis(new stats.models.EucledianDistanceMeasure(new MatrixTranspose().transform(m)), "Hierarchy of " + what, m);
-			runProcess(ha, delegate {
-				HierarchyDefinition hd = new HierarchyDefinition();
-				hd.Order = ha.order;
-				hd.Connection = ha.merged;
-				hd.Distance = Array.ConvertAll(ha.heights, h => (float)h);
-				hd.Names = names;
-				hd.Details = ha.DisplayName;
-				hierarchyCache.Add(hd);
-				showHierarchy(hd);
-			});
+			runProcess(ha, delegate { showHierarchy(hierarchyOf(ha, names, ha.DisplayName)); });
+		}
+
+		/// <summary>
+		/// Keeps a finished hierarchy in the hierarchy cache.
+		/// </summary>
+		private HierarchyDefinition hierarchyOf(process.IHierarchicalCluster h, string[] names, string name)
+		{
+			HierarchyDefinition hd = new HierarchyDefinition();
+			hd.Order = h.getOrder();
+			hd.Connection = h.getMerge();
+			hd.Distance = Array.ConvertAll(h.getDistance(), d => (float)d);
+			hd.Names = names;
+			hd.Details = name;
+			hierarchyCache.Add(hd);
+			return hd;
 		}
 
 		private void showHierarchy(HierarchyDefinition hd)
@@ -1744,7 +1750,16 @@ namespace com.elvanex.app {
 
 		private void conceptMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Discover by semi-discrete decomposition (bumps)");
+			if (Data == null)
+				return;
+			process.CoRegulationProcess crp = new process.CoRegulationProcess(new MatrixTranspose().transform(Data));
+			runProcess(crp, delegate {
+				HierarchyDefinition hd = hierarchyOf(crp, Data.Headers, "Bumps of genes (SDD)");
+				SelectionSet set = new SelectionSet(crp.getSelection(), Data.NumberOfColumns);
+				set.DisplayName = hd.Details;
+				CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
+				showHierarchy(hd);
+			});
 		}
 
 		private void menuItem33_Click(object sender, System.EventArgs e)

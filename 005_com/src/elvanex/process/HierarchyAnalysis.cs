@@ -401,13 +401,13 @@ public class HierarchyAnalysis : ProcessState,Progressable,IHierarchicalCluster
 	}
 	
 	/// <summary>
-	/// Depth-first walk: positive entries are step numbers plus one and every entry is passed on
-	/// less one, so a leaf -(c+1) arrives as -(c+2); leaves come out left subtree first.
+	/// Depth-first walk: negative entries are leaves, positive entries are step numbers plus one,
+	/// so leaves come out left subtree first.
 	/// </summary>
 	public void generateOrder(ArrayList orderList,int[][] merged,int node) {
 		
 		if(node <0) {
-			orderList.Add(-node-2);
+			orderList.Add(-node-1);
 		}else{
 			generateOrder(orderList,merged,merged[node][0]-1);
 			generateOrder(orderList,merged,merged[node][1]-1);

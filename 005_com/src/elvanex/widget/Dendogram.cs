@@ -5,9 +5,9 @@ using System.Windows.Forms;
 namespace com.elvanex.widget
 {
 	/// <summary>
-	/// Paints a hierarchy as a dendrogram: leaves in Order along the bottom, each merge of Merge
-	/// (a negative entry -(c+1) is leaf c, a positive entry s+1 the cluster of step s) joined at the
-	/// height of its Distance.
+	/// Paints a hierarchy as a dendrogram: leaves in Order (numbered from 1) along the bottom, the
+	/// members of each merge of Merge (a negative entry -(c+1) is leaf c, a positive entry s+1 the
+	/// cluster of step s) joined at the height of its Distance.
 	/// </summary>
 	public class Dendogram : Control
 	{
@@ -40,19 +40,25 @@ namespace com.elvanex.widget
 			float[] leafX = new float[Order.Length];
 			for (int i = 0; i < Order.Length; i++)
 			{
-				leafX[Order[i]] = xoffset + step * (i + 0.5f);
-				string label = Labels != null && Order[i] < Labels.Length ? Labels[Order[i]] : Order[i].ToString();
-				g.DrawString(label, Font, Brushes.Black, new RectangleF(leafX[Order[i]] - step / 2, bottom + 2, step, labelOffset - 2));
+				int leaf = Order[i] - 1;
+				leafX[leaf] = xoffset + step * (i + 0.5f);
+				string label = Labels != null && leaf < Labels.Length ? Labels[leaf] : Order[i].ToString();
+				g.DrawString(label, Font, Brushes.Black, new RectangleF(leafX[leaf] - step / 2, bottom + 2, step, labelOffset - 2));
 			}
 			PointF[] node = new PointF[Merge.Length];
 			for (int s = 0; s < Merge.Length; s++)
 			{
 				float y = bottom - (bottom - top) * Distance[s] / max;
-				PointF a = point(Merge[s][0], leafX, node, bottom), b = point(Merge[s][1], leafX, node, bottom);
-				g.DrawLine(Pens.Black, a.X, a.Y, a.X, y);
-				g.DrawLine(Pens.Black, b.X, b.Y, b.X, y);
-				g.DrawLine(Pens.Black, a.X, y, b.X, y);
-				node[s] = new PointF((a.X + b.X) / 2, y);
+				float left = float.MaxValue, right = float.MinValue;
+				foreach (int m in Merge[s])
+				{
+					PointF a = point(m, leafX, node, bottom);
+					g.DrawLine(Pens.Black, a.X, a.Y, a.X, y);
+					left = Math.Min(left, a.X);
+					right = Math.Max(right, a.X);
+				}
+				g.DrawLine(Pens.Black, left, y, right, y);
+				node[s] = new PointF((left + right) / 2, y);
 			}
 		}
 
