@@ -1,0 +1,7 @@
+namespace com.elvanex.widget.prob
+{
+	/// <summary>
+	/// Why the probability model cache changed: something was added or removed.
+	/// </summary>
+	public enum PROBREASON {ADD, REMOVE}
+}
