@@ -1,6 +1,22 @@
 using System;
+using System.Collections;
+using System.Drawing;
+using System.IO;
+using System.Text;
 using System.Windows.Forms;
+using com.elvanex.chromosome.connection;
+using com.elvanex.chromosome.model;
+using com.elvanex.chromosome.widget;
+using com.elvanex.process;
+using com.elvanex.stats.models;
+using com.elvanex.widget;
+using com.seqexpress.genome.model;
+using com.seqexpress.genome.widget;
+using org.welvano.ontology.connection;
+using org.welvano.ontology.model;
+using org.welvano.ontology.widget;
 using com.elvanex.command;
+using com.elvanex.dialogs;
 using com.elvanex.model;
 using com.elvanex.stats;
 using com.seqexpress.util;
@@ -248,6 +264,8 @@ namespace com.elvanex.app {
 			messagePanel.AutoSize = StatusBarPanelAutoSize.Spring;
 			statusBar1.Panels.Add(messagePanel);
 			CommandObjectManager.getHandle().setStatusBar(statusBar1);
+			ThreadManager.getHandle().threadManagerEvent += new ThreadManagerEventHandler(threadManagerChanged);
+			fileMenu.Popup += delegate { exportMenu.Enabled = Data != null; };
 			dataMenu.Popup += delegate { filterSelectionMenu.Enabled = Data != null; };
 			fileMenu.Popup += delegate { saveAsMenu.Enabled = Data != null; };
 			modelPage.ContextMenu = modelContextMenu;
@@ -259,6 +277,7 @@ namespace com.elvanex.app {
 			locationPage.ContextMenu = locationContextMenu;
 			selectProfileMenu.Click += new EventHandler(selectProfileMenu_Click);
 			editMenu.Popup += delegate { selectProfileMenu.Enabled = Data != null; };
+			initGenomeAndFunctionTabs();
 			menuItem2.Popup += delegate { emMenu.Enabled = Data != null; };
 		}
 
@@ -266,6 +285,7 @@ namespace com.elvanex.app {
 		{
 			if( disposing )
 			{
+				ThreadManager.getHandle().threadManagerEvent -= new ThreadManagerEventHandler(threadManagerChanged);
 				if(components != null)
 				{
 					components.Dispose();
@@ -278,8 +298,9 @@ namespace com.elvanex.app {
 		static void Main()
 		{
 			SeqExpressDefaults.init();
-			// SplashScreen is shown here once it compiles (it needs RProjectCom).
-			Application.Run(new MainSeqExpressForm());
+			MainSeqExpressForm form = new MainSeqExpressForm();
+			form.Load += new EventHandler(form.started);
+			Application.Run(form);
 		}
 
 		private void notJoined(string menu)
@@ -532,19 +553,158 @@ namespace com.elvanex.app {
 				saveWork(sfd.FileName);
 		}
 
+		private void started(object sender, System.EventArgs e)
+		{
+			openDatabaseMenu.Enabled = false;
+			aboutMenu_Click(sender, e);
+			updateMenu.Checked = SeqExpressDefaults.CheckUpdates;
+			if (updateMenu.Checked)
+				checkForUpdates();
+		}
+
+		private void splashClosed(object sender, System.EventArgs e)
+		{
+			openDatabaseMenu.Enabled = ((SplashScreen)sender).IsDatabaseAvailable;
+		}
+
+		private void checkForUpdates()
+		{
+			UpdateProcess up = new UpdateProcess();
+			ThreadManager.getHandle().RegisterThread(up);
+			up.stateHandler += new StateChangedEventHandler(updateChecked);
+			up.RequestStart();
+		}
+
+		private void updateChecked(ProcessState ps, StateChangedEventArgs a)
+		{
+			if (a.ToState == States.Running)
+				return;
+			ps.stateHandler -= new StateChangedEventHandler(updateChecked);
+			ThreadManager.getHandle().DeregisterThread(ps);
+			if (((UpdateProcess)ps).UpdateAvailable)
+				BeginInvoke(new StateChangedEventHandler(updateAvailable), new object[] {ps, a});
+		}
+
+		private void updateAvailable(ProcessState ps, StateChangedEventArgs a)
+		{
+			UpdateProcess up = (UpdateProcess)ps;
+			MessageBox.Show(this, "SeqExpress " + up.clientMajor + "." + up.clientMinor + "." + up.clientBuild + " is available; this is " + Version.getClientVersion() + ".", "Check for Updates");
+		}
+
+		private Form3 monitor;
+		private ArrayList processes = new ArrayList();
+		private ProcessState monitored;
+
+		private void threadManagerChanged(ThreadManager tm, ThreadManagerEventArgs e)
+		{
+			if (InvokeRequired)
+			{
+				BeginInvoke(new ThreadManagerEventHandler(threadManagerChanged), new object[] {tm, e});
+				return;
+			}
+			ProcessState ps = e.processState;
+			if (!processes.Contains(ps))
+				processes.Add(ps);
+			CommandObjectManager.getHandle().setStatus(ps.Id, ps.DisplayName + ": " + ProcessState.getProcessStateName(ps.currentState));
+			showProcesses();
+		}
+
+		private void showMonitor(ProcessState ps)
+		{
+			monitored = ps;
+			if (monitor == null || monitor.IsDisposed)
+			{
+				monitor = new Form3();
+				monitor.Text = "Monitor";
+				monitor.MdiParent = this;
+				monitor.ConsoleBox.ReadOnly = true;
+				monitor.ConsoleBox.ContextMenu = new ContextMenu();
+				monitor.ConsoleBox.ContextMenu.Popup += new EventHandler(monitorPopup);
+			}
+			showProcesses();
+			monitor.Show();
+			monitor.Activate();
+		}
+
+		private void showProcesses()
+		{
+			if (monitor == null || monitor.IsDisposed)
+				return;
+			StringBuilder sb = new StringBuilder();
+			foreach (ProcessState ps in processes)
+			{
+				sb.Append(ps.DisplayName + "\t" + ProcessState.getProcessStateName(ps.currentState) + "\t" + ps.getLastMessage() + "\r\n");
+				ArrayList log = ps.getLog();
+				if (ps == monitored && log != null)
+					for (int i = 0; i < log.Count; i++)
+						sb.Append("    " + log[i] + "\r\n");
+			}
+			monitor.ConsoleBox.Text = sb.ToString();
+		}
+
+		private void monitorPopup(object sender, System.EventArgs e)
+		{
+			ContextMenu menu = (ContextMenu)sender;
+			menu.MenuItems.Clear();
+			foreach (ProcessState ps in processes)
+				if (ps.currentState == States.Running || ps.currentState == States.Started)
+					menu.MenuItems.Add("Abort " + ps.DisplayName, new EventHandler(abortProcess)).Tag = ps;
+		}
+
+		private void abortProcess(object sender, System.EventArgs e)
+		{
+			((ProcessState)((MenuItem)sender).Tag).RequestAbort();
+		}
+
+		private void addReportRun(ArrayList names, ArrayList runs, string name, Type command, int clusters)
+		{
+			names.Add(name);
+			runs.Add(((ProbClusterCommand)Activator.CreateInstance(command, Data,
+				AbstractEM.generateComponentsRandomly(clusters, new MatrixTranspose().transform(Data)),
+				new SelectionHelper(Data.Headers), false, 0.0, false)).getProcess());
+		}
+
 		private void exportMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Export");
+			AutomaticReportDialog d = new AutomaticReportDialog();
+			if (d.ShowDialog(this) != DialogResult.OK)
+				return;
+			if (d.UseSdd || d.UseEm)
+				notJoined("Export with SDD or sub distribution clustering");
+			ArrayList names = new ArrayList(), runs = new ArrayList();
+			int guess = Math.Max(2, (int)Math.Sqrt(Data.Headers.Length / 2.0));
+			if (d.UseEucledian)
+				addReportRun(names, runs, "Eucledian distance", typeof(EucledianLinearEMCommand), d.GuessEuc ? guess : d.NoInitialEuc);
+			if (d.UseCosine)
+				addReportRun(names, runs, "Cosine distance", typeof(CosineSplineEMCommand), d.GuessCosine ? guess : d.NoInitialCosine);
+			if (runs.Count == 0)
+				return;
+			string file = d.FileName;
+			string[] genes = Data.Headers;
+			runProcess(new BatchProcess((ProcessState[])runs.ToArray(typeof(ProcessState)), "Report"), delegate {
+				Selection[][] clusters = new Selection[runs.Count][];
+				for (int i = 0; i < clusters.Length; i++)
+				{
+					EMModelResult r = new EMModelResult();
+					r.Weights = EMModelResult.convertWeights(((AbstractEM)runs[i]).GenerateProbs());
+					clusters[i] = r.getClusters();
+				}
+				util.ReportWriter.write(file, (string[])names.ToArray(typeof(string)), clusters, genes);
+			});
 		}
 
 		private void monitorMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Monitor");
+			showMonitor(null);
 		}
 
 		private void updateMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Check for Updates");
+			updateMenu.Checked = !updateMenu.Checked;
+			SeqExpressDefaults.CheckUpdates = updateMenu.Checked;
+			SeqExpressDefaults.SaveDefaults();
+			if (updateMenu.Checked)
+				checkForUpdates();
 		}
 
 		private void closeMenu_Click(object sender, System.EventArgs e)
@@ -727,9 +887,231 @@ namespace com.elvanex.app {
 			chi.RequestStart();
 		}
 
+		private ListView ontologyList = new ListView(), speciesList = new ListView();
+		private LocationParserTable locationParserTable = new LocationParserTable();
+		private string ontologyMapping = "go";
+
+		private void initGenomeAndFunctionTabs()
+		{
+			ontologyList.View = speciesList.View = View.List;
+			ontologyList.Dock = locationParserTable.Dock = DockStyle.Fill;
+			ontologyList.ContextMenu = functionContextMenu;
+			ontologyPage.Controls.Add(ontologyList);
+			loadOntologyMenu.Enabled = true;
+			foreach (Concept c in OntologyConceptFactory.getDefaultOntologies())
+				addOntologies(new ConceptMetaInformation[] {c.MetaInformation});
+			locationParserTable.mainForm = this;
+			locationParserTable.ContextMenu = locationContextMenu;
+			speciesList.Dock = DockStyle.Bottom;
+			speciesList.LabelEdit = true;
+			speciesList.ContextMenu = locationTreeContextMenu;
+			speciesList.AfterLabelEdit += delegate(object s, LabelEditEventArgs a) {
+				if (a.Label != null) CommandObjectManager.getHandle().getSpeciesLocationModel().setDisplayName((string)speciesList.Items[a.Item].Tag, a.Label);
+			};
+			locationPage.Controls.Add(locationParserTable);
+			locationPage.Controls.Add(speciesList);
+			CommandObjectManager.getHandle().getSpeciesLocationModel().SpeciesChanged += new SpeciesChangedEventHandler(speciesChanged);
+			editMenu.Popup += new EventHandler(fillAnnotations);
+		}
+
+		private void speciesChanged(object sender, SpeciesChangedEventArgs args)
+		{
+			SpeciesLocationModel slm = (SpeciesLocationModel)sender;
+			speciesList.Items.Clear();
+			foreach (string s in slm.AllSpecies)
+				speciesList.Items.Add(slm.getDisplayName(s) + "").Tag = s;
+			menuItem15.Enabled = speciesList.Items.Count > 0;
+		}
+
+		private void fillAnnotations(object sender, EventArgs e)
+		{
+			editMappingsMenu.MenuItems.Clear();
+			if (mappings != null)
+				foreach (string m in mappings)
+					editMappingsMenu.MenuItems.Add(m, delegate(object s, EventArgs a) { ontologyMapping = ((MenuItem)s).Text; }).Checked = m == ontologyMapping;
+		}
+
+		private void addOntologies(ConceptMetaInformation[] metas)
+		{
+			if (metas == null)
+			{
+				message("The ontology file could not be read");
+				return;
+			}
+			foreach (ConceptMetaInformation meta in metas)
+				if (meta.RootConcept != null)
+					ontologyList.Items.Add(meta.RootConcept.Name).Tag = new ConceptModel(meta);
+			ontologyMenu.Enabled = ontologyList.Items.Count > 0;
+		}
+
+		/// <summary>
+		/// The item chosen in a tab's list, or its only item.
+		/// </summary>
+		private object chosenItem(ListView list, string what)
+		{
+			if (list.SelectedItems.Count > 0)
+				return list.SelectedItems[0].Tag;
+			if (list.Items.Count == 1)
+				return list.Items[0].Tag;
+			message("Choose " + what + " first");
+			return null;
+		}
+
+		private string[] genesOf(Selection sel)
+		{
+			ArrayList genes = new ArrayList();
+			for (int i = 0; i < sel.Length; i++)
+				if (sel[i]) genes.Add(Data.Headers[i]);
+			return (string[])genes.ToArray(typeof(string));
+		}
+
+		private ListView tableView(params string[] columns)
+		{
+			ListView lv = new ListView();
+			lv.View = View.Details;
+			lv.FullRowSelect = true;
+			foreach (string c in columns)
+				lv.Columns.Add(c, 100, HorizontalAlignment.Left);
+			lv.Size = new Size(600, 400);
+			return lv;
+		}
+
+		/// <summary>
+		/// The genes of the current selection scored on the chosen ontology, shown in view.
+		/// </summary>
+		private void showFunction(string title, IOntologyBrowser view)
+		{
+			ConceptModel cm = (ConceptModel)chosenItem(ontologyList, "an ontology in the Function tab");
+			if (cm == null || Data == null) return;
+			ConceptScoreProcess csp = new ConceptScoreProcess(title, genesOf(currentOrAllGenes()), libraryInfo[0].dbname, ontologyMapping);
+			runProcess(csp, delegate {
+				view.setConceptModel(cm);
+				view.setScoreModel(new ExpressionOntologyScoreModel(csp.InverseDirectMap, cm));
+				view.setSelectionModel(new GraphSelectionModel());
+				((Control)view).Size = new Size(600, 450);
+				showChild((Control)view, title + ": " + cm.Concept.Name);
+			});
+		}
+
+		private void refineNext(ConceptModel cm, Selection[] clusters, int i, TermDetection last)
+		{
+			if (i == clusters.Length)
+			{
+				ListView lv = tableView("Cluster", "Term", "In cluster", "In all", "P");
+				foreach (Selection c in clusters)
+					foreach (TermPredictionResult r in c.termPredictions.Values)
+						lv.Items.Add(new ListViewItem(new string[] {c.DisplayName, r.Concept.Name, r.ConceptInSelectionSize + "", r.ConceptInTotalSize + "", r.Probability.ToString("g3")}));
+				showChild(lv, "Term predictions");
+				return;
+			}
+			TermDetection td = new TermDetection();
+			td.Selection = clusters[i];
+			td.Concept = cm.Concept;
+			td.ids = Data.Headers;
+			td.sourceDatabase = libraryInfo[0].dbname;
+			td.dbconnection = CommandObjectManager.getHandle().getConnection();
+			if (last != null)
+			{
+				td.ConceptMap = last.ConceptMap;
+				td.ConceptScores = last.ConceptScores;
+				td.totalNoWithTerms = last.totalNoWithTerms;
+			}
+			runProcess(td, delegate {
+				clusters[i].termPredictions = td.AnalysisResults;
+				refineNext(cm, clusters, i + 1, td);
+			});
+		}
+
+		/// <summary>
+		/// Where the current selection's genes lie in the chosen species' locations.
+		/// </summary>
+		private void showFeatures(string species)
+		{
+			LocationSelectionModel lsm = CommandObjectManager.getHandle().getSpeciesLocationModel().getLocationSelectionModel(species);
+			ListView lv = tableView("Sequence", "Feature", "Name", "Start", "End", "Strand");
+			EventHandler mark = delegate {
+				foreach (ListViewItem it in lv.Items)
+				{
+					int[] at = (int[])it.Tag;
+					it.BackColor = lsm.featureSelectionModels[at[0]].isSelected(at[1], at[2]) ? Color.Gold : Color.White;
+				}
+			};
+			for (int i = 0; i < lsm.templateSequences.Length; i++)
+			{
+				TemplateSequence ts = lsm.templateSequences[i];
+				for (int j = 0; j < ts.blocks.Length; j++)
+					for (int k = 0; k < ts.blocks[j].Length; k++)
+					{
+						FeatureBlock fb = ts.blocks[j][k];
+						lv.Items.Add(new ListViewItem(new string[] {ts.name, ts.blockTracks[j].FeatureName, fb.TargetName, fb.TemplateStart + "", fb.TemplateEnd + "", fb.TemplateForwardDirection ? "+" : "-"})).Tag = new int[] {i, j, k};
+					}
+				lsm.featureSelectionModels[i].FeaturesSelected += mark;
+			}
+			showChild(lv, "Locations: " + species);
+			lsm.SelectionConsumer(this, new SelectionEventArgs(currentOrAllGenes()));
+		}
+
+		private Selection currentOrAllGenes()
+		{
+			return currentSelection() ?? new Selection(Data.Headers.Length, true);
+		}
+
+		private void addSet(string name, Selection[] clusters)
+		{
+			ArrayList kept = new ArrayList();
+			foreach (Selection s in clusters)
+				if (s.NoSelected > 0) kept.Add(s);
+			if (kept.Count == 0) return;
+			SelectionSet set = new SelectionSet((Selection[])kept.ToArray(typeof(Selection)), Data.Headers.Length);
+			set.DisplayName = name;
+			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
+		}
+
+		/// <summary>
+		/// The loaded locations of the chosen species, and the index of the feature track the genes were mapped to.
+		/// </summary>
+		private LocationSelectionModel chosenLocations(out int feature)
+		{
+			feature = 0;
+			string species = (string)chosenItem(speciesList, "a species in the Genomes tab");
+			if (species == null || Data == null) return null;
+			LocationSelectionModel lsm = CommandObjectManager.getHandle().getSpeciesLocationModel().getLocationSelectionModel(species);
+			foreach (int[][,] row in lsm.MappingArray)
+				if (row != null)
+					foreach (int[,] hits in row)
+						if (hits.Length > 0)
+						{
+							feature = hits[0, 0];
+							return lsm;
+						}
+			return lsm;
+		}
+
+		/// <summary>
+		/// Cuts a gene graph into clusters, which the partitioner adds to the selection table.
+		/// </summary>
+		private void partitionGraph(IGraphCreator graph, string name)
+		{
+			GraphPartitioner gp = new GraphPartitioner(graphOf(graph, name), CommandObjectManager.getHandle().getSelectionTable().SelectionHelper);
+			gp.MINIMUMCLUSTERSIZE = 4;
+			runProcess(gp, delegate {});
+		}
+
 		private void ontologyMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Search by Ontology");
+			ConceptModel cm = (ConceptModel)chosenItem(ontologyList, "an ontology in the Function tab");
+			if (cm == null || Data == null) return;
+			ConceptScoreProcess csp = new ConceptScoreProcess("Search by Ontology", Data.Headers, libraryInfo[0].dbname, ontologyMapping);
+			runProcess(csp, delegate {
+				SelectGoTermDialog dlg = new SelectGoTermDialog(cm.Concept, csp.InverseDirectMap);
+				if (dlg.ShowDialog(this) != DialogResult.OK || dlg.CurrentNode == null) return;
+				string[] genes = (string[])csp.InverseDirectMap[dlg.CurrentNode];
+				Selection sel = new Selection(Data.Headers.Length);
+				for (int i = 0; i < sel.Length; i++)
+					sel[i] = genes != null && Array.IndexOf(genes, Data.Headers[i]) >= 0;
+				sel.DisplayName = cm.MetaInformation.getConceptByAcc(dlg.CurrentNode).Name;
+				CommandObjectManager.getHandle().getSelectionTable().addSelection(sel);
+			});
 		}
 
 		private void menuItem64_Click(object sender, System.EventArgs e)
@@ -756,12 +1138,20 @@ namespace com.elvanex.app {
 
 		private void loadOntologyMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Ontologies");
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Filter = "OBO files (*.obo)|*.obo|All files|*.*";
+			if (ofd.ShowDialog() == DialogResult.OK)
+				addOntologies(OBOReader.loadFromFile(ofd.FileName, ofd.FileName + ".ser"));
 		}
 
 		private void loadLocationConextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Locations");
+			OpenFileDialog ofd = new OpenFileDialog();
+			ofd.Filter = "GFF or PSL files|*.gff;*.gff2;*.gff3;*.psl|All files|*.*";
+			if (Data == null)
+				message("No data loaded");
+			else if (ofd.ShowDialog() == DialogResult.OK)
+				locationParserTable.addItem(ofd.FileName);
 		}
 
 		/// <summary>
@@ -932,16 +1322,22 @@ namespace com.elvanex.app {
 		private void discoverHierarchy(Matrix m, string[] names, string what)
 		{
 			process.HierarchyAnalysis ha = new process.HierarchyAnalysis(new stats.models.EucledianDistanceMeasure(new MatrixTranspose().transform(m)), "Hierarchy of " + what, m);
-			runProcess(ha, delegate {
-				HierarchyDefinition hd = new HierarchyDefinition();
-				hd.Order = ha.order;
-				hd.Connection = ha.merged;
-				hd.Distance = Array.ConvertAll(ha.heights, h => (float)h);
-				hd.Names = names;
-				hd.Details = ha.DisplayName;
-				hierarchyCache.Add(hd);
-				showHierarchy(hd);
-			});
+			runProcess(ha, delegate { showHierarchy(hierarchyOf(ha, names, ha.DisplayName)); });
+		}
+
+		/// <summary>
+		/// Keeps a finished hierarchy in the hierarchy cache.
+		/// </summary>
+		private HierarchyDefinition hierarchyOf(process.IHierarchicalCluster h, string[] names, string name)
+		{
+			HierarchyDefinition hd = new HierarchyDefinition();
+			hd.Order = h.getOrder();
+			hd.Connection = h.getMerge();
+			hd.Distance = Array.ConvertAll(h.getDistance(), d => (float)d);
+			hd.Names = names;
+			hd.Details = name;
+			hierarchyCache.Add(hd);
+			return hd;
 		}
 
 		private void showHierarchy(HierarchyDefinition hd)
@@ -987,6 +1383,22 @@ namespace com.elvanex.app {
 		}
 
 		/// <summary>
+		/// A discovered graph with the distance of each of its links, in link order.
+		/// </summary>
+		private GraphDefinition graphOf(IGraphCreator creator, string name)
+		{
+			GraphDefinition g = new GraphDefinition();
+			g.Connection = creator.getConnectionTable();
+			g.Details = name;
+			System.Collections.ArrayList d = new System.Collections.ArrayList();
+			for (int i = 0; i < g.Connection.Length; i++)
+				foreach (int j in g.Connection[i])
+					d.Add((float)creator.getDistance(i, j));
+			g.Distance = (float[])d.ToArray(typeof(float));
+			return g;
+		}
+
+		/// <summary>
 		/// Finds the graph of the genes with the MspProcess and adds it to the Graphs tab.
 		/// </summary>
 		private void discoverGraph(IGraphCreator creator)
@@ -996,15 +1408,7 @@ namespace com.elvanex.app {
 			process.MspProcess msp = new process.MspProcess(Data);
 			msp.setGraphCreator(creator);
 			runProcess(msp, delegate {
-				GraphDefinition g = new GraphDefinition();
-				g.Connection = creator.getConnectionTable();
-				System.Collections.ArrayList d = new System.Collections.ArrayList();
-				for (int i = 0; i < g.Connection.Length; i++)
-					foreach (int j in g.Connection[i])
-						d.Add((float)creator.getDistance(i, j));
-				g.Distance = (float[])d.ToArray(typeof(float));
-				g.Details = ((AbstractGraph)creator).getDisplayString();
-				graphs.Add(g);
+				graphs.Add(graphOf(creator, ((AbstractGraph)creator).getDisplayString()));
 				fillList(graphList, graphs);
 			});
 		}
@@ -1028,22 +1432,42 @@ namespace com.elvanex.app {
 
 		private void menuItem6_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Genome Features");
+			string species = (string)chosenItem(speciesList, "a species in the Genomes tab");
+			if (species == null || Data == null) return;
+			TemplateSequence[] ts = CommandObjectManager.getHandle().getSpeciesLocationModel().getTemplates(species);
+			Chromosome[] chromosomes = new Chromosome[ts.Length];
+			for (int i = 0; i < ts.Length; i++)
+			{
+				chromosomes[i] = new Chromosome();
+				chromosomes[i].name = ts[i].name;
+				chromosomes[i].Length = ts[i].End;
+			}
+			ChromosomeGroup group = new ChromosomeGroup();
+			group.Size = new Size(600, 450);
+			showChild(group, "Genome features: " + species);
+			group.Data = Data;
+			group.Chromosomes = chromosomes;
+			TagGeneSelectionTransformer tags = new TagGeneSelectionTransformer(group);
+			tags.tagNames = Data.Headers;
+			tags.species = species;
+			tags.connection = new ChromosomeConnection();
+			group.Selected = currentOrAllGenes();
+			tags.selectionConsumer(this, new SelectionEventArgs(group.Selected));
 		}
 
 		private void viewFunctionTreeMapMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Function Tree Map");
+			showFunction("Function Tree Map", new OntologyTreeMapWidget());
 		}
 
 		private void viewFunctionListMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Function List");
+			showFunction("Function List", new OntologyListWidget());
 		}
 
 		private void viewFunctionGraphMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Function Graph");
+			showFunction("Function Graph", new OntologyGraphWidget());
 		}
 
 		private widget.EMCollectionVisualiser modelVisualiser = new widget.EMCollectionVisualiser();
@@ -1236,7 +1660,28 @@ namespace com.elvanex.app {
 
 		private void menuItem15_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Location");
+			int feature;
+			LocationSelectionModel lsm = chosenLocations(out feature);
+			Selection[] seeds = lsm == null ? null : chooseComponents();
+			if (seeds == null) return;
+			LocationDistanceEM em = new LocationDistanceEM(lsm.MappingArray, lsm.templateSequences, feature);
+			em.Data = new MatrixTranspose().transform(Data);
+			em.Components = seeds;
+			em.Model = em.getModelFromComponents(em.Components);
+			runProcess(em, delegate {
+				Selection[] clusters = new Selection[em.Model.Length];
+				for (int j = 0; j < clusters.Length; j++)
+					clusters[j] = new Selection(Data.Headers.Length);
+				for (int i = 0; i < em.Weights.Length; i++)
+					if (lsm.MappingArray[i] != null)
+					{
+						int best = 0;
+						for (int j = 1; j < clusters.Length; j++)
+							if (em.Weights[i][j] > em.Weights[i][best]) best = j;
+						clusters[best][i] = true;
+					}
+				addSet("By Location", clusters);
+			});
 		}
 
 		private void emMenu_Click(object sender, System.EventArgs e)
@@ -1246,12 +1691,26 @@ namespace com.elvanex.app {
 
 		private void menuItem17_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Use location and expression profiles");
+			int feature;
+			LocationSelectionModel lsm = chosenLocations(out feature);
+			if (lsm == null) return;
+			LocationClusterCommand command = new LocationClusterCommand(Data, lsm.templateSequences, lsm.MappingArray, feature, new EucledianDistanceMeasure(), -1);
+			MspProcess msp = (MspProcess)command.getProcess();
+			msp.stateHandler += delegate(ProcessState ps, StateChangedEventArgs a) {
+				if (a.ToState == States.Stopped && msp.getResults() == null)
+					BeginInvoke(new MethodInvoker(delegate { partitionGraph(msp.GraphCreator, "Location and expression"); }));
+			};
+			command.execute();
 		}
 
 		private void refineOntologyMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("By Ontology Terms");
+			ConceptModel cm = (ConceptModel)chosenItem(ontologyList, "an ontology in the Function tab");
+			SelectionSet clusters = currentSelection() as SelectionSet;
+			if (cm != null && clusters == null)
+				message("Choose a cluster set in the Genes tab first");
+			else if (cm != null)
+				refineNext(cm, clusters.InnerSelections, 0, null);
 		}
 
 		private void refineDistributionMenu_Click(object sender, System.EventArgs e)
@@ -1318,12 +1777,20 @@ namespace com.elvanex.app {
 
 		private void menuItem51_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Ontology Graph");
+			ConceptModel cm = (ConceptModel)chosenItem(ontologyList, "an ontology in the Function tab");
+			if (cm == null || Data == null) return;
+			ConceptScoreProcess csp = new ConceptScoreProcess("Ontology Graph", Data.Headers, libraryInfo[0].dbname, ontologyMapping);
+			runProcess(csp, delegate {
+				discoverGraph(new SpanningTreeGraphCreator(new stats.models.OntologyDistanceMeasure(new Concept[] {cm.Concept}, new Hashtable[] {csp.DirectMap})));
+			});
 		}
 
 		private void locationGraphMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Location Graph");
+			int feature;
+			LocationSelectionModel lsm = chosenLocations(out feature);
+			if (lsm != null)
+				discoverGraph(new GenomeLocationGraphCreator(new stats.models.GenomeDistanceMeasure(lsm.templateSequences, lsm.MappingArray), lsm.MappingArray, lsm.templateSequences, feature));
 		}
 
 		private void generateClustersContextMenu_Click(object sender, System.EventArgs e)
@@ -1341,7 +1808,16 @@ namespace com.elvanex.app {
 
 		private void conceptMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Discover by semi-discrete decomposition (bumps)");
+			if (Data == null)
+				return;
+			process.CoRegulationProcess crp = new process.CoRegulationProcess(new MatrixTranspose().transform(Data));
+			runProcess(crp, delegate {
+				HierarchyDefinition hd = hierarchyOf(crp, Data.Headers, "Bumps of genes (SDD)");
+				SelectionSet set = new SelectionSet(crp.getSelection(), Data.NumberOfColumns);
+				set.DisplayName = hd.Details;
+				CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
+				showHierarchy(hd);
+			});
 		}
 
 		private void menuItem33_Click(object sender, System.EventArgs e)
@@ -1574,12 +2050,19 @@ namespace com.elvanex.app {
 
 		private void contentsMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Contents");
+			Form3 help = new Form3();
+			help.Text = "Help";
+			help.MdiParent = this;
+			help.ConsoleBox.ReadOnly = true;
+			help.ConsoleBox.Text = File.ReadAllText(Path.Combine(Application.StartupPath, "help.txt"));
+			help.Show();
 		}
 
 		private void aboutMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("About");
+			SplashScreen splash = new SplashScreen();
+			splash.Closed += new EventHandler(splashClosed);
+			splash.Show(this);
 		}
 
 		private void removeSelectionMenu_Click(object sender, System.EventArgs e)
@@ -1706,32 +2189,41 @@ namespace com.elvanex.app {
 
 		private void viewLocationTreeContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("View Location");
+			string species = (string)chosenItem(speciesList, "a species in the Genomes tab");
+			if (species != null && Data != null)
+				showFeatures(species);
 		}
 
 		private void removeLocationTreeContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Remove Location");
+			string species = (string)chosenItem(speciesList, "a species in the Genomes tab");
+			CommandObjectManager.getHandle().getSpeciesLocationModel().removeSpecies(species);
 		}
 
 		private void renameLocationTreeContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Rename Location");
+			if (speciesList.SelectedItems.Count > 0)
+				speciesList.SelectedItems[0].BeginEdit();
 		}
 
 		private void loadOntologyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Ontology");
+			loadOntologyMenu_Click(sender, e);
 		}
 
 		private void loadMasterOntologyContextMenu_Click(object sender, System.EventArgs e)
 		{
-			notJoined("Load Master Ontology");
+			addOntologies(OBOReader.loadFromFile(SeqExpressDefaults.DefaultMasterOntologyDataFile, SeqExpressDefaults.DefaultMasterOntologyCacheFile));
 		}
 
 		private void statusBarClicked(object sender, System.Windows.Forms.StatusBarPanelClickEventArgs e)
 		{
-			notJoined("Status bar");
+			for (int i = processes.Count - 1; i >= 0; i--)
+				if (((ProcessState)processes[i]).Id.Equals(e.StatusBarPanel.Tag))
+				{
+					showMonitor((ProcessState)processes[i]);
+					return;
+				}
 		}
 
 		private void useProjectionsButton_CheckedChanged(object sender, System.EventArgs e)
