@@ -303,11 +303,6 @@ namespace com.elvanex.app {
 			Application.Run(form);
 		}
 
-		private void notJoined(string menu)
-		{
-			statusBar1.Panels[0].Text = menu + " is not joined yet";
-		}
-
 		protected string workFile;
 		static readonly string[] workNames = {"SageConnection", "Libraries", "Selections", "Filters", "FilterNames", "Constraints", "Transformations", "Models"};
 
@@ -656,6 +651,20 @@ namespace com.elvanex.app {
 			((ProcessState)((MenuItem)sender).Tag).RequestAbort();
 		}
 
+		/// <summary>
+		/// The clusters a finished report run found; an EM fit gives each gene to its likeliest model.
+		/// </summary>
+		private static Selection[] clustersOf(ProcessState p)
+		{
+			if (p is CoRegulationProcess)
+				return ((CoRegulationProcess)p).getSelection();
+			if (p is IDistanceCluster)
+				return ((IDistanceCluster)p).getResults();
+			EMModelResult r = new EMModelResult();
+			r.Weights = EMModelResult.convertWeights(((AbstractEM)p).GenerateProbs());
+			return r.getClusters();
+		}
+
 		private void addReportRun(ArrayList names, ArrayList runs, string name, Type command, int clusters)
 		{
 			names.Add(name);
@@ -669,9 +678,17 @@ namespace com.elvanex.app {
 			AutomaticReportDialog d = new AutomaticReportDialog();
 			if (d.ShowDialog(this) != DialogResult.OK)
 				return;
-			if (d.UseSdd || d.UseEm)
-				notJoined("Export with SDD or sub distribution clustering");
 			ArrayList names = new ArrayList(), runs = new ArrayList();
+			if (d.UseSdd)
+			{
+				names.Add("Semi-discrete decomposition");
+				runs.Add(new CoRegulationProcess(new MatrixTranspose().transform(Data)));
+			}
+			if (d.UseEm)
+			{
+				names.Add("Sub distributions");
+				runs.Add(new EMClusterCommand(Data, true, true).getProcess());
+			}
 			int guess = Math.Max(2, (int)Math.Sqrt(Data.Headers.Length / 2.0));
 			if (d.UseEucledian)
 				addReportRun(names, runs, "Eucledian distance", typeof(EucledianLinearEMCommand), d.GuessEuc ? guess : d.NoInitialEuc);
@@ -684,11 +701,7 @@ namespace com.elvanex.app {
 			runProcess(new BatchProcess((ProcessState[])runs.ToArray(typeof(ProcessState)), "Report"), delegate {
 				Selection[][] clusters = new Selection[runs.Count][];
 				for (int i = 0; i < clusters.Length; i++)
-				{
-					EMModelResult r = new EMModelResult();
-					r.Weights = EMModelResult.convertWeights(((AbstractEM)runs[i]).GenerateProbs());
-					clusters[i] = r.getClusters();
-				}
+					clusters[i] = clustersOf((ProcessState)runs[i]);
 				util.ReportWriter.write(file, (string[])names.ToArray(typeof(string)), clusters, genes);
 			});
 		}
