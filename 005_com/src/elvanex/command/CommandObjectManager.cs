@@ -89,6 +89,7 @@ namespace com.elvanex.command
 		public void setStatusBar(StatusBar sb)
 		{
 			statusBar = sb;
+			statusPanels = new Hashtable();
 		}
 
 		delegate void StatusSetter(string id, string text);
@@ -98,7 +99,7 @@ namespace com.elvanex.command
 		/// </summary>
 		public void setStatus(string id, string text)
 		{
-			if (statusBar == null)
+			if (statusBar == null || !statusBar.IsHandleCreated)
 				return;
 			if (statusBar.InvokeRequired)
 			{
