@@ -3,6 +3,7 @@ namespace com.elvanex
     /// <summary>
     /// Graph given by per-node distances and, for each node, the nodes it connects to.
     /// </summary>
+    [System.Serializable]
     public class GraphDefinition
     {
         public float[] Distance;

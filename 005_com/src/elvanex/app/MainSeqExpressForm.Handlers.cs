@@ -304,11 +304,11 @@ namespace com.elvanex.app {
 		}
 
 		protected string workFile;
-		static readonly string[] workNames = {"SageConnection", "Libraries", "Selections", "Filters", "FilterNames", "Constraints", "Transformations", "Models"};
+		static readonly string[] workNames = {"SageConnection", "Libraries", "Selections", "Filters", "FilterNames", "Constraints", "Transformations", "Models", "Hierarchies", "Graphs"};
 
 		/// <summary>
 		/// Writes the work: the connection, filters, constraints and transformations, the selections
-		/// (a set brings its own) and the models.
+		/// (a set brings its own), the models, hierarchies and graphs.
 		/// </summary>
 		public void saveWork(string file)
 		{
@@ -318,7 +318,8 @@ namespace com.elvanex.app {
 					selections.Add(s);
 			using (System.IO.Stream f = System.IO.File.Create(file))
 				FileFormat.Serialize(f, workNames, new object[] {sageConnection, libs, selections.ToArray(typeof(Selection)), filters, sageConnection.getFilterNames(),
-					constraints, sageConnection.Transformations, CommandObjectManager.getHandle().getProbModelCache().getArray()});
+					constraints, sageConnection.Transformations, CommandObjectManager.getHandle().getProbModelCache().getArray(),
+					hierarchyCache.getArray(), graphs});
 			workFile = file;
 		}
 
@@ -353,6 +354,10 @@ namespace com.elvanex.app {
 			}
 			foreach (widget.prob.EMModelCollection m in (widget.prob.EMModelCollection[])o[7])
 				CommandObjectManager.getHandle().getProbModelCache().Add(m);
+			foreach (HierarchyDefinition h in (HierarchyDefinition[])o[8])
+				hierarchyCache.Add(h);
+			graphs = (System.Collections.ArrayList)o[9];
+			fillList(graphList, graphs);
 			workFile = file;
 			return true;
 		}

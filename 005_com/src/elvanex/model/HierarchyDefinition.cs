@@ -4,6 +4,7 @@ namespace com.elvanex.model
     /// distance between nodes, connection between nodes and
     /// number of nodes in the hierarchy. The order is the list
     /// of node numbers in the ordering defined by distance/connection
+    [System.Serializable]
     public class HierarchyDefinition : GraphDefinition
     {
         /// <summary>
