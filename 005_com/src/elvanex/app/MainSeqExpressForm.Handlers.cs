@@ -570,25 +570,10 @@ namespace com.elvanex.app {
 		private void checkForUpdates()
 		{
 			UpdateProcess up = new UpdateProcess();
-			ThreadManager.getHandle().RegisterThread(up);
-			up.stateHandler += new StateChangedEventHandler(updateChecked);
-			up.RequestStart();
-		}
-
-		private void updateChecked(ProcessState ps, StateChangedEventArgs a)
-		{
-			if (a.ToState == States.Running)
-				return;
-			ps.stateHandler -= new StateChangedEventHandler(updateChecked);
-			ThreadManager.getHandle().DeregisterThread(ps);
-			if (((UpdateProcess)ps).UpdateAvailable)
-				BeginInvoke(new StateChangedEventHandler(updateAvailable), new object[] {ps, a});
-		}
-
-		private void updateAvailable(ProcessState ps, StateChangedEventArgs a)
-		{
-			UpdateProcess up = (UpdateProcess)ps;
-			MessageBox.Show(this, "SeqExpress " + up.clientMajor + "." + up.clientMinor + "." + up.clientBuild + " is available; this is " + Version.getClientVersion() + ".", "Check for Updates");
+			runProcess(up, delegate {
+				if (up.UpdateAvailable)
+					MessageBox.Show(this, "SeqExpress " + up.clientMajor + "." + up.clientMinor + "." + up.clientBuild + " is available; this is " + Version.getClientVersion() + ".", "Check for Updates");
+			});
 		}
 
 		private Form3 monitor;
@@ -770,8 +755,8 @@ namespace com.elvanex.app {
 		{
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			foreach (Selection s in selectionsOf(items))
-				for (int i = 0; i < s.Length; i++)
-					if (s[i]) sb.Append(Data.Headers[i] + Environment.NewLine);
+				foreach (string gene in genesOf(s))
+					sb.Append(gene + Environment.NewLine);
 			Clipboard.SetDataObject(sb.ToString(), true);
 		}
 
@@ -853,13 +838,12 @@ namespace com.elvanex.app {
 		private void keywordMenu_Click(object sender, System.EventArgs e)
 		{
 			if (Data == null) return;
-			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
-			rsd.Text = "Search by Keyword";
-			if (rsd.ShowDialog(this) != DialogResult.OK) return;
-			string[] ids = sageConnection.getSelectionByDescription(rsd.SelectionName, libraryInfo[0].dbname);
+			string keyword = askName("Search by Keyword", "");
+			if (keyword == null) return;
+			string[] ids = sageConnection.getSelectionByDescription(keyword, libraryInfo[0].dbname);
 			Selection sel = new Selection(Data.NumberOfColumns);
 			for (int i = 0; ids != null && i < sel.Length; i++) sel[i] = Array.IndexOf(ids, Data.Headers[i]) >= 0;
-			addFound(sel, rsd.SelectionName);
+			addFound(sel, keyword);
 		}
 
 		private void selectByFilterMenu_Click(object sender, System.EventArgs e)
@@ -1291,7 +1275,7 @@ namespace com.elvanex.app {
 		{
 			if (l.SelectedItems.Count > 0)
 				return (GraphDefinition)l.SelectedItems[0].Tag;
-			MessageBox.Show("Choose one in the Graphs tab first", "Graphs", MessageBoxButtons.OK, MessageBoxIcon.Information);
+			message("Choose one in the Graphs tab first");
 			return null;
 		}
 
@@ -1306,11 +1290,21 @@ namespace com.elvanex.app {
 				if (a.ToState == process.States.Running)
 					return;
 				process.ThreadManager.getHandle().DeregisterThread(p);
-				CommandObjectManager.getHandle().setStatus(p.Id, p.DisplayName + " " + process.ProcessState.getProcessStateName(a.ToState));
 				if (a.ToState == process.States.Stopped)
 					BeginInvoke(done);
 			};
 			ps.RequestStart();
+		}
+
+		/// <summary>
+		/// A line of text from the user, or null on cancel.
+		/// </summary>
+		private string askName(string title, string name)
+		{
+			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
+			d.Text = title;
+			d.SelectionName = name;
+			return d.ShowDialog(this) == DialogResult.OK ? d.SelectionName : null;
 		}
 
 		private int askNumber(string title, int value)
@@ -1360,17 +1354,13 @@ namespace com.elvanex.app {
 
 		private void showHierarchy(HierarchyDefinition hd)
 		{
-			Form f = new Form();
-			f.Text = hd.Details;
-			f.MdiParent = this;
 			widget.Dendogram d = new widget.Dendogram();
 			d.Order = hd.Order;
 			d.Merge = hd.Connection;
 			d.Distance = hd.Distance;
 			d.Labels = hd.Names;
-			d.Dock = DockStyle.Fill;
-			f.Controls.Add(d);
-			f.Show();
+			d.Size = new Size(300, 260);
+			showChild(d, hd.Details);
 		}
 
 		/// <summary>
@@ -1436,10 +1426,9 @@ namespace com.elvanex.app {
 			GraphDefinition g = chosen(l);
 			if (g == null)
 				return;
-			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
-			rsd.SelectionName = g.Details;
-			if (rsd.ShowDialog(this) == DialogResult.OK)
-				g.Details = l.SelectedItems[0].Text = rsd.SelectionName;
+			string name = askName("Rename Selection", g.Details);
+			if (name != null)
+				g.Details = l.SelectedItems[0].Text = name;
 		}
 
 		private void viewHierarchy_Click(object sender, System.EventArgs e)
@@ -1520,11 +1509,8 @@ namespace com.elvanex.app {
 			foreach (ListViewItem item in geneList.SelectedItems)
 				if (item.Tag is SelectionSet)
 					return ((SelectionSet)item.Tag).InnerSelections;
-			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
-			d.Text = "Number of clusters";
-			d.SelectionName = "2";
-			int n;
-			if (d.ShowDialog(this) != DialogResult.OK || !int.TryParse(d.SelectionName, out n) || n < 1)
+			int n = askNumber("Number of clusters", 2);
+			if (n < 1)
 				return null;
 			return AbstractEM.generateComponentsRandomly(n, new MatrixTranspose().transform(Data));
 		}
@@ -1671,9 +1657,7 @@ namespace com.elvanex.app {
 				message("No gene lies two standard deviations from an experiment's mean");
 				return;
 			}
-			SelectionSet set = new SelectionSet(peaks, Data.NumberOfColumns);
-			set.DisplayName = "Significance peaks";
-			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
+			addSet("Significance peaks", peaks);
 		}
 
 		private void menuItem15_Click(object sender, System.EventArgs e)
@@ -1831,9 +1815,7 @@ namespace com.elvanex.app {
 			process.CoRegulationProcess crp = new process.CoRegulationProcess(new MatrixTranspose().transform(Data));
 			runProcess(crp, delegate {
 				HierarchyDefinition hd = hierarchyOf(crp, Data.Headers, "Bumps of genes (SDD)");
-				SelectionSet set = new SelectionSet(crp.getSelection(), Data.NumberOfColumns);
-				set.DisplayName = hd.Details;
-				CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
+				addSet(hd.Details, crp.getSelection());
 				showHierarchy(hd);
 			});
 		}
@@ -2095,10 +2077,9 @@ namespace com.elvanex.app {
 		{
 			Selection sel = currentSelection();
 			if (sel == null) return;
-			widget.RenameSelectionDialog rsd = new widget.RenameSelectionDialog();
-			rsd.SelectionName = sel.DisplayName;
-			if (rsd.ShowDialog(this) != DialogResult.OK) return;
-			sel.DisplayName = rsd.SelectionName;
+			string name = askName("Rename Selection", sel.DisplayName);
+			if (name == null) return;
+			sel.DisplayName = name;
 			CommandObjectManager.getHandle().getSelectionTable().modifySelection(sel.Name);
 		}
 
@@ -2146,12 +2127,10 @@ namespace com.elvanex.app {
 			widget.prob.EMModelCollection col = chosenModel();
 			if (col == null)
 				return;
-			widget.RenameSelectionDialog d = new widget.RenameSelectionDialog();
-			d.Text = "Rename Model";
-			d.SelectionName = col.DisplayString;
-			if (d.ShowDialog(this) != DialogResult.OK)
+			string name = askName("Rename Model", col.DisplayString);
+			if (name == null)
 				return;
-			col.DisplayString = d.SelectionName;
+			col.DisplayString = name;
 			CommandObjectManager.getHandle().getProbModelCache().fireEvent();
 		}
 
@@ -2194,15 +2173,13 @@ namespace com.elvanex.app {
 				return;
 			if (hd.Order.Length != Data.NumberOfColumns)
 			{
-				MessageBox.Show("Clusters come from a hierarchy of the genes", "Generate Clusters", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				message("Clusters come from a hierarchy of the genes");
 				return;
 			}
 			int k = askNumber("Number of clusters", 2);
 			if (k < 1 || k > hd.Order.Length)
 				return;
-			SelectionSet set = new SelectionSet(cutTree(hd, k), hd.Order.Length);
-			set.DisplayName = hd.Details + " " + k + " clusters";
-			CommandObjectManager.getHandle().getSelectionTable().addSelection(set);
+			addSet(hd.Details + " " + k + " clusters", cutTree(hd, k));
 		}
 
 		private void viewLocationTreeContextMenu_Click(object sender, System.EventArgs e)
