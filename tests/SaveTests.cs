@@ -14,7 +14,7 @@ namespace GeneExpression.Tests
 {
 	public class SaveTests
 	{
-		static object field(MainSeqExpressForm form, string name)
+		internal static object field(MainSeqExpressForm form, string name)
 		{
 			return typeof(MainSeqExpressForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 		}

@@ -34,7 +34,7 @@ namespace GeneExpression.Tests
 		{
 			ImportForm import = new ImportForm();
 			import.FileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "textimport", "expr.csv");
-			import.TabSeperated = false;
+			all(import).OfType<RadioButton>().First(r => r.Text == "Comma Seperated").Checked = true;
 			string[] roles = { "Id", "Description", "Annotation", "Data", "Data" };
 			for (WizardMainForm f = import; f != null; f = (WizardMainForm)f.NextForm)
 				pressNext(f, roles);

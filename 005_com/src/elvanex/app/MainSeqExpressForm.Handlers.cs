@@ -376,14 +376,23 @@ namespace com.elvanex.app {
 		/// <summary>
 		/// Shows a finished connection (only the libraries in only, when given): its data registered
 		/// with CommandObjectManager as "Data", the experiments with their statistics, and the
-		/// selections in the Genes tab.
+		/// selections in the Genes tab. A new connection first drops the old data (closeData).
+		/// False, with the data kept, when no gene passes the filters.
 		/// </summary>
-		public void loadConnection(connection.Connection c, string[] only=null)
+		public bool loadConnection(connection.Connection c, string[] only=null)
 		{
+			if (c!=sageConnection.CurrentConnection)
+				closeData();
 			sageConnection.CurrentConnection=c;
 			libs=only ?? sageConnection.LibraryName;
 			libraryInfo=sageConnection.getLibraryInfo(libs);
-			Data=sageConnection.getData(libs);
+			Matrix m=sageConnection.getData(libs);
+			if (m==null)
+			{
+				message("No gene passes the filters");
+				return false;
+			}
+			Data=m;
 			mappings=sageConnection.getMappings(libraryInfo[0].dbname);
 			CommandObjectManager com=CommandObjectManager.getHandle();
 			com.setMatrix("Data", Data);
@@ -399,6 +408,7 @@ namespace com.elvanex.app {
 					ms.getRowStdDevs()[i].ToString("0.##"), ms.getRowMaxs()[i].ToString("0.##"), ms.getRowMins()[i].ToString("0.##")}));
 			fillGeneList();
 			statusBar1.Panels[0].Text=Data.NumberOfColumns+" genes, "+Data.NumberOfRows+" experiments loaded";
+			return true;
 		}
 
 		private void selectionsChanged(SelectionDataChangedArgs a)
@@ -712,17 +722,31 @@ namespace com.elvanex.app {
 
 		private void closeMenu_Click(object sender, System.EventArgs e)
 		{
+			CommandObjectManager.getHandle().getProbModelCache().Reset();
+			CommandObjectManager.getHandle().getSpeciesLocationModel().Reset();
+			closeData();
+		}
+
+		/// <summary>
+		/// Drops the data and what belongs to it: selections, projections, hierarchies, graphs,
+		/// filters, constraints and transformations. The models, ontologies and genome locations
+		/// outlive it.
+		/// </summary>
+		private void closeData()
+		{
 			CommandObjectManager com=CommandObjectManager.getHandle();
 			com.getSelectionTable().Reset();
 			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
-			com.getProbModelCache().Reset();
 			hierarchyCache.Reset();
 			graphs.Clear();
 			graphList.Items.Clear();
-			com.getSpeciesLocationModel().Reset();
 			com.setMatrix("Data", null);
 			com.setConnection(null);
 			sageConnection.Reset();
+			sageConnection.resetFilters();
+			filters.Clear();
+			constraints.Clear();
+			configureDialog=null;
 			Data=null;
 			libs=null;
 			libraryInfo=null;
@@ -1800,6 +1824,11 @@ namespace com.elvanex.app {
 			GraphDefinition g = chosen(graphList);
 			if (g == null)
 				return;
+			if (g.Connection.Length != Data.NumberOfColumns)
+			{
+				message("The graph's nodes are not the loaded genes");
+				return;
+			}
 			int k = askNumber("Number of clusters", 2);
 			if (k < 1)
 				return;
@@ -1911,12 +1940,13 @@ namespace com.elvanex.app {
 
 		/// <summary>
 		/// Reloads Data with the connection's current filters, constraints and transformations, and
-		/// maps each selection to the new gene columns by gene name.
+		/// maps each selection to the new gene columns by gene name; false when no gene passes.
 		/// </summary>
-		private void reloadData()
+		private bool reloadData()
 		{
 			string[] old = Data.Headers;
-			loadConnection(sageConnection.CurrentConnection, libs);
+			if (!loadConnection(sageConnection.CurrentConnection, libs))
+				return false;
 			System.Collections.Hashtable index = new System.Collections.Hashtable();
 			for (int j = 0; j < Data.Headers.Length; j++)
 				index[Data.Headers[j]] = j;
@@ -1931,6 +1961,29 @@ namespace com.elvanex.app {
 				s.SelectionHelper = st.SelectionHelper;
 			}
 			fillGeneList();
+			return true;
+		}
+
+		/// <summary>
+		/// Hands the filters and the excluded gene names to the connection and reloads; when no gene
+		/// passes, the previous ones are put back.
+		/// </summary>
+		private void applyFilters(System.Collections.Hashtable f, string[] names)
+		{
+			System.Collections.Hashtable oldFilters = filters;
+			string[] oldNames = sageConnection.getFilterNames();
+			setFilters(f, names);
+			if (!reloadData())
+				setFilters(oldFilters, oldNames);
+		}
+
+		private void setFilters(System.Collections.Hashtable f, string[] names)
+		{
+			filters = f;
+			sageConnection.resetFilters();
+			sageConnection.addFilterNames(names);
+			foreach (FilterByValue v in filters.Values)
+				sageConnection.addFilter(v.Action, v);
 		}
 
 		/// <summary>
@@ -1950,8 +2003,7 @@ namespace com.elvanex.app {
 			for (int i = 0; i < sel.Length; i++)
 				if (sel[i] != include)
 					names.Add(Data.Headers[i]);
-			sageConnection.addFilterNames((string[])names.ToArray(typeof(string)));
-			reloadData();
+			applyFilters(filters, (string[])names.ToArray(typeof(string)));
 		}
 
 		private void filterMenu_Click(object sender, System.EventArgs e)
@@ -1964,14 +2016,8 @@ namespace com.elvanex.app {
 			dialogs.FilterDialog fd = new dialogs.FilterDialog((System.Collections.Hashtable)filters.Clone(), h, Data);
 			if (fd.ShowDialog(this) != DialogResult.OK)
 				return;
-			filters = fd.Filters;
-			// resetFilters also drops the gene names left out by selection; they are kept.
-			string[] names = sageConnection.getFilterNames();
-			sageConnection.resetFilters();
-			sageConnection.addFilterNames(names);
-			foreach (FilterByValue f in filters.Values)
-				sageConnection.addFilter(f.Action, f);
-			reloadData();
+			// The gene names left out by selection are kept.
+			applyFilters(fd.Filters, sageConnection.getFilterNames());
 		}
 
 		private void filterSelectionMenu_Click(object sender, System.EventArgs e)

@@ -218,11 +218,11 @@ namespace com.elvanex.import{
 		}
 
 		private void tsvCheck_CheckedChanged(object sender, System.EventArgs e) {
-			seperatorForm.TabSeperated = tsvCheck.Checked;
+			seperatorForm.TabSeperated = tabSeperated = tsvCheck.Checked;
 		}
 
 		private void csvCheck_CheckedChanged(object sender, System.EventArgs e) {
-			seperatorForm.TabSeperated = !csvCheck.Checked;
+			seperatorForm.TabSeperated = tabSeperated = !csvCheck.Checked;
 		}
 
 		private void hasHeaderBox_CheckedChanged(object sender, System.EventArgs e) {
