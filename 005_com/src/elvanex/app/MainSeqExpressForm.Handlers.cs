@@ -655,44 +655,80 @@ namespace com.elvanex.app {
 			return r.getClusters();
 		}
 
-		private void addReportRun(ArrayList names, ArrayList runs, string name, Type command, int clusters)
+		private void addReportRun(ArrayList names, ArrayList runs, ArrayList sizes, string name, ProcessState run, int size)
 		{
 			names.Add(name);
-			runs.Add(((ProbClusterCommand)Activator.CreateInstance(command, Data,
-				AbstractEM.generateComponentsRandomly(clusters, new MatrixTranspose().transform(Data)),
-				new SelectionHelper(Data.Headers), false, 0.0, false)).getProcess());
+			runs.Add(run);
+			sizes.Add(size);
 		}
 
+		private ProcessState emRun(Type command, int clusters, Matrix m)
+		{
+			return ((ProbClusterCommand)Activator.CreateInstance(command, m,
+				AbstractEM.generateComponentsRandomly(clusters, new MatrixTranspose().transform(m)),
+				new SelectionHelper(m.Headers), false, 0.0, false)).getProcess();
+		}
+
+		/// <summary>
+		/// The data a report run clusters: Data, ranked as Data > Transform ranks by default, then
+		/// projected on its concepts as Tools > Find Concepts > Co-variance concepts (uncentered) does.
+		/// </summary>
+		private Matrix reportData(bool rank, bool pca)
+		{
+			Matrix m = rank ? new RankMatrix(false).transform(Data) : Data;
+			if (!pca)
+				return m;
+			// The command reads the source's headers before it stores the projection in its place.
+			CommandObjectManager.getHandle().setMatrix("Report data", m);
+			SVDCommand c = new SVDCommand("Report data", "Report data");
+			c.setAsynchronous(false);
+			c.execute();
+			return CommandObjectManager.getHandle().getMatrix("Report data");
+		}
+
+		/// <summary>
+		/// Random Seed, Anchor Cluster Centers and the sub distribution count stay unread: the seeds
+		/// come from the fixed seed of generateComponentsRandomly, no EM holds its centres, and EM
+		/// finds its own number of components.
+		/// </summary>
 		private void exportMenu_Click(object sender, System.EventArgs e)
 		{
 			AutomaticReportDialog d = new AutomaticReportDialog();
 			if (d.ShowDialog(this) != DialogResult.OK)
 				return;
-			ArrayList names = new ArrayList(), runs = new ArrayList();
+			ArrayList names = new ArrayList(), runs = new ArrayList(), sizes = new ArrayList(), sets = new ArrayList();
 			if (d.UseSdd)
 			{
-				names.Add("Semi-discrete decomposition");
-				runs.Add(new CoRegulationProcess(new MatrixTranspose().transform(Data)));
+				CoRegulationProcess crp = new CoRegulationProcess(new MatrixTranspose().transform(reportData(d.RankSdd, d.PcaSdd)));
+				if (!d.GuessSdd)
+					crp.NoFactors = d.NoInitialSdd;
+				addReportRun(names, runs, sizes, "Semi-discrete decomposition", crp, d.SizeClusterSdd);
 			}
 			if (d.UseEm)
-			{
-				names.Add("Sub distributions");
-				runs.Add(new EMClusterCommand(Data, true, true).getProcess());
-			}
+				addReportRun(names, runs, sizes, "Sub distributions", new EMClusterCommand(reportData(d.RankEm, d.PcaEm), d.UseDistEm, d.UseBumpEm).getProcess(), 0);
 			int guess = Math.Max(2, (int)Math.Sqrt(Data.Headers.Length / 2.0));
 			if (d.UseEucledian)
-				addReportRun(names, runs, "Eucledian distance", typeof(EucledianLinearEMCommand), d.GuessEuc ? guess : d.NoInitialEuc);
+				addReportRun(names, runs, sizes, "Eucledian distance", emRun(typeof(EucledianLinearEMCommand), d.GuessEuc ? guess : d.NoInitialEuc, reportData(d.RankEuc, d.PcaEuc)), d.SizeClusterEuc);
 			if (d.UseCosine)
-				addReportRun(names, runs, "Cosine distance", typeof(CosineSplineEMCommand), d.GuessCosine ? guess : d.NoInitialCosine);
+				addReportRun(names, runs, sizes, "Cosine distance", emRun(typeof(CosineSplineEMCommand), d.GuessCosine ? guess : d.NoInitialCosine, reportData(d.RankCosine, d.PcaCosine)), d.SizeClusterCosine);
 			if (runs.Count == 0)
 				return;
+			if (d.UseAllClusters)
+				foreach (Selection s in CommandObjectManager.getHandle().getSelectionTable().Values)
+					if (s is SelectionSet)
+					{
+						names.Add(s.DisplayName);
+						sets.Add(((SelectionSet)s).InnerSelections);
+					}
 			string file = d.FileName;
 			string[] genes = Data.Headers;
+			Matrix data = d.UseAllData ? Data : null;
 			runProcess(new BatchProcess((ProcessState[])runs.ToArray(typeof(ProcessState)), "Report"), delegate {
-				Selection[][] clusters = new Selection[runs.Count][];
-				for (int i = 0; i < clusters.Length; i++)
-					clusters[i] = clustersOf((ProcessState)runs[i]);
-				util.ReportWriter.write(file, (string[])names.ToArray(typeof(string)), clusters, genes);
+				ArrayList clusters = new ArrayList();
+				for (int i = 0; i < runs.Count; i++)
+					clusters.Add(Array.FindAll(clustersOf((ProcessState)runs[i]), s => s.NoSelected >= (int)sizes[i]));
+				clusters.AddRange(sets);
+				util.ReportWriter.write(file, (string[])names.ToArray(typeof(string)), (Selection[][])clusters.ToArray(typeof(Selection[])), genes, data);
 			});
 		}
 
