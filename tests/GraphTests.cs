@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using com.elvanex.app;
+using com.elvanex.command;
 using com.elvanex.model;
 using com.elvanex.process;
 using com.elvanex.stats;
@@ -12,6 +16,17 @@ namespace GeneExpression.Tests
 {
 	public class GraphTests
 	{
+		// As the window keeps a hierarchy it has made.
+		static HierarchyDefinition hierarchy(IHierarchicalCluster h)
+		{
+			HierarchyDefinition hd = new HierarchyDefinition();
+			hd.Order = h.getOrder();
+			hd.Connection = h.getMerge();
+			hd.Distance = Array.ConvertAll(h.getDistance(), d => (float)d);
+			hd.Details = "h";
+			return hd;
+		}
+
 		[Fact]
 		public void HierarchyMergesTheClosestColumnsFirst()
 		{
@@ -24,13 +39,46 @@ namespace GeneExpression.Tests
 			Assert.Equal(new[] { 1, 2 }, ha.merged[2].OrderBy(x => x).ToArray());
 			Assert.True(ha.heights[2] > ha.heights[1]);
 			Assert.Equal(new[] { 1, 2, 3, 4 }, ha.order.OrderBy(x => x).ToArray());
-			HierarchyDefinition hd = new HierarchyDefinition();
-			hd.Order = ha.order;
-			hd.Connection = ha.merged;
+			HierarchyDefinition hd = hierarchy(ha);
 			Selection[] two = MainSeqExpressForm.cutTree(hd, 2);
 			Assert.Equal(2, two.Length);
 			Assert.True(two.All(s => s.NoSelected == 2 && s[0] != s[1] && s[0] == s[2]));
 			Assert.Equal(4, MainSeqExpressForm.cutTree(hd, 4).Length);
+		}
+
+		[Fact]
+		public void SddHierarchyCutsIntoItsTopGroups()
+		{
+			CoRegulationProcess crp = new CoRegulationProcess(new PopulatedMatrix(new double[1, 1], 1, 1));
+			crp.X = new int[][] { new[] { 1, 1 }, new[] { 1, 1 }, new[] { 1, -1 }, new[] { -1, 1 }, new[] { -1, 1 }, new[] { 0, 1 } };
+			crp.D = new double[] { 3, 2 };
+			Selection[] cut = MainSeqExpressForm.cutTree(hierarchy(crp), 2);
+			Assert.Equal(new[] { "000001", "000110", "111000" }, cut.Select(s => string.Concat(Enumerable.Range(0, 6).Select(i => s[i] ? 1 : 0))).OrderBy(b => b));
+		}
+
+		[Fact]
+		public void ToolsGenerateClustersCutsTheChosenHierarchy()
+		{
+			using (MainSeqExpressForm form = new MainSeqExpressForm())
+			{
+				form.Show();
+				PopulatedMatrix m = new PopulatedMatrix(new double[,] { { 0, 10, 0.2, 10.5 } }, 1, 4);
+				m.Headers = new[] { "a", "b", "c", "d" };
+				form.Data = m;
+				HierarchyAnalysis ha = new HierarchyAnalysis(new EucledianDistanceMeasure(new MatrixTranspose().transform(form.Data)), form.Data);
+				ha.doAnalysis();
+				BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
+				((HierarchyCache)typeof(MainSeqExpressForm).GetField("hierarchyCache", f).GetValue(form)).Add(hierarchy(ha));
+				ListView hierarchies = (ListView)typeof(MainSeqExpressForm).GetField("hierarchyList", f).GetValue(form);
+				((TabControl)hierarchies.Parent.Parent).SelectedTab = (TabPage)hierarchies.Parent;
+				hierarchies.Items[0].Selected = true;
+				EventHandler ok = delegate { foreach (Form d in Application.OpenForms.Cast<Form>().ToArray()) if (d.Text == "Number of clusters") d.AcceptButton.PerformClick(); };
+				Application.Idle += ok;
+				form.Menu.MenuItems.Cast<MenuItem>().First(i => i.Text == "Tools").MenuItems.Cast<MenuItem>().First(i => i.Text == "Hierarchies").MenuItems[3].PerformClick();
+				Application.Idle -= ok;
+				Selection set = CommandObjectManager.getHandle().getSelectionTable().Values.Cast<Selection>().Last(s => s.DisplayName == "h 2 clusters");
+				Assert.Equal(2, ((SelectionSet)set).InnerSelections.Length);
+			}
 		}
 
 		[Fact]

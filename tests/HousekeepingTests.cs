@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using com.elvanex;
 using com.elvanex.app;
+using com.elvanex.dialogs;
 using com.elvanex.model;
 using com.elvanex.process;
 using com.elvanex.util;
@@ -64,6 +66,13 @@ namespace GeneExpression.Tests
 				Form3 monitor = (Form3)typeof(MainSeqExpressForm).GetField("monitor", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 				Assert.Contains("Update checker\tCompleted", monitor.ConsoleBox.Text);
 			}
+		}
+
+		[Fact]
+		public void SplashShowsItsPicture()
+		{
+			using (SplashScreen splash = new SplashScreen())
+				Assert.NotNull(((PictureBox)splash.Controls["pictureBox1"]).Image);
 		}
 	}
 }

@@ -105,5 +105,23 @@ namespace GeneExpression.Tests
 				Assert.Equal("GO:0009987", dlg.CurrentNode);
 			}
 		}
+
+		[Fact]
+		public void OntologyGraphLinksGenesOfOneTerm()
+		{
+			CommandObjectManager.getHandle().setConnection(annotated());
+			string[] genes = { "g1", "g2", "g6", "g7" };
+			ConceptScoreProcess csp = new ConceptScoreProcess("Ontology Graph", genes, "ProbeID", "go");
+			csp.doAnalysis();
+			SpanningTreeGraphCreator mst = new SpanningTreeGraphCreator(new com.elvanex.stats.models.OntologyDistanceMeasure(new Concept[] { tiny().Concept }, new Hashtable[] { csp.DirectMap }));
+			PopulatedMatrix m = new PopulatedMatrix(new double[1, 4], 1, 4);
+			m.Headers = genes;
+			MspProcess msp = new MspProcess(m);
+			msp.setGraphCreator(mst);
+			msp.doAnalysis();
+			int[][] c = mst.getConnectionTable();
+			Assert.Contains(1, c[0]);
+			Assert.Contains(3, c[2]);
+		}
 	}
 }

@@ -1,5 +1,9 @@
 using System;
+using System.Linq;
+using System.Windows.Forms;
 using com.elvanex;
+using com.elvanex.app;
+using com.elvanex.command;
 using com.elvanex.connection;
 using com.elvanex.model;
 using com.elvanex.process;
@@ -41,8 +45,7 @@ namespace GeneExpression.Tests
 			Assert.Equal(new string[] { "selection1", "selection2" }, new System.Collections.Generic.SortedSet<string>(t.AllSelections));
 		}
 
-		[Fact]
-		public void KeywordFindsGenesByDescriptionOrNone()
+		static TextDataConnection expression()
 		{
 			TextDataConnection c = new TextDataConnection();
 			c.dataFileName = c.annotationFileName = "data/selections/expression_6x4.tsv";
@@ -51,8 +54,14 @@ namespace GeneExpression.Tests
 			c.DescriptionColumn = 1;
 			c.AnnotationColumns = new int[] { 2, 3 };
 			c.DataColumns = new int[] { 4, 5, 6, 7 };
+			return c;
+		}
+
+		[Fact]
+		public void KeywordFindsGenesByDescriptionOrNone()
+		{
 			SageConnection sc = new SageConnection();
-			sc.CurrentConnection = c;
+			sc.CurrentConnection = expression();
 			Assert.Equal(new string[] { "1001_at" }, sc.getSelectionByDescription("ALCOHOL", "ProbeID"));
 			Assert.Empty(sc.getSelectionByDescription("kinase", "ProbeID"));
 		}
@@ -79,7 +88,7 @@ namespace GeneExpression.Tests
 		}
 
 		[Theory]
-		[InlineData(ChiDistance.MODE.EUC, 1.5, "110")]
+		[InlineData(ChiDistance.MODE.EUC, 1.5, "111")]
 		[InlineData(ChiDistance.MODE.CHI, 0.1, "110")]
 		[InlineData(ChiDistance.MODE.COS, 0.85, "111")]
 		public void SimilarityMarksGenesWithinThreshold(ChiDistance.MODE mode, double threshold, string expected)
@@ -87,12 +96,28 @@ namespace GeneExpression.Tests
 			PopulatedMatrix m = new PopulatedMatrix(new double[,] { { 1, 2, 3 }, { 1, 2, 1 } }, 2, 3);
 			ChiDistance chi = new ChiDistance(mode);
 			chi.Data = m;
-			chi.Selected = sel("100");
+			chi.Selected = sel("010");
 			chi.Threshold = threshold;
 			chi.RequestStart();
 			chi.AssociatedThread.Join();
 			Assert.Equal(States.Stopped, chi.currentState);
 			Assert.Equal(expected, bits(chi.ResultSelection));
+		}
+
+		[Fact]
+		public void EditSelectionPopupOpensTheEditorOnTheChosenSelection()
+		{
+			using (MainSeqExpressForm form = new MainSeqExpressForm())
+			{
+				form.Show();
+				form.loadConnection(expression());
+				Selection s = sel("110000");
+				CommandObjectManager.getHandle().getSelectionTable().addSelection(s);
+				ListView genes = (ListView)form.Controls.Find("geneList", true)[0];
+				genes.Items.Cast<ListViewItem>().First(i => i.Tag == s).Selected = true;
+				genes.ContextMenu.MenuItems[6].PerformClick();
+				Assert.Same(s, ((CurrentGeneListControl)form.MdiChildren[0].Controls[0]).CurrentSelection);
+			}
 		}
 	}
 }

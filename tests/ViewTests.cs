@@ -76,6 +76,19 @@ namespace GeneExpression.Tests
 		}
 
 		[Fact]
+		public void ChangePanelDrawsStripsForTwoExperimentGroups()
+		{
+			MatrixVariancePanel p = new MatrixVariancePanel();
+			p.Size = new Size(640, 400);
+			p.Model = new PopulatedMatrix(new double[,] { { 1, 5, 9 }, { 3, 6, 12 }, { 2, 8, 10 } }, 3, 3);
+			p.XGroup = sel(0, 1);
+			p.YGroup = sel(1, 2);
+			Bitmap b = new Bitmap(640, 400);
+			p.DrawToBitmap(b, new Rectangle(0, 0, 640, 400));
+			Assert.Contains(Enumerable.Range(1, 638), x => b.GetPixel(x, 50).ToArgb() != Color.Gray.ToArgb());
+		}
+
+		[Fact]
 		public void ViewMenuOpensViewsOnceDataIsLoaded()
 		{
 			using (MainSeqExpressForm form = new MainSeqExpressForm())

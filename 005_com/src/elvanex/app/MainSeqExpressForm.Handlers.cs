@@ -1191,6 +1191,8 @@ namespace com.elvanex.app {
 			widget.CurrentGeneListControl c = new widget.CurrentGeneListControl();
 			c.Headers = Data.Headers;
 			showChild(c, "Gene List Editor");
+			if (sender == menuItem24 && currentSelection() != null)
+				c.selectionPopup(this, new widget.SelectionEventArgs(currentSelection()));
 		}
 
 		private void viewDistributions_Click(object sender, System.EventArgs e)
@@ -1364,20 +1366,36 @@ namespace com.elvanex.app {
 		}
 
 		/// <summary>
-		/// The clusters left after all but the last k-1 merges of a gene hierarchy: leaf c is group
-		/// c, and merge s joins its two sides into group n+s.
+		/// The k top groups of a gene hierarchy, or the fewest above k: from the root, its last
+		/// merge, the standing merge of the largest distance is undone until k groups stand. Leaf c
+		/// is group c, and each merge s left joins its parts (two or more, or one) into group n+s.
 		/// </summary>
 		public static Selection[] cutTree(HierarchyDefinition hd, int k)
 		{
-			int n = hd.Order.Length;
+			int n = hd.Order.Length, merges = hd.Connection.Length;
+			bool[] undone = new bool[merges];
+			ArrayList top = new ArrayList(new int[] { merges });
+			while (top.Count < k)
+			{
+				int t = 0;
+				foreach (int m in top)
+					if (m > 0 && (t == 0 || hd.Distance[m - 1] > hd.Distance[t - 1]))
+						t = m;
+				if (t == 0)
+					break;
+				undone[t - 1] = true;
+				top.Remove(t);
+				top.AddRange(hd.Connection[t - 1]);
+			}
 			int[] group = new int[n];
 			for (int i = 0; i < n; i++)
 				group[i] = i;
-			for (int s = 0; s < n - k; s++)
-				foreach (int m in hd.Connection[s])
-					for (int i = 0; i < n; i++)
-						if (group[i] == (m < 0 ? -m - 1 : n + m - 1))
-							group[i] = n + s;
+			for (int s = 0; s < merges; s++)
+				if (!undone[s])
+					foreach (int m in hd.Connection[s])
+						for (int i = 0; i < n; i++)
+							if (group[i] == (m < 0 ? -m - 1 : n + m - 1))
+								group[i] = n + s;
 			System.Collections.Hashtable sels = new System.Collections.Hashtable();
 			for (int i = 0; i < n; i++)
 			{

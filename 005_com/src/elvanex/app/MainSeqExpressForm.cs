@@ -1020,6 +1020,7 @@ namespace com.elvanex.app {
       // 
       this.menuItem57.Index = 3;
       this.menuItem57.Text = "Generate Clusters";
+      this.menuItem57.Click += new System.EventHandler(this.generateClustersHierarchyContextMenu_Click);
       // 
       // toolMenuSep1
       // 
@@ -1308,6 +1309,7 @@ namespace com.elvanex.app {
       // 
       this.menuItem24.Index = 6;
       this.menuItem24.Text = "Edit Selection...";
+      this.menuItem24.Click += new System.EventHandler(this.EditSelectionMenu_Click);
       // 
       // useProjectionsButton
       // 

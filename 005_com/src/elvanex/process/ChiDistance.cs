@@ -127,11 +127,10 @@ namespace com.elvanex.process{
 
 				if (currentState == States.Aborted) return;
 				progress = 0;
-				// x stops one short of the last column because y always starts at x + 1.
-				for (int x = 0; x < data[0].Length - 1; x++) {
+				for (int x = 0; x < data[0].Length; x++) {
 					if (currentState == States.Aborted) return;
 					if (selected[x]) {
-						for (int y = x + 1; y < data[0].Length; y++) {
+						for (int y = 0; y < data[0].Length; y++) {
 							if (!similarColumns[y]) {
 								// calculate distance
 								double dist = 0;
@@ -192,10 +191,10 @@ namespace com.elvanex.process{
 				double[] sl = new double[data.Length];
 
 				progress = 0;
-				for (int x = 0; x < data[0].Length - 1; x++) {
+				for (int x = 0; x < data[0].Length; x++) {
 					if (currentState == States.Aborted) return;
 					if (selected[x]) {
-						for (int y = x + 1; y < data[0].Length; y++) {
+						for (int y = 0; y < data[0].Length; y++) {
 							if (!similarColumns[y]) {
 								// calculate distance
 								double dist = 0;
@@ -250,10 +249,10 @@ namespace com.elvanex.process{
 
 				if (currentState == States.Aborted) return;
 				progress = 0;
-				for (int x = 0; x < data[0].Length - 1; x++) {
+				for (int x = 0; x < data[0].Length; x++) {
 					if (currentState == States.Aborted) return;
 					if (selected[x]) {
-						for (int y = x + 1; y < data[0].Length; y++) {
+						for (int y = 0; y < data[0].Length; y++) {
 							if (!similarColumns[y]) {
 								// calculate distance
 								double dist = 0;

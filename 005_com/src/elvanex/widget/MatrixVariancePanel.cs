@@ -207,8 +207,6 @@ namespace com.elvanex.widget
 
                 for (int i = 0; i < drawingObjects.Length; i++)
                 {
-                    // Math.Abs guards against a negative radius, which occurs when the mean
-                    // absolute deviation is smaller than the axis minimum.
                     Rectangle r =
                         new Rectangle(0, 0, Math.Abs(drawingObjects[i].xFirstRadius) + 1, halfHeight);
 
@@ -351,10 +349,9 @@ namespace com.elvanex.widget
                 // division yields NaN or infinity before the int cast.
                 drawingObjects[i].xPoint = (int)(width * (statsObjects[i].xmean - min) / (max - min));
                 drawingObjects[i].yPoint = (int)(height * (statsObjects[i].ymean - minY) / (maxY - minY));
-                // The deviation is scaled as if it were a position, and then the mean's pixel is
-                // subtracted. The result can be negative.
-                drawingObjects[i].xFirstRadius = (int)(width * (statsObjects[i].xvariance - min) / (max - min)) - drawingObjects[i].xPoint;
-                drawingObjects[i].yFirstRadius = (int)(height * (statsObjects[i].yvariance - minY) / (maxY - minY)) - drawingObjects[i].yPoint;
+                // The pixel width of one deviation above the mean.
+                drawingObjects[i].xFirstRadius = (int)(width * (statsObjects[i].xmean + statsObjects[i].xvariance - min) / (max - min)) - drawingObjects[i].xPoint;
+                drawingObjects[i].yFirstRadius = (int)(height * (statsObjects[i].ymean + statsObjects[i].yvariance - minY) / (maxY - minY)) - drawingObjects[i].yPoint;
 
                 drawingObjects[i].xMin = (int)(width * (statsObjects[i].xmin - min) / (max - min));
                 drawingObjects[i].xMax = (int)(width * (statsObjects[i].xmax - min) / (max - min));

@@ -464,7 +464,7 @@ namespace com.elvanex.stats.models
 				return 0;
 			else if (validMap[row1] != -1 && validMap[row2] != -1)
 			{
-				return getDistanceScore(validMap[row1],validMap[row2]);
+				return 1 - getDistanceScore(validMap[row1],validMap[row2]);
 			}
             else if (validMap[row1] == -1 && validMap[row2] == -1)
             {
