@@ -122,5 +122,12 @@ namespace GeneExpression.Tests
 				Assert.Contains("Update checker\tCompleted", monitor.ConsoleBox.Text);
 			}
 		}
+
+		[Fact]
+		public void SplashShowsItsPicture()
+		{
+			using (SplashScreen splash = new SplashScreen())
+				Assert.NotNull(((PictureBox)splash.Controls["pictureBox1"]).Image);
+		}
 	}
 }
