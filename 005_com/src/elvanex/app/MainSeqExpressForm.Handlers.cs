@@ -337,11 +337,8 @@ namespace com.elvanex.app {
 				return false;
 			closeMenu_Click(this, EventArgs.Empty);
 			sageConnection = (connection.SageConnection)o[0];
-			filters = (System.Collections.Hashtable)o[3];
+			setFilters((System.Collections.Hashtable)o[3], (string[])o[4]);
 			constraints = (System.Collections.Hashtable)o[5];
-			sageConnection.addFilterNames((string[])o[4]);
-			foreach (FilterByValue fv in filters.Values)
-				sageConnection.addFilter(fv.Action, fv);
 			foreach (ConstrainByValue c in constraints.Values)
 				sageConnection.addConstraint(c.Action, c);
 			sageConnection.Transformations = (System.Collections.ArrayList)o[6];
