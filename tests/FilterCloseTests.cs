@@ -7,6 +7,8 @@ using com.elvanex.app;
 using com.elvanex.command;
 using com.elvanex.connection;
 using com.elvanex.model;
+using com.seqexpress.genome.model;
+using com.seqexpress.genome.widget;
 using com.elvanex.stats;
 using Xunit;
 
@@ -20,7 +22,7 @@ namespace GeneExpression.Tests
 		}
 
 		// Runs a handler, closing the dialog it shows; returns that dialog's title.
-		static string answered(MainSeqExpressForm form, string handler)
+		internal static string answered(MainSeqExpressForm form, string handler)
 		{
 			string shown = null;
 			Timer t = new Timer();
@@ -40,7 +42,7 @@ namespace GeneExpression.Tests
 			return shown;
 		}
 
-		static MemoryConnection genes(int n)
+		internal static MemoryConnection genes(int n)
 		{
 			PopulatedMatrix m = new PopulatedMatrix(new double[2, n], 2, n);
 			m.RowNames = new string[] { "a", "b" };
@@ -108,8 +110,10 @@ namespace GeneExpression.Tests
 				form.loadConnection(c);
 				Assert.Equal(4, form.Data.NumberOfColumns);
 				choose(form, 1);
+				CommandObjectManager.getHandle().getSpeciesLocationModel().addSpeciesLocation("s", new LocationSelectionModel(new SelectionHelper(form.Data.Headers), new TemplateSequence[0], new int[4][][,]));
 				form.loadConnection(genes(2));
 				Assert.Empty(CommandObjectManager.getHandle().getSelectionTable().Values);
+				Assert.Empty(((ListView)SaveTests.field(form, "speciesList")).Items);
 				Assert.Empty((ArrayList)SaveTests.field(form, "graphs"));
 			}
 		}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using com.elvanex;
 using com.elvanex.app;
 using com.elvanex.command;
 using com.elvanex.model;
@@ -92,6 +93,29 @@ namespace GeneExpression.Tests
 			Assert.Equal(new[] { 1 }, c[0]);
 			Assert.Equal(new[] { 2 }, c[3]);
 			Assert.Equal(2.0, mst.getDistance(2, 3));
+		}
+
+		[Fact]
+		public void GraphPartitionCutsTheLinksBetweenFarGroups()
+		{
+			// 20 genes in groups of 7, 7 and 6, far apart as genome locations in base pairs are; the
+			// links' weights overflow an int once they are scaled.
+			double[,] v = new double[20, 2];
+			for (int g = 0; g < 20; g++)
+			{
+				v[g, 0] = g / 7 * 100000 + g * 37 % 11 * 300;
+				v[g, 1] = g * 53 % 7 * 300;
+			}
+			SpanningTreeGraphCreator mst = new SpanningTreeGraphCreator(new EucledianDistanceMeasure());
+			mst.setData(new PopulatedMatrix(v, 20, 2));
+			GraphDefinition gd = new GraphDefinition();
+			gd.Connection = mst.getConnectionTable();
+			gd.Distance = gd.Connection.SelectMany((l, i) => l.Select(j => (float)mst.getDistance(i, j))).ToArray();
+			GraphPartitioner gp = new GraphPartitioner(gd, new SelectionHelper(Enumerable.Range(0, 20).Select(g => "g" + g).ToArray()));
+			gp.NoPartitions = 3;
+			gp.doAnalysis();
+			Assert.Equal(new[] { "00000000000000111111", "00000001111111000000", "11111110000000000000" },
+				gp.Selections[0].Select(s => string.Concat(Enumerable.Range(0, 20).Select(i => s[i] ? 1 : 0))).OrderBy(b => b));
 		}
 
 		[Fact]

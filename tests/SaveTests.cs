@@ -50,5 +50,26 @@ namespace GeneExpression.Tests
 				Assert.True(back[1] && !back[0]);
 			}
 		}
+
+		[Fact]
+		public void GeoWorkReopensAndANewImportIsSavedUnderANewName()
+		{
+			string file = Path.GetTempFileName();
+			using (MainSeqExpressForm form = new MainSeqExpressForm())
+			{
+				form.Show();
+				GEODataSetConnection c = new GEODataSetConnection();
+				c.fileName = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "data", "geo", "GDS_tiny.soft");
+				form.loadConnection(c);
+				Matrix before = form.Data;
+				form.saveWork(file);
+				Assert.True(form.openWork(file));
+				Assert.Equal(before.Headers, form.Data.Headers);
+				Assert.Equal(before.RowNames, form.Data.RowNames);
+				Assert.Equal(before[3][4], form.Data[3][4]);
+				form.loadConnection(FilterCloseTests.genes(2));
+				Assert.NotNull(FilterCloseTests.answered(form, "saveMenu_Click"));
+			}
+		}
 	}
 }

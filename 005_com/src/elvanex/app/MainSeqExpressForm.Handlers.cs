@@ -756,18 +756,19 @@ namespace com.elvanex.app {
 		private void closeMenu_Click(object sender, System.EventArgs e)
 		{
 			CommandObjectManager.getHandle().getProbModelCache().Reset();
-			CommandObjectManager.getHandle().getSpeciesLocationModel().Reset();
 			closeData();
 		}
 
 		/// <summary>
 		/// Drops the data and what belongs to it: selections, projections, hierarchies, graphs,
-		/// filters, constraints and transformations. The models, ontologies and genome locations
-		/// outlive it.
+		/// filters, constraints, transformations, the genome locations mapped to its genes and the
+		/// work file it was saved to. The models and ontologies outlive it.
 		/// </summary>
 		private void closeData()
 		{
 			CommandObjectManager com=CommandObjectManager.getHandle();
+			com.getSpeciesLocationModel().Reset();
+			workFile=null;
 			com.getSelectionTable().Reset();
 			com.getSelectionTable().selectionChangedHandler-=new SelectionDataChangedEventHandler(selectionsChanged);
 			hierarchyCache.Reset();

@@ -7,14 +7,18 @@ namespace com.elvanex.connection
 	/// <summary>
 	/// Summary description for GEODataSetConnection.
 	/// </summary>
+	[Serializable]
 	public class GEODataSetConnection:Connection
 
 	{
+		[NonSerialized]
 		public GEODataset geoDataSet;
+		[NonSerialized]
 		public GEOPlatform geoPlatform;
 		
 		public string fileName;
 		private string[] libraryNames;
+		[NonSerialized]
 		protected bool isLoaded =false;
 		public GEODataSetConnection()
 		{

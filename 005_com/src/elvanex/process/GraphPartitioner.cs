@@ -593,8 +593,14 @@ namespace com.elvanex.process {
 			return ret;
 		}
 
+		//turns each weight round within the array's range: the largest becomes the smallest
 		protected int[] inverseArray(int[] arr){
-			Array.Reverse(arr);
+			int min=int.MaxValue, max=int.MinValue;
+			foreach(int v in arr){
+				if(v<min)min=v;
+				if(v>max)max=v;
+			}
+			for(int i=0; i<arr.Length; i++)arr[i]=max+min-arr[i];
 			return arr;
 		}
 
@@ -701,9 +707,9 @@ namespace com.elvanex.process {
 					if(max<scaledDistances[i])max=scaledDistances[i];
 				}
 				if(overflow){
-					// Rescales when the summed weights wrap past int.MaxValue; the divisor doubles
-					// until the sum fits. A divisor under 1 truncates to 0 when cast to int.
-					double divisor = Math.Pow((double)(scaledDistances.Length/2), 2)/2147483647;
+					// Rescales when the summed weights wrap past int.MaxValue; the divisor, at least 1,
+					// doubles until the sum fits.
+					double divisor = Math.Max(1, Math.Pow((double)(scaledDistances.Length/2), 2)/2147483647);
 					while(overflow){
 						int sum=0;
 						overflow=false;
