@@ -95,15 +95,17 @@ namespace GeneExpression.Tests
 			Assert.Equal(2.0, mst.getDistance(2, 3));
 		}
 
-		[Fact]
-		public void GraphPartitionCutsTheLinksBetweenFarGroups()
+		[Theory]
+		[InlineData(100000)]
+		[InlineData(300000)]
+		public void GraphPartitionCutsTheLinksBetweenFarGroups(int apart)
 		{
 			// 20 genes in groups of 7, 7 and 6, far apart as genome locations in base pairs are; the
-			// links' weights overflow an int once they are scaled.
+			// links' weights overflow an int once they are scaled, and the longest links do so alone.
 			double[,] v = new double[20, 2];
 			for (int g = 0; g < 20; g++)
 			{
-				v[g, 0] = g / 7 * 100000 + g * 37 % 11 * 300;
+				v[g, 0] = g / 7 * apart + g * 37 % 11 * 300;
 				v[g, 1] = g * 53 % 7 * 300;
 			}
 			SpanningTreeGraphCreator mst = new SpanningTreeGraphCreator(new EucledianDistanceMeasure());

@@ -764,11 +764,13 @@ namespace com.elvanex.process {
 			return retint;
 		}
 
-		//convert doubles up to ints
+		//convert doubles up to ints, by 10000 unless the largest distance would then pass int.MaxValue
 		protected int[] convertByScaling(double[] distanceArray){
 			int[] ret = new int[distanceArray.Length]; 
+			double scale = 10000;
+			foreach(double d in distanceArray)if(d*scale>int.MaxValue)scale=int.MaxValue/d;
 			for(int i=0; i<distanceArray.Length; i++)
-				ret[i] = (int) (10000*distanceArray[i]);
+				ret[i] = (int) (scale*distanceArray[i]);
 			return ret;
 		}
 
