@@ -36,10 +36,10 @@ public partial class CUniversalProbeSetResults : CProbeSetResults {
   }
 
   /// <summary>
-  /// The result is wrapped with ownership and is a separate object from this instance.
+  /// The result is wrapped without ownership, since it refers to the same native object as this instance.
   /// </summary>
   public CUniversalProbeSetResults CUniversalProbeSetResults_assign(CUniversalProbeSetResults src) {
-    CUniversalProbeSetResults ret = new CUniversalProbeSetResults(ixmelor_fusionPINVOKE.CUniversalProbeSetResults_CUniversalProbeSetResults_assign(swigCPtr, CUniversalProbeSetResults.getCPtr(src)), true);
+    CUniversalProbeSetResults ret = new CUniversalProbeSetResults(ixmelor_fusionPINVOKE.CUniversalProbeSetResults_CUniversalProbeSetResults_assign(swigCPtr, CUniversalProbeSetResults.getCPtr(src)), false);
     if (ixmelor_fusionPINVOKE.SWIGPendingException.Pending) throw ixmelor_fusionPINVOKE.SWIGPendingException.Retrieve();
     return ret;
   }
