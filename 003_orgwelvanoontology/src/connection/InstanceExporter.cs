@@ -41,7 +41,7 @@ namespace org.welvano.ontology.connection
                 for (int i = 0; i < cc.Instances.Length; i++)
                 {
                     org.welvano.ontology.model.ClassifiedInstance ci = cc.Instances[i];
-                    swriter.WriteLine(ci.concept.Acc + "\t" +ci.productInstance.Database + "\t" + ci.productInstance.Name + "\t" + ci.evidence + "\t"+ci.productInstance.Description+"\t"+ci.score);
+                    swriter.WriteLine(ci.concept.Acc + "\t" +ci.productInstance.Name + "\t" + ci.productInstance.Database + "\t" + ci.evidence + "\t"+ci.productInstance.Description+"\t"+ci.score);
                 }
             for (int i = 0; i < cc.Relations.Length; i++)
                 if (cc.Relations [i].IsNavigable && cc.Relations [i].fromConcept == cc)
