@@ -86,9 +86,9 @@ namespace org.welvano.ontology.connection{
                     // The binder limits which types the cache may contain; without it any
                     // serializable type named in the file would be created.
                     bFormatter.Binder=new CacheBinder();
-                    Stream fio2=File.OpenRead(cName);
-                    cmi=(ConceptMetaInformation[])bFormatter.Deserialize(fio2);
-                    fio2.Close();
+                    using (Stream fio2=File.OpenRead(cName)){
+                        cmi=(ConceptMetaInformation[])bFormatter.Deserialize(fio2);
+                    }
                     return cmi;
                 }catch(Exception){
                     // An unreadable or rejected cache is deleted so the next call rebuilds it from
@@ -125,7 +125,7 @@ namespace org.welvano.ontology.connection{
             // Leaves MetaInformation unset when the file is missing, so loadFromFile then caches
             // and returns null.
             if (FileName==null||!File.Exists(FileName)){ return; }
-            StreamReader sr=File.OpenText(FileName);
+            using (StreamReader sr=File.OpenText(FileName)){
             int lineNumber=0;
             ParsedTerm parsedTerm=null;
             ArrayList parsedTerms=new ArrayList();
@@ -165,7 +165,7 @@ namespace org.welvano.ontology.connection{
                             // Drops the backslash and the character before it, then any remaining
                             // backslashes.
                             multiLineVal.Append(line.Substring(0,line.LastIndexOf("\\")-1).Replace("\\",""));
-                        }else{ parsedTerm.Def=multiLineVal.ToString(); }
+                        }else{ multiLineVal.Append(line.Replace("\\","")); parsedTerm.Def=multiLineVal.ToString(); }
                                            
                     }else if (parsedTerm!=null){
                         //other meta labels for this Term
@@ -232,6 +232,7 @@ namespace org.welvano.ontology.connection{
             ParsedTerm[] allTerms=new ParsedTerm[parsedTerms.Count];
             Array.Copy(parsedTerms.ToArray(),0,allTerms,0,allTerms.Length);
             convertToConcepts(allTerms);
+            }
         }
        
         
