@@ -204,7 +204,7 @@ namespace org.welvano.ontology.model {
                     }
                 }
             }
-            return al;
+            return null;
         }
         /// <summary>
         /// Find the what is the max length of a path
