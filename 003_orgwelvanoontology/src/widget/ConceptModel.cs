@@ -62,7 +62,7 @@ namespace org.welvano.ontology.widget
 
 				if (graphChanged != null)
 					graphChanged(this, new 
-						GraphChangedEventArgs(rel, GraphChangedEventArgs.REASON.DISABLED));
+						GraphChangedEventArgs(rel, GraphChangedEventArgs.REASON.ENABLED));
 			}
 		}
 		#endregion
