@@ -488,10 +488,10 @@ namespace org.welvano.ontology.widget {
                 foreach ( VisibleRelationship vhh in v ) {
                     t.Add(vhh.to);
                     ar.Add(vhh);
-                    // htt maps each neighbour concept to its slot, so the end positions computed
-                    // below land in the same slot as their start positions. Hashtable.Add throws
-                    // if the same concept would fill two slots.
-                    htt.Add(this.visibleConcepts[vhh.to] , t.Count - 1);
+                    // htt maps each neighbour concept to its slots, so the end positions computed
+                    // below land in the same slot as their start positions. A concept that fills
+                    // several slots keeps them in order.
+                    addSlot(htt , this.visibleConcepts[vhh.to] , t.Count - 1);
                 }
                 ok = new int[t.Count][];
                 for ( int i1 = 0; i1 < ok.Length ; i1++ ) {
@@ -511,16 +511,16 @@ namespace org.welvano.ontology.widget {
                 for ( int h = 0 ; h < toConcept.Relations.Length ; h++ ){
                     if ( toConcept.Relations[h].IsNavigable ) {
                         ok[countT] = new int[2];
-                        ok[countT][0] = AnimationCenter[0];
-                        ok[countT][1] = AnimationCenter[1];
+                        ok[countT][0] = 0;
+                        ok[countT][1] = 0;
                         AnimationRelationship[countT].depth = 1;
                         AnimationRelationship[countT].relation = toConcept.Relations[h];
                         if ( toConcept.Relations[h].toConcept.Equals(toConcept) ) {
                             AnimationRelationship[countT].inverse = true;
-                            htt.Add(toConcept.Relations[h].fromConcept , countT);
+                            addSlot(htt , toConcept.Relations[h].fromConcept , countT);
                         }else {
                             AnimationRelationship[countT].inverse = false;
-                            htt.Add(toConcept.Relations[h].toConcept , countT);
+                            addSlot(htt , toConcept.Relations[h].toConcept , countT);
                         }
                         AnimationRelationship[countT].from = 0;
                         AnimationRelationship[countT].to = countT+1;
@@ -548,7 +548,9 @@ namespace org.welvano.ontology.widget {
                     Concept aaa = toConcept.Relations[o].toConcept;
                     if ( toConcept.Equals(aaa) )
                         aaa = toConcept.Relations[o].fromConcept;
-                    int tt = (int) htt[aaa];
+                    ArrayList slots = (ArrayList) htt[aaa];
+                    int tt = (int) slots[0];
+                    slots.RemoveAt(0);
                     AnimationConcept[count] = aaa;
                     endPoints[tt] = new int[2];
                     endPoints[tt][0] = (int)sy;
@@ -903,17 +905,27 @@ namespace org.welvano.ontology.widget {
 					return;
 				}		
 				if ( replotData ) {
-                    offScreenBmp= new Bitmap(Width,Height,this.CreateGraphics());
-                    dashBoardBmp = new Bitmap(Width,Height,this.CreateGraphics());
+                    if ( offScreenDC != null )
+                        offScreenDC.Dispose();
+                    if ( offScreenBmp != null )
+                        offScreenBmp.Dispose();
+                    if ( dashBoardBmp != null )
+                        dashBoardBmp.Dispose();
+                    using ( Graphics cg = this.CreateGraphics() ) {
+                        offScreenBmp= new Bitmap(Width,Height,cg);
+                        dashBoardBmp = new Bitmap(Width,Height,cg);
+                    }
                     SolidBrush bush = new SolidBrush(Color.LightGray);
                     Graphics g2 = Graphics.FromImage( dashBoardBmp );
 					offScreenDC = Graphics.FromImage( offScreenBmp );
 					offScreenDC.FillRectangle(Brushes.LightGray , 0 , 0 , Width, Height);
                     g2.FillRectangle(bush,0,0,Width,Height);
+                    bush.Dispose();
                     // The dashboard is an elliptical frame: a black ring 4 pixels wide, with cyan
                     // inside made transparent. This leaves gray corners over the graph.
                     g2.FillEllipse(Brushes.Black,0,0,Width,Height);
                     g2.FillEllipse(Brushes.Cyan,4,4,Width-8,Height-8);
+                    g2.Dispose();
                     dashBoardBmp.MakeTransparent(Color.Cyan);
                     // Must run after offScreenDC is created and before drawConcepts, which reads
                     // conceptPoints and visibleConcepts.
@@ -1251,6 +1263,12 @@ namespace org.welvano.ontology.widget {
 			public int to;
 			public int depth;
 		}
+
+        private static void addSlot( Hashtable htt , Concept c , int slot ) {
+            if ( !htt.ContainsKey( c ) )
+                htt.Add( c , new ArrayList() );
+            ((ArrayList)htt[c]).Add( slot );
+        }
 
         public void setScoreModel( ScoreModel sm ) {
             this.scoreModel = sm;
