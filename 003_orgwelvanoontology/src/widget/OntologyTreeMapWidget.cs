@@ -234,6 +234,8 @@ namespace org.welvano.ontology.widget
     // Depths 0 to 4 give at most five levels, counting the current concept.
     drawConcepts(offScreenDC,currentConcept,null,0,0,Width,Height,STARTORIENTATION,0,4);
     replotData=false;
+    // Indexes taken from the previous layout no longer match the rebuilt lists.
+    selectedItems=null;
    }
    g.DrawImage(offScreenBmp,0,0);
    if(selectedItems!=null)
