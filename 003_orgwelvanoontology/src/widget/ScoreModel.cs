@@ -88,8 +88,9 @@ namespace org.welvano.ontology.widget
          */
         public ScoreModel(ConceptModel cm, Hashtable scoret)
         {
-            // cm is neither stored nor subscribed to here, so relation changes do not reach this
+            // cm is stored but not subscribed to here, so relation changes do not reach this
             // model.
+            conceptModel = cm;
             mode = 2;
             currentScoreTable = scoret;
         }
