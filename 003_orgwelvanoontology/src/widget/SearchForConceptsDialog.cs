@@ -54,6 +54,11 @@ namespace org.welvano.ontology.widget
   private Color evenColor=Color.AliceBlue;
   private Color oddColor=Color.LightGray;
   protected bool abortThread=false;
+  // Read from the controls on the UI thread before the search thread starts.
+  private bool searchNames;
+  private bool searchDefinitions;
+  private string searchText;
+  private delegate void ConceptsHandler(Concept[] res);
 
   /// <summary>
   /// Runs on the thread started by searchButton_Click. Every return re-enables searchButton, which
@@ -61,25 +66,25 @@ namespace org.welvano.ontology.widget
   /// </summary>
   protected void search()
   {
-   resultListView.Items.Clear();
-   bool nameCompare=conceptNameBox.Checked;
-   bool definitionCompare=conceptDefinitionBox.Checked;
+   this.Invoke(new MethodInvoker(resultListView.Items.Clear));
+   bool nameCompare=searchNames;
+   bool definitionCompare=searchDefinitions;
    if(abortThread || conceptModel==null)
    {
-    searchButton.Enabled=true;
+    this.Invoke(new MethodInvoker(enableSearchButton));
     return;
    }
    // With neither box checked, or with an empty query, the list is left empty.
    if(nameCompare==false && definitionCompare==false)
    {
-    searchButton.Enabled=true;
+    this.Invoke(new MethodInvoker(enableSearchButton));
     return;
    }
    // Names and definitions are lowercased too, so matching ignores case.
-   string query=textBox1.Text.ToLower();
+   string query=searchText.ToLower();
    if(query.Length==0)
    {
-    searchButton.Enabled=true;
+    this.Invoke(new MethodInvoker(enableSearchButton));
     return;
    }
    resultList=new System.Collections.ArrayList();
@@ -113,7 +118,7 @@ namespace org.welvano.ontology.widget
     // Checked after every concept so Reset can stop a long scan.
     if(abortThread)
     {
-     searchButton.Enabled=true;
+     this.Invoke(new MethodInvoker(enableSearchButton));
      return;
     }
    }
@@ -123,7 +128,7 @@ namespace org.welvano.ontology.widget
    Array.Copy(scoreList.ToArray(),0,r1,0,r1.Length);
    if(abortThread)
    {
-    searchButton.Enabled=true;
+    this.Invoke(new MethodInvoker(enableSearchButton));
     return;
    }
    // Sorts ranks ascending and moves the concepts with them. Array.Sort is not stable, so the
@@ -131,9 +136,22 @@ namespace org.welvano.ontology.widget
    Array.Sort(r1,res);
    if(abortThread)
    {
-    searchButton.Enabled=true;
+    this.Invoke(new MethodInvoker(enableSearchButton));
     return;
    }
+   this.Invoke(new ConceptsHandler(showResults),new object[]{res});
+  }
+
+  private void enableSearchButton()
+  {
+   searchButton.Enabled=true;
+  }
+
+  /// <summary>
+  /// Fills resultListView with the sorted results; runs on the UI thread.
+  /// </summary>
+  private void showResults(Concept[] res)
+  {
 		 resultListView.BeginUpdate();
    // This hides the colour field, hence this.evenColor below.
    bool evenColor=true;
@@ -288,6 +306,9 @@ namespace org.welvano.ontology.widget
    searchButton.Enabled=false;
    // Cleared so an earlier Reset does not stop this search.
    abortThread=false;
+   searchNames=conceptNameBox.Checked;
+   searchDefinitions=conceptDefinitionBox.Checked;
+   searchText=textBox1.Text;
    System.Threading.ThreadStart ts=new System.Threading.ThreadStart(this.search);
    System.Threading.Thread t=new System.Threading.Thread(ts);
    t.Start();
