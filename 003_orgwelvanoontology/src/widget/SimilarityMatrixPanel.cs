@@ -305,7 +305,7 @@ int GridHeight = 0;
 		public void ParentOnResize(object sender, EventArgs e) {
 			if (Parent == null)
 			{
-				((Panel)sender).Resize -= parentHandler;
+				((Control)sender).Resize -= parentHandler;
 			}else{
 				calcMinDimensions(Width,Height);
 				if(Parent.Height < minHeight && Parent.Width < minWidth) {
@@ -479,15 +479,20 @@ int GridHeight = 0;
 		}
 		/// <summary>
 		/// Walks navigable relations ending at parent back to their source concepts, one level per
-		/// step; a cycle of such relations never ends.
+		/// step; each concept is visited at most once.
 		/// </summary>
 		protected int findDepth(int depth, Concept target, Concept parent) {
+			return findDepth(depth, target, parent, new Hashtable());
+		}
+		private int findDepth(int depth, Concept target, Concept parent, Hashtable visited) {
 			if(target == parent) return depth;
+			if(visited.ContainsKey(parent)) return -1;
+			visited.Add(parent, null);
 			for(int i = 0; i < parent.Relations.Length; i++) {
 				if(parent.Relations[i].IsNavigable &&
 				parent.Relations[i].fromConcept != null &&
 				parent.Relations[i].toConcept == parent) {
-					int v = findDepth(depth+1,target,parent.Relations[i].fromConcept);
+					int v = findDepth(depth+1,target,parent.Relations[i].fromConcept,visited);
 					if(v != -1) return v;
 				}
 			}
