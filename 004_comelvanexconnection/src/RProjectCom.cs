@@ -40,7 +40,11 @@ namespace com.elvanex.connection
             get
             {
                 bool result = reconnect();
-                Close();
+                if (!result)
+                {
+                    Close();
+                }
+                reconnectNeeded = !result;
                 return result;
             }
         }
@@ -176,7 +180,7 @@ namespace com.elvanex.connection
                     reconnectNeeded = false;
                 }
 
-                throw new OutOfMemoryException();
+                throw new OutOfMemoryException(ex.Message, ex);
             }
         }
 
