@@ -89,14 +89,14 @@ namespace com.elvanex
 				//go through all rows
 				for(int i=0; i<RowNames.Length; i++){
 					ArrayList res = new ArrayList();
+					ArrayList[] templorder = new ArrayList[templates.Length];
 					string[] mapnames = (string[]) arr[i];
 					foreach(string targName in mapnames){
 						if(allNames.ContainsKey(targName)){
 							ArrayList cur = (ArrayList) allNames[ targName ];
-							// Rebuilt for every matching target name, so a row with several
-							// matches keeps only the last.
+							// Rebuilt for every matching target name from the locations gathered
+							// so far, so a row with several matches keeps all of them.
 							GeneToFeatureArray[i]= new int[templates.Length][,] ;
-							ArrayList[] templorder = new ArrayList[templates.Length];
 							for(int j=0; j<cur.Count; j++){
 								int[] curpos = (int[]) cur[j];
 								if(templorder[curpos[0]]==null)templorder[curpos[0]]=new ArrayList();
@@ -111,7 +111,7 @@ namespace com.elvanex
 										GeneToFeatureArray[i][j][k, 1] = loca[1];
 									}									
 								}else
-									GeneToFeatureArray[i][j] = new int[2,0];
+									GeneToFeatureArray[i][j] = new int[0,2];
 							}
 						}
 					}
