@@ -185,7 +185,7 @@ namespace com.elvanex
             {
                 num = ra.NextDouble() * ra.NextDouble();
 
-                if (seedPz != null)
+                if (seedPwz != null)
                     p_w_z_prev[w][d] = seedPwz[w, d];
 
                 else
@@ -211,7 +211,7 @@ namespace com.elvanex
             {
                 num = (double)(ra.NextDouble() * ra.NextDouble());
 
-                if (seedPz != null)
+                if (seedPdz != null)
                     p_d_z_prev[i][d] = seedPdz[i, d];
                 else
                     p_d_z_prev[i][d] = (double)num;
