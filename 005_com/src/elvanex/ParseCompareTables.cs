@@ -457,12 +457,12 @@ namespace com.elvanex
 			double[] newprob = new double[prob2.Length];
 			double total4=0;
 			// Starts at 1 and writes from index 1, so newprob[i] holds the chance of appearing in
-			// exactly i+1 tables. total4 is overwritten each pass, so index 0 gets 1 minus only
-			// the last value.
+			// exactly i+1 tables. total4 sums these values, so index 0 gets 1 minus their
+			// sum.
 			for (int i=1;i<prob4.Length;i++)
 			{
 				newprob[i] = calcProb(i+1, prob4);
-				total4 = newprob[i];
+				total4 += newprob[i];
 			}
 			newprob[0] = 1-total4;
 			prob4 = newprob;
