@@ -105,7 +105,7 @@ namespace com.elvanex.chromosome.widget {
 							if (chromosomes[j].name.Equals(geneTags[k].chrname)) {
 								viewers[j].tags.Add(geneTags[k]);
 								viewers[j].Invalidate();
-								if (currentMacroChromosome == j) {
+								if ((object) macroView.Chromosome == (object) chromosomes[j]) {
 									macroView.tags.Add(geneTags[k]);
 									macroView.Invalidate();
 								}
