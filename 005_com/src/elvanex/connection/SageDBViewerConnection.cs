@@ -62,8 +62,7 @@ namespace com.elvanex.connection
 
 		public Hashtable getFilterRules()
 		{
-			// Opens only when closed and never closes afterwards, so the connection stays open
-			// after this call returns.
+			// Opens only when closed and closes again before returning.
 			if (sageConnection.State == ConnectionState.Closed)
 				sageConnection.Open();
 
@@ -97,6 +96,8 @@ namespace com.elvanex.connection
 				// Hashtable.Add throws on a repeated dbname, which this method does not catch.
 				returnval.Add(dbname,rules);
 			}
+
+			sageConnection.Close();
 
 			return returnval;
 
@@ -269,7 +270,7 @@ namespace com.elvanex.connection
 					else if (ix+1 < oldids.Length)
 						nextId = oldids[ix+1];
 					else
-						nextId = (newid+2).ToString();
+						nextId = (ix < oldids.Length ? newid+1 : newid+2).ToString();
 
 					if (ix < oldids.Length)
 						newId = oldids[ix];
