@@ -51,6 +51,8 @@ namespace GeneExpression.Tests
 				form.loadConnection(import.connection);
 				Assert.Equal(new[] { "e1", "e2" }, form.Data.RowNames);
 				Assert.Equal(new[] { "id", "sym" }, form.mappings);
+				// The short row is left out, and a repeated id keeps its first row.
+				Assert.Equal(new[] { "g1", "g2", "g3" }, form.Data.Headers.OrderBy(h => h));
 				int g2 = Array.IndexOf(form.Data.Headers, "g2"), g3 = Array.IndexOf(form.Data.Headers, "g3");
 				// The empty and the non-numeric cell both read as 0.
 				Assert.Equal(new[] { 0.0, 3.0, 0.0, -4.0 }, new[] { form.Data[0][g2], form.Data[1][g2], form.Data[0][g3], form.Data[1][g3] });

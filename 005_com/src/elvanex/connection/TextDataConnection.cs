@@ -199,10 +199,9 @@ namespace com.elvanex.connection
                             if (uniqueGenes.ContainsKey(element))
                                 continue;
 
-                            // The stored value is the zero-based index of the first line with this
-                            // id, but it is only dense when every line before it was unique and
-                            // well formed; geneNames is filled by that index below.
-                            uniqueGenes.Add(element, linePosition-1);
+                            // The stored value is the zero-based order in which this id first
+                            // appeared; geneNames is filled by that index below.
+                            uniqueGenes.Add(element, uniqueGenes.Count);
                         }
 
 
@@ -216,7 +215,7 @@ namespace com.elvanex.connection
                 geneNames = new string[uniqueGenes.Keys.Count];
 
                 foreach (string s in uniqueGenes.Keys) {
-                    // Each id goes back into the slot of the line it first appeared on, so
+                    // Each id goes back into the slot of its first appearance, so
                     // geneNames follows file order rather than Hashtable order.
                     geneNames[(int)uniqueGenes[s]] = s;
                 }
@@ -348,6 +347,9 @@ namespace com.elvanex.connection
                                 continue;
                             }
 
+                            if (bufferTable.ContainsKey(element))
+                                continue;
+
                             string content = line[colNo].Trim();
 
                             if (content == null)
@@ -360,8 +362,8 @@ namespace com.elvanex.connection
                                 string[] b = content.Split('|');
                                 for (int i = 0; i < b.Length; i++)
                                     b[i] = b[i].Trim();
-                                // Hashtable.Add throws on a repeated id, and the catch below ends
-                                // the whole read with the rows already added.
+                                // A repeated id is skipped above, so the first row for an id
+                                // wins.
                                 bufferTable.Add(element, b);
                             } else {
                                 bufferTable.Add(element, content);
@@ -369,6 +371,8 @@ namespace com.elvanex.connection
                         }
                     }
                 }
+
+                sr.Close();
 
 
             }
@@ -566,11 +570,11 @@ namespace com.elvanex.connection
                             string[] line = null;
                             string element = null;
 
-                            // With the id in the first column it is cut at the first comma, so the
-                            // full line is split only for ids that are kept; an id containing a
-                            // comma or a line with no comma breaks this.
+                            // With the id in the first column it is cut at the first delimiter, so
+                            // the full line is split only for ids that are kept; an id containing
+                            // the delimiter or a line with no delimiter breaks this.
                             if (IdColumn == 0) {
-                                element = currentLine.Substring(0, currentLine.IndexOf(','));
+                                element = currentLine.Substring(0, currentLine.IndexOf(columnDelimiter[0]));
                                 element = element.Trim();
                                 if (element.StartsWith("\"")) {
 
@@ -600,12 +604,14 @@ namespace com.elvanex.connection
                                     Console.WriteLine("woof");
 
                                 // With the id in column 0 the line is still unsplit here, and it
-                                // is split on commas whatever columnDelimiter is.
+                                // is split on columnDelimiter.
                                 if (line == null)
-                                    line = LineToArray(currentLine, ',');
+                                    line = LineToArray(currentLine, columnDelimiter[0]);
 
                                 if (line.Length != colNumber)
                                     Console.WriteLine("Error on line " + linePosition);
+                                if (line.Length < colNumber)
+                                    continue;
 
                                 for (int i = 0; i < Mapcolno.Length; i++) {
 
@@ -724,6 +730,7 @@ namespace com.elvanex.connection
                     // are still put in cacheTable below.
                     Console.WriteLine(e);
                 }
+                sr.Close();
 
                 
                 cacheTable = new Hashtable();
@@ -1023,6 +1030,7 @@ namespace com.elvanex.connection
                     Console.WriteLine(e);
                 }
 
+                sr.Close();
                 annotationFileName = bufferFileName;
             }
             catch (Exception e) {
@@ -1050,11 +1058,12 @@ namespace com.elvanex.connection
 
         public Hashtable[] retrieve(string[] libs,Hashtable listOfUniqueElements)
         {
+            StreamReader streamr = null;
             try{
                 init();
                 Hashtable[] tables = new Hashtable[libs.Length];
 
-                StreamReader streamr = File.OpenText(dataFileName);
+                streamr = File.OpenText(dataFileName);
 
                 string currentLine;
 
@@ -1113,6 +1122,7 @@ namespace com.elvanex.connection
                 int colNo = ColumnNames.Length;
 
                 string element = "none";
+                Hashtable readIds = new Hashtable();
 
 
                 while (goOn) {
@@ -1130,12 +1140,12 @@ namespace com.elvanex.connection
 
                         if (line.Length != colNo)
                             Console.WriteLine("Error on line " + linePosition);
-                        else {
+                        else if (!readIds.ContainsKey(line[IdColumn])) {
+                            readIds.Add(line[IdColumn], null);
 
                             // Row ids come from geneNames by position, so the data file must be
                             // read in the same order and with the same header setting as
-                            // getGeneNames; a row skipped there but counted here shifts every
-                            // later id.
+                            // getGeneNames, which also keeps only the first row of a repeated id.
                             element = geneNames[tableLocation++];
 
                             if (!listOfUniqueElements.ContainsKey(element)) {
@@ -1209,11 +1219,14 @@ namespace com.elvanex.connection
                 }
 
 
+                streamr.Close();
                 return tables;
             }
             catch (Exception e)
             {
                 Console.WriteLine("error in retriving using textdataconnection");
+                if (streamr != null)
+                    streamr.Close();
                 Console.WriteLine(e.StackTrace);
                 // Any failure returns null and not partial tables.
                 return null;
@@ -1330,6 +1343,8 @@ namespace com.elvanex.connection
 
                     try {
                         rt.target[i] = (string[])reverseTable[ids[i]];
+                        if (rt.target[i] == null)
+                            rt.target[i] = new string[0];
                     }
                     catch (Exception) {
                         rt.target[i] = new string[0];
