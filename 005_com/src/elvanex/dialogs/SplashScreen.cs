@@ -101,14 +101,14 @@ namespace com.elvanex.dialogs
 				r = null;
 				GC.Collect();
 				r = null;
-				// Reached only when neither probe threw; after an exception doneChecking stays
-				// false and amChecking stays true, so later ticks neither retry the check nor
-				// close the form.
+				// Reached only when neither probe threw; after an exception the catch below marks
+				// the check as done, so a later tick still closes the form.
 				doneChecking = true;
 			}
 			catch(Exception e)
 			{
 				Console.WriteLine(e);
+				doneChecking = true;
 			}
 		}
 		#region Windows Form Designer generated code
