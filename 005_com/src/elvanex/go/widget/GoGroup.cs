@@ -356,6 +356,7 @@ namespace com.elvanex.go.widget
 		private void backButton_Click(object sender, System.EventArgs e)
 		{
 			org.welvano.ontology.model.Concept con = (org.welvano.ontology.model.Concept)backList[backList.Count-1];
+			org.welvano.ontology.model.Concept current = this.goMacroView.Concept;
 			this.goMacroView.Concept= con;
 			this.termLabel.Text=con.Name;
 			backList.RemoveAt(backList.Count-1);
@@ -363,8 +364,8 @@ namespace com.elvanex.go.widget
 			{
 				this.backButton.Enabled=false;
 			}
-			// The concept now being shown is what gets pushed forward.
-			forwardList.Add(con);
+			// The concept that was being shown is what gets pushed forward.
+			forwardList.Add(current);
 			forwardButton.Enabled=true;
 		}
 
@@ -374,6 +375,7 @@ namespace com.elvanex.go.widget
 		private void forwardButton_Click(object sender, System.EventArgs e)
 		{
 			org.welvano.ontology.model.Concept con = (org.welvano.ontology.model.Concept)forwardList[forwardList.Count-1];
+			org.welvano.ontology.model.Concept current = this.goMacroView.Concept;
 			this.goMacroView.Concept= con;
 			this.termLabel.Text=con.Name;
 			forwardList.RemoveAt(forwardList.Count-1);
@@ -381,7 +383,7 @@ namespace com.elvanex.go.widget
 			{
 				this.forwardButton.Enabled=false;
 			}
-			backList.Add(con);
+			backList.Add(current);
 			backButton.Enabled=true;
 		}
 
