@@ -58,6 +58,7 @@ namespace com.elvanex.model
 			// Cleared before the indexer writes, so later reads do not trigger recalculation
 			// again.
 			recalc = false;
+			if (InnerSelections.Length == 0) return;
 			this.PrincipleColor = InnerSelections[0].PrincipleColor;
 			bool complex = false;
 			for (int i=0; i<InnerSelections.Length; i++)
