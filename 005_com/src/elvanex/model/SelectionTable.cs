@@ -65,14 +65,14 @@ namespace com.elvanex.model
 	}
 	
 	/// <summary>
-	/// After deserialization the table is emptied and the side tables are rebuilt as SelectionTable
+	/// After deserialization the table is emptied and the side tables are rebuilt as Hashtable
 	/// instances, so no selections survive a round trip.
 	/// </summary>
 	public override void OnDeserialization(Object o)
 	{
-		selectionSetList = new SelectionTable();
-		orphanSelectionTable = new SelectionTable();
-		childrenSelectionTable = new SelectionTable();
+		selectionSetList = new Hashtable();
+		orphanSelectionTable = new Hashtable();
+		childrenSelectionTable = new Hashtable();
 		this.Clear();
 	}
 	
