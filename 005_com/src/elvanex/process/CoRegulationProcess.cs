@@ -257,7 +257,9 @@ namespace com.elvanex.process
 			{
 				if (ps.currentState == States.Aborted)
 				{
-					sdd.stopIt();
+					Sdd running = sdd;
+					if (running != null)
+						running.stopIt();
 				}
 			}
 		}
