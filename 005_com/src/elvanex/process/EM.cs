@@ -585,9 +585,8 @@ namespace com.elvanex.process {
 			for (int a=0; a<groups.Length; a++) total += groups[a];
 			double[] mixing = new double[count];
 			int m = 0;
-			for (int a=0; a<groups.Length; a++)
-				if (groups[a] != 0)
-					mixing[m++] = ((double)groups[a])/((double)total);
+			foreach (int key in hash.Keys)
+				mixing[m++] = ((double)groups[key])/((double)total);
 			// groups and clusters come from the same argmax, so the number of nonzero counts
 			// equals the number of distinct labels. This keeps mixing as long as components, and
 			// empty components are dropped.
@@ -1074,12 +1073,13 @@ namespace com.elvanex.process {
 			if (this.currentState == States.Aborted) return;
 			this.iteration();
 			if (this.currentState == States.Aborted) return;
-			this.new_old();
 			NoIterations++;
 			// The first convergence runs performSecondStage. While that returns true, the
 			// parameters are saved and iteration goes on. The first false sets convergeCheckDone,
 			// and the next convergence stops the run.
-			if (this.checkConvergence()) {
+			bool hasConverged = this.checkConvergence();
+			this.new_old();
+			if (hasConverged) {
 				if (convergeCheckDone) {
 					this.addMessage("All converged");
 					if (UseTertiary) {
@@ -1186,7 +1186,7 @@ namespace com.elvanex.process {
 						index = b;
 					}
 				}
-				hbuckets[index].Add(a);
+				hbuckets[index].Add(items[a]);
 			}
 			for (int a=0; a<buckets.Length; a++) {
 				buckets[a] = new int[hbuckets[a].Count];
