@@ -614,14 +614,13 @@ namespace com.elvanex.process
 					for (int i=0;i<sels[index].Length;i++){
 						if (sels[index][i]) toMerge[i]=true;
 					}
-				}
 
-				// The merged group is dropped even when no owning group was found, so its members
-				// are then lost.
-				Selection[] newSels = new Selection[sels.Length-1];
-				Array.Copy(sels,0,newSels,0,index);
-				Array.Copy(sels,index+1,newSels,index,sels.Length-index-1);
-				return this.mergeSelections(newSels,nconns,distances,ignore);
+					// The merged group is dropped once its members are in the owning group.
+					Selection[] newSels = new Selection[sels.Length-1];
+					Array.Copy(sels,0,newSels,0,index);
+					Array.Copy(sels,index+1,newSels,index,sels.Length-index-1);
+					return this.mergeSelections(newSels,nconns,distances,ignore);
+				}
 	
 
 
@@ -826,6 +825,8 @@ namespace com.elvanex.process
 						break;
 					}
 					if (partSize <2) partSize  = 2;
+					connectionList.Clear(); indexes.Clear(); firsts.Clear(); realTo.Clear(); AL.Clear();
+					cnt=0;
 					//connectionList is an array of arraylists which contains each connection
 					for (int k=0;k<connected.Length;k++){
 						if (connected[k]){
@@ -878,9 +879,6 @@ namespace com.elvanex.process
 						}
 					}
 					connectionList2=null;
-					// GraphCreator is cleared here, so getClusters can run only once per instance
-					// and a second component in cg would fail at getDistance.
-					this.GraphCreator=null;
 					System.Threading.Thread.Sleep(0);
 
 					System.GC.Collect();
@@ -894,9 +892,9 @@ namespace com.elvanex.process
 					double[] weights = new double[AL.Count];
 					Array.Copy(AL.ToArray(),0,weights,0,weights.Length);
 
-					// Distances become ints by multiplying by 10000 (0.12345 gives 1234), then the
-					// whole array is reversed in place; this reverses positions, not the ordering
-					// of values.
+					// Distances become ints by multiplying by 10000 (0.12345 gives 1234), then each
+					// value is mirrored between the smallest and largest, so longer distances get
+					// smaller weights.
 					int[] iWeights = this.inverseArray(this.convertByScaling(weights));
 
 
@@ -991,6 +989,9 @@ namespace com.elvanex.process
 					allClusters.Add(newClusters);
 				}
 
+				// GraphCreator is cleared once all components are done, so getClusters can run
+				// only once per instance.
+				this.GraphCreator=null;
 				int[][] returnArray = new int[allClusters.Count][];
 				Array.Copy(allClusters.ToArray(),returnArray,returnArray.Length);
 				return returnArray;
@@ -1003,7 +1004,12 @@ namespace com.elvanex.process
 		}
 
 		protected int[] inverseArray(int[] arr){
-			Array.Reverse(arr);
+			int min = int.MaxValue, max = int.MinValue;
+			for (int i=0;i<arr.Length;i++){
+				if (arr[i]<min) min = arr[i];
+				if (arr[i]>max) max = arr[i];
+			}
+			for (int i=0;i<arr.Length;i++) arr[i] = max-arr[i]+min;
 			return arr;
 		}
 		
