@@ -318,28 +318,29 @@ namespace com.elvanex.process
 			decaylimit = 0;
 			bool fImprovement = false;
 			ProbScore imp;
+			double dataLog = logLikelyhood(data,npz,npd,npw);
 
 			for (int step = 0; step < maxStep; step++) {
-				// This pass fits on heldout and scores on data, the reverse of the main loop, yet
-				// compares with oldlog, which was scored on heldout.
-				imp = improveIt (heldout,data,oldlog,npz,npw,npd,beta);
+				// This pass fits on heldout and scores on data, the reverse of the main loop, so
+				// it compares with dataLog, which was scored on data.
+				imp = improveIt (heldout,data,dataLog,npz,npw,npd,beta);
 				// Here the margin grows to a tenth of the best gain, e.g. a gain of 40 sets it to
 				// 4, and the first failure ends the pass.
-				if (imp.log > oldlog+decaylimit+1) {
+				if (imp.log > dataLog+decaylimit+1) {
 					if (decaylimit == 0)
-						decaylimit = (imp.log - oldlog)/10;
+						decaylimit = (imp.log - dataLog)/10;
 					else {
-						if (decaylimit < (imp.log - oldlog)/10)
-							decaylimit = (imp.log - oldlog)/10;
+						if (decaylimit < (imp.log - dataLog)/10)
+							decaylimit = (imp.log - dataLog)/10;
 					}
-					System.Console.WriteLine("Improvement {0} {1}",imp.log,oldlog);
-					oldlog = imp.log;
+					System.Console.WriteLine("Improvement {0} {1}",imp.log,dataLog);
+					dataLog = imp.log;
 					npz = imp.Pz;
 					npd = imp.Pdz;
 					npw = imp.Pwz;
 					fImprovement = true;
 				} else {
-					System.Console.WriteLine("No Improvement {0} {1}",imp.log,oldlog);
+					System.Console.WriteLine("No Improvement {0} {1}",imp.log,dataLog);
 					break;
 				}
 			}
@@ -350,6 +351,7 @@ namespace com.elvanex.process
 				Pdz = npd;
 			}
 
+			oldlog = logLikelyhood(heldout,Pz,Pdz,Pwz);
 			fImprovement = false;
 			npz = Pz;
 			npw = Pwz;
