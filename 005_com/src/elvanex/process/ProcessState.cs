@@ -137,7 +137,7 @@ namespace com.elvanex.process
 					// Any error while aborting is ignored; the state still ends up Failed.
 					try
 					{
-						if (AssociatedThread != null)
+						if (AssociatedThread != null && AssociatedThread != Thread.CurrentThread)
 							AssociatedThread.Abort();
 						Thread.Sleep(0);
 					}
