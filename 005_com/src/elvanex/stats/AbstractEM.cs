@@ -452,6 +452,17 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
         return sum;
     }
 
+    private double bestResidualSum(EMModel[] models) {
+        double[][] rr = new double[data.Length][];
+        double[][] w = new double[data.Length][];
+        for (int i = 0; i < rr.Length; i++) {
+            rr[i] = new double[models.Length];
+            for (int j = 0; j < rr[i].Length; j++) rr[i][j] = getResidual(i, models[j]);
+            w[i] = getWeights(rr[i], BaseBeta);
+        }
+        return sumBestResiduals(rr, w);
+    }
+
     /// <summary>
     /// The class name string
     /// </summary>
@@ -543,6 +554,12 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
             //try each one...
             for (int j = 0; j<worsts.Length; j++) {
                 int worst = worsts[j];
+                Weights = new double[data.Length][];
+                for (int i = 0; i < data.Length; i++) {
+                    double[] r = new double[oldModel.Length];
+                    for (int k = 0; k < oldModel.Length; k++) r[k] = getResidual(i, oldModel[k]);
+                    Weights[i] = getWeights(r, BaseBeta);
+                }
                 Selection[] splitData = splitModel(worst);
                 EMModel[] models = getModelFromComponents(splitData);
 
@@ -805,6 +822,7 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
         if (Temper) {
             // Resets the weighting exponent so the search starts from 1.
             BaseBeta = 1;
+            double startResidualBeta = ResidualBeta;
             double globalResidual = double.PositiveInfinity;
             double globaltemp = BaseBeta;
             int iterations = 0;
@@ -849,6 +867,7 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
 
                 iterations++;
                 currentModel = worstBestModel;
+                ResidualBeta = changeFactor; //update parameter (residual power)
 
 
                 //recalculate the weights
@@ -864,12 +883,11 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
                     weights[i] = getWeights(rr[i], BaseBeta);
                 }
 
-                // Measured under the previous ResidualBeta, before it is changed below.
+                // Measured under the new ResidualBeta, the same power used for newMean.
                 double mean = sumBestResiduals(rr, weights);
 
                 // iterate refines currentModel in place under this power; newMean is then measured
                 // under it.
-                ResidualBeta = changeFactor; //update parameter (residual power)
                 iterate(); // wait
 
                 rr = new double[data.Length][];
@@ -933,6 +951,7 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
 
                 iterations2++;
                 currentModel = worstBestModel2;
+                ResidualBeta = globalnorm2;
                 //recalculate the weights
                 rr = new double[data.Length][];
                 for (int i = 0; i < rr.Length; i++) {
@@ -947,8 +966,6 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
                 }
 
                 double mean = sumBestResiduals(rr, weights);
-
-                ResidualBeta = globalnorm2;
 
                 iterate();
 
@@ -991,6 +1008,9 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
                     break;
                 }
             }
+            ResidualBeta = startResidualBeta;
+            if (!double.IsPositiveInfinity(globalResidual)) globalResidual = bestResidualSum(worstBestModel);
+            if (!double.IsPositiveInfinity(secondWorstResidual)) secondWorstResidual = bestResidualSum(worstBestModel2);
             //pick the ends, or run another iteration the other way (both together)
             if (secondWorstProb == 1 && globaltemp == 1) {
                 // Both factors still hold their starting value 1 only when neither loop improved,
@@ -1001,16 +1021,18 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
             }
             else if (secondWorstResidual < globalResidual) {
                 // The loop with the lower best residual wins, and BaseBeta takes the factor of its
-                // best step. ResidualBeta keeps the last value tried by heating.
+                // best step. ResidualBeta takes the same factor.
                 BestModel = worstBestModel2;
                 lastModel = worstBestModel2;
                 BaseBeta = secondWorstProb;
+                ResidualBeta = secondWorstProb;
             }
             else {
                 BestModel = worstBestModel;
                 lastModel = worstBestModel;
 
                 BaseBeta = globaltemp;
+                ResidualBeta = globaltemp;
             }
 
             if (currentState == States.Aborted) {
