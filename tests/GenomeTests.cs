@@ -108,6 +108,18 @@ namespace GeneExpression.Tests
 		}
 
 		[Fact]
+		public void LocationGraphLinksOverlappingGenesButNoGeneToItself()
+		{
+			FeatureParser p = parse(new GFFParser(), "near.gff");
+			GenerateLocationMappingProcess map = new GenerateLocationMappingProcess(new string[] { "g1", "g7", "g4" }, "id", "id", "gene", p.Templates);
+			map.doAnalysis();
+			GenomeLocationGraphCreator graph = new GenomeLocationGraphCreator(new com.elvanex.stats.models.GenomeDistanceMeasure(p.Templates, map.GeneToFeatureArray), map.GeneToFeatureArray, p.Templates, 0);
+			graph.setData(new PopulatedMatrix(new double[3, 1], 3, 1));
+			// Neighbours along the chromosome are linked; g7 starts inside g1 and ends past it.
+			Assert.Equal(new[] { "1", "0 2", "1" }, graph.getConnectionTable().Select(l => string.Join(" ", l.OrderBy(g => g))));
+		}
+
+		[Fact]
 		public void GenomeFeaturesPlaceTheSelectedGenesOnTheirChromosomes()
 		{
 			FeatureParser p = parse(new PSLParser(), "alignments.psl");

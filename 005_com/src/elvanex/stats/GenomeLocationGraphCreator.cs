@@ -165,7 +165,7 @@ namespace com.elvanex.stats
 						com.seqexpress.genome.model.FeatureBlock bar=
 							this.templateSequences[templateI].blocks[this.FeatureToUse][thisFInd];
 						//if it is overlapping
-						if(bar.TemplateStart <= lastEnd)
+						if((bar.TemplateStart <= lastEnd)&&!((bar.TemplateEnd > lastEnd)||(i+1==sts.Length)))
 						{
 							// A block lying wholly inside the reference block joins vect without
 							// closing the run.
@@ -340,7 +340,7 @@ namespace com.elvanex.stats
 					com.seqexpress.genome.model.FeatureBlock bar=
 						this.templateSequences[j].blocks[this.FeatureToUse][thisFInd];
 					//if it is overlapping
-					if(bar.TemplateStart <= lastEnd)
+					if((bar.TemplateStart <= lastEnd)&&!((bar.TemplateEnd > lastEnd)||(i+1==sts.Length)))
 					{
 						vect.Add(thisRight);
 					}
