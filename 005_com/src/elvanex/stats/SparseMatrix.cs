@@ -65,10 +65,13 @@ namespace com.elvanex.stats
 		public override void setValue ( double v, int row, int col )
 		{
 
-			// Writing zero returns before the dimension check and leaves any existing stored value
-			// in place.
+			// Writing zero returns before the dimension check and removes any existing stored value.
 			if (v == 0)
+			{
+				if (matrix != null && matrix[row] != null)
+					((Hashtable) matrix[row]).Remove(col);
 				return;
+			}
 				
 			checkDimensions ( row, col );
 
