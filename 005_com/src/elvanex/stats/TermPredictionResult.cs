@@ -29,7 +29,7 @@ namespace com.elvanex.stats {
 
 		public int CompareTo(object obj) {
 			if(obj is TermPredictionResult) {
-				return (int)(-Probability*100000 + (((TermPredictionResult)obj).Probability * 100000));
+				return ((TermPredictionResult)obj).Probability.CompareTo(Probability);
 			}
 			else return 0;
 		}
@@ -59,8 +59,8 @@ namespace com.elvanex.stats {
 		public static double Binomial(int N,int k,int R,int x) {
 			double p = ((double)R) / (double)N;
 			double q = 1-p;
-			double prob = Math.Pow(p,x) * Math.Pow(q,k-x);
-			double logprob = MultiCalc(Math.Log10(prob),k,x);
+			double logpq = (x == 0 ? 0 : x * Math.Log10(p)) + (k-x == 0 ? 0 : (k-x) * Math.Log10(q));
+			double logprob = MultiCalc(logpq,k,x);
 			return Math.Pow(10,logprob);
 		}
 
@@ -184,7 +184,7 @@ namespace com.elvanex.stats {
 
 		public double Ratio {
 			get {
-				return ((double)ConceptInSelectionSize) / ExpectedSize;
+				return ((double)ConceptInSelectionSize) / ((double)ActualSelectionSize * ConceptInTotalSize/(double)ActualTotalSize);
 			}
 		}
 		
