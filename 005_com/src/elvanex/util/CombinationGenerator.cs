@@ -29,11 +29,12 @@ namespace com.elvanex.util
 			this.n = n;
 			this.r = r;
 			a = new int[r];
-			long nFact = getFactorial (n);
-			long rFact = getFactorial (r);
-			long nminusrFact = getFactorial (n - r);
-			// E.g. n=5, r=2 gives 120 / (2 * 6) = 10 combinations.
-			total = nFact / (rFact * nminusrFact);
+			// E.g. n=5, r=2 gives (4 / 1) * 5 / 2 = 10 combinations.
+			total = 1;
+			for (int k = 1; k <= r; k++)
+			{
+				total = total * (n - r + k) / k;
+			}
 			reset ();
 		}
 
