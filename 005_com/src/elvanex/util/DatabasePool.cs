@@ -35,6 +35,7 @@ namespace com.elvanex.util
 	/// when the total is above this.
 	/// </summary>
 	protected static int MaxNoConnections=10;
+	private static readonly object counterLock=new object();
 
 
 	public DatabasePool()
@@ -319,10 +320,12 @@ namespace com.elvanex.util
 		    	// The composed id is already taken, so a numeric id from the DBID counter is used
 		    	// instead. That counter starts at 0, so the first such id is 1.
 		    	if (size!=0){
+		    		lock(counterLock){
 		    		int t=getMaxCount("DBID");//gets increments and sets the DBID counter
 					t++;
 					setMaxCount(t,"DBID");
 					id=t.ToString();
+		    		}
 		    	}
 		    	setDatabaseIdentifier(id,s,s,species);
 		    	retVal=id;
@@ -373,12 +376,14 @@ namespace com.elvanex.util
 		    string retVal=null;
 		    if (ret!=null) retVal=ret.ToString(); else{
 		    	//add 1 to the current and insert into db
+		    	lock(counterLock){
 		    	int t=getMaxCount("SPECIES");//gets increments and sets the species counter
 		    	t++;
 		    	// The species row is written before the counter is advanced.
 		    	setSpeciesIdentifier(t.ToString(),s);
 		    	setMaxCount(t,"SPECIES");
 		    	retVal=t.ToString();
+		    	}
 		    }
 		    checkIn(dbConnection);
 		    return retVal;
@@ -441,6 +446,7 @@ public static SqlConnection checkOut()
 	// While more than 50 connections are checked out, drops the ones that are not Open from used
 	// and waits 5 s per pass. The caller blocks until the count is 50 or less.
 	while (used.Count>50){
+		lock(notused){
 		ArrayList toRemove=new ArrayList();
 	    foreach (Object o in used){
 	    	SqlConnection c=(SqlConnection)o;
@@ -457,6 +463,7 @@ public static SqlConnection checkOut()
 	    	c.Close();
 	    	c.Dispose();
 	    }
+		}
 	    System.Threading.Thread.Sleep(5000);
 	}
 	
@@ -585,7 +592,9 @@ public static void checkIn(SqlConnection dbConnection)
 	    dbConnection.State==ConnectionState.Executing||
 	    dbConnection.State==ConnectionState.Fetching){
 	    try{
-	      used.Remove(dbConnection);
+	      lock(notused){
+	        used.Remove(dbConnection);
+	      }
 	    }catch(Exception ) {
 	    }
 	    dbConnection.Close();
