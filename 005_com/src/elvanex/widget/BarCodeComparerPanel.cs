@@ -86,7 +86,11 @@ namespace com.elvanex.widget
 			{
 				calculateCoordinates();
 
-				offScreenBmp = new Bitmap(this.Width, this.Height, this.CreateGraphics());
+				if(offScreenBmp != null)
+					offScreenBmp.Dispose();
+
+				Graphics screenGraphics = this.CreateGraphics();
+				offScreenBmp = new Bitmap(this.Width, this.Height, screenGraphics);
 				Graphics offScreenGraphics = Graphics.FromImage(offScreenBmp);
 
 				offScreenGraphics.FillRectangle(Brushes.Gray, 1, 1, this.Width - 2, this.Height - 2);
@@ -99,11 +103,11 @@ namespace com.elvanex.widget
 				// 340-pixel-high panel gives (340 - 40) / 8 = 37 pixels.
 				int mainHeight = (this.Height - yOffset*2)/8;
 
-				screenOne = new Bitmap(this.Width - xOffset*2, mainHeight, this.CreateGraphics());
-				screenTwo = new Bitmap(this.Width - xOffset*2, mainHeight, this.CreateGraphics());
-				screenThree = new Bitmap(this.Width - xOffset*2, mainHeight, this.CreateGraphics());
-				screenFour = new Bitmap(this.Width - xOffset*2, mainHeight, this.CreateGraphics());
-				screenFive = new Bitmap(this.Width - xOffset*2, mainHeight, this.CreateGraphics());
+				screenOne = new Bitmap(this.Width - xOffset*2, mainHeight, screenGraphics);
+				screenTwo = new Bitmap(this.Width - xOffset*2, mainHeight, screenGraphics);
+				screenThree = new Bitmap(this.Width - xOffset*2, mainHeight, screenGraphics);
+				screenFour = new Bitmap(this.Width - xOffset*2, mainHeight, screenGraphics);
+				screenFive = new Bitmap(this.Width - xOffset*2, mainHeight, screenGraphics);
 
 				Graphics gOne = Graphics.FromImage(screenOne);
 				Graphics gTwo = Graphics.FromImage(screenTwo);
@@ -134,33 +138,37 @@ namespace com.elvanex.widget
 					// dark shades.
 					for(int x = 0; x < drawingObjects[i].upperX.Length; x++)
 					{
-						gFour.FillRectangle(b, drawingObjects[i].upperX[x] + xOffset - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
-						gThree.FillRectangle(b, drawingObjects[i].upperX[x] + xOffset - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
-						gOne.FillRectangle(b, drawingObjects[i].upperX[x] + xOffset - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
+						gFour.FillRectangle(b, drawingObjects[i].upperX[x] - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
+						gThree.FillRectangle(b, drawingObjects[i].upperX[x] - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
+						gOne.FillRectangle(b, drawingObjects[i].upperX[x] - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
 					}
 
 					for(int x = 0; x < drawingObjects[i].lowerX.Length; x++)
 					{
-						gFour.FillRectangle(b, drawingObjects[i].lowerX[x] + xOffset - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
-						gThree.FillRectangle(b, drawingObjects[i].lowerX[x] + xOffset - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
-						gOne.FillRectangle(b, drawingObjects[i].lowerX[x] + xOffset - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
+						gFour.FillRectangle(b, drawingObjects[i].lowerX[x] - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
+						gThree.FillRectangle(b, drawingObjects[i].lowerX[x] - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
+						gOne.FillRectangle(b, drawingObjects[i].lowerX[x] - drawingObjects[i].xFirstRadius/2, 0, drawingObjects[i].xFirstRadius + 1, mainHeight);
 					}
 					
 					for(int x = 0; x < drawingObjects[i].upperY.Length; x++)
 					{
 						// The third strip draws the Y group in white over the dark X strips, so
 						// the two groups can be told apart; the second strip gets Y only.
-						gFour.FillRectangle(b3, drawingObjects[i].upperY[x] + xOffset - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
-						gThree.FillRectangle(b2, drawingObjects[i].upperY[x] + xOffset - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
-						gTwo.FillRectangle(b3, drawingObjects[i].upperY[x] + xOffset - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
+						gFour.FillRectangle(b3, drawingObjects[i].upperY[x] - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
+						gThree.FillRectangle(b2, drawingObjects[i].upperY[x] - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
+						gTwo.FillRectangle(b3, drawingObjects[i].upperY[x] - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
 					}
 
 					for(int x = 0; x < drawingObjects[i].lowerY.Length; x++)
 					{
-						gFour.FillRectangle(b3, drawingObjects[i].lowerY[x] + xOffset - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
-						gThree.FillRectangle(b2, drawingObjects[i].lowerY[x] + xOffset - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
-						gTwo.FillRectangle(b3, drawingObjects[i].lowerY[x] + xOffset - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
+						gFour.FillRectangle(b3, drawingObjects[i].lowerY[x] - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
+						gThree.FillRectangle(b2, drawingObjects[i].lowerY[x] - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
+						gTwo.FillRectangle(b3, drawingObjects[i].lowerY[x] - drawingObjects[i].yFirstRadius/2, 0, drawingObjects[i].yFirstRadius + 1, mainHeight);
 					}
+
+					b.Dispose();
+					b2.Dispose();
+					b3.Dispose();
 				}
 
 				int aOne = yOffset, aTwo = aOne + mainHeight, aThree = aTwo + mainHeight + barOffset,
@@ -174,10 +182,26 @@ namespace com.elvanex.widget
 				aSix = aFour + mainHeight;
 				aEight = aSix + mainHeight;
 
-				offScreenGraphics.DrawImage(screenOne, xOffset, aTwo, this.Width - xOffset/2, mainHeight);
-				offScreenGraphics.DrawImage(screenTwo, xOffset, aFour, this.Width - xOffset/2, mainHeight);
-				offScreenGraphics.DrawImage(screenThree, xOffset, aSix, this.Width - xOffset/2, mainHeight);
-				offScreenGraphics.DrawImage(screenFour, xOffset, aEight, this.Width - xOffset/2, mainHeight);
+				offScreenGraphics.DrawImage(screenOne, xOffset, aTwo, this.Width - xOffset*2, mainHeight);
+				offScreenGraphics.DrawImage(screenTwo, xOffset, aFour, this.Width - xOffset*2, mainHeight);
+				offScreenGraphics.DrawImage(screenThree, xOffset, aSix, this.Width - xOffset*2, mainHeight);
+				offScreenGraphics.DrawImage(screenFour, xOffset, aEight, this.Width - xOffset*2, mainHeight);
+
+				gOne.Dispose();
+				gTwo.Dispose();
+				gThree.Dispose();
+				gFour.Dispose();
+				gFive.Dispose();
+				screenOne.Dispose();
+				screenTwo.Dispose();
+				screenThree.Dispose();
+				screenFour.Dispose();
+				screenFive.Dispose();
+				stepOne.Dispose();
+				stepTwo.Dispose();
+				stepThree.Dispose();
+				offScreenGraphics.Dispose();
+				screenGraphics.Dispose();
 				replotData = false;
 
 			}			
@@ -489,6 +513,10 @@ namespace com.elvanex.widget
 				if(components != null)
 				{
 					components.Dispose();
+				}
+				if(offScreenBmp != null)
+				{
+					offScreenBmp.Dispose();
 				}
 			}
 			base.Dispose( disposing );
