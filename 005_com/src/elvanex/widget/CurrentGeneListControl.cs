@@ -67,9 +67,13 @@ namespace com.elvanex.widget
             {
                 headers = value;
                 // The cache of list items is sized to the header count and is thrown away whenever
-                // the headers change, so pageIt builds fresh items. Setting null keeps the old
-                // cache.
-                if (headers != null) allGeneArray= new ListViewItem[headers.Length];
+                // the headers change, along with the rows shown, so pageIt builds and adds fresh
+                // items. Setting null keeps the old cache.
+                if (headers != null)
+                {
+                    allGeneArray= new ListViewItem[headers.Length];
+                    AllGenesBox.Items.Clear();
+                }
             }
 		}
 
@@ -83,11 +87,11 @@ namespace com.elvanex.widget
             Selection selection = args.Selection;
             CurrentSelection = selection;
 
-            // The control stays disabled until setGeneListBox, run on the new thread, re-enables
-            // it in its finally block.
+            // The control stays disabled until setGeneListBox, dispatched from the new thread to
+            // the UI thread, re-enables it in its finally block.
             Enabled = false;
             System.Threading.Thread setitThread =
-                new System.Threading.Thread(new System.Threading.ThreadStart(this.setGeneListBox));
+                new System.Threading.Thread(new System.Threading.ThreadStart(this.invokeSetGeneListBox));
 
             setitThread.Start();
         }
@@ -142,6 +146,11 @@ namespace com.elvanex.widget
             if (AllGenesBox.Items.Count == 0) AllGenesBox.Items.AddRange(allGeneArray);
 
             AllGenesBox.EndUpdate();
+        }
+
+        private void invokeSetGeneListBox()
+        {
+            Invoke(new MethodInvoker(this.setGeneListBox));
         }
 
         protected void setGeneListBox()
