@@ -50,8 +50,8 @@ namespace com.elvanex.widget
         protected int labelHeight = 30;
 
         /// <summary>
-        /// Set this before Data for library names to become the headers, since Data only falls back
-        /// to RowNames when headers is still null.
+        /// Set this before Data for library names to become the headers, since Data otherwise takes
+        /// the headers from RowNames.
         /// </summary>
         public Library[] Libraries
         {
@@ -159,11 +159,13 @@ namespace com.elvanex.widget
             set{
                 data = value;
                 if (data == null) return;
+                resultCache = null;
+                tb = null;
                 // Thresholds default to the row means, or to the selected columns' averages.
                 // setScales and setValues need headers and defaultValues first.
                 if (selection == null) defaultValues = Data.Statistics.getRowMeans();
                 else Selected = selection;
-                if (headers == null) headers=Data.RowNames;
+                if (headers == null || libraries == null) headers=Data.RowNames;
                 setScales();
                 setValues();
             }
@@ -177,6 +179,7 @@ namespace com.elvanex.widget
                 // One slider step is a hundredth of the row's range, e.g. min 2, max 12 gives 0.1,
                 // so Value 50 means a threshold of 5.0.
                 scales[i]=(Data.Statistics.getRowMaxs()[i]-Data.Statistics.getRowMins()[i])/100d;
+                if (scales[i] == 0) scales[i] = 1;
             }
         }
 
