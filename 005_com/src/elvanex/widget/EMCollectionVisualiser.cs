@@ -301,7 +301,7 @@ public class EMCollectionVisualiser : System.Windows.Forms.UserControl
 					
 						for(int cc = 0; cc < addedResults.Length; cc++)
 						{
-							if(!addedResults[cc])
+							if(this.AllItems && !addedResults[cc])
 							{
 								TreeNode tnm = tmpEMC.Nodes.Add(results[cc].DisplayString);
 								tnm.Tag = results[cc];
