@@ -48,6 +48,11 @@ namespace com.elvanex.widget {
 		
 		public void emStateChanged(ProcessState sender, StateChangedEventArgs args)
 		{
+			if(this.InvokeRequired)
+			{
+				this.BeginInvoke(new StateChangedEventHandler(emStateChanged), new object[] {sender, args});
+				return;
+			}
 			if(args.ToState == States.Aborted)
 			{
 				this.Visible = false;
