@@ -142,8 +142,10 @@ namespace com.elvanex.widget
 			}
 			set {
 				assayData = value;
-				if (assayData == null)
+				if (assayData == null) {
+					mageTree.Nodes.Clear();
 					return;
+				}
 				setUp();
 			}
 		}
