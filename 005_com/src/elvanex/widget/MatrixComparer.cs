@@ -29,8 +29,8 @@ namespace com.elvanex.widget
 
 	      // Sorts by matrix value, largest first.
 	      double value = matrix[row][second] - matrix[row][first];
-			// A gap under 1 in either direction truncates to 0, so such values count as equal.
-			if (value < 0) return (int) value*10000; else return (int) value;
+			// Only an exact tie counts as equal.
+			if (value < 0) return -1; else if (value > 0) return 1; else return 0;
 		}
    }
 }
