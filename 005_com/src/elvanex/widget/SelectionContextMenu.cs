@@ -33,6 +33,16 @@ namespace com.elvanex.widget
 			System.Console.WriteLine("removing edit popup");
 			if (dataHandler!=null) CommandObjectManager.getHandle().getSelectionTable().selectionChangedHandler-=dataHandler;
 		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && dataHandler!=null)
+			{
+				CommandObjectManager.getHandle().getSelectionTable().selectionChangedHandler-=dataHandler;
+				dataHandler=null;
+			}
+			base.Dispose(disposing);
+		}
 		public SelectionContextMenu(Mode mm)
 		{
 			mode = mm;
