@@ -41,8 +41,9 @@ namespace com.elvanex.widget {
 			
 			for (i=0;i<tagSelections.Length;i++)
 				if (tagSelections[i]) {
-					// Hashtable.Add throws when two selected tags have the same name.
-					lookup.Add(tagNames[i], i);
+					// A tag name selected more than once is kept only once.
+					if (!lookup.ContainsKey(tagNames[i]))
+						lookup.Add(tagNames[i], i);
 				}
 			seltagNames = new string[lookup.Keys.Count];
 			i=0;
