@@ -33,10 +33,11 @@ namespace org.welvano.ontology.connection{
 			if(useCache) {
 				try {
 					IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
-					Stream stream = File.OpenRead(cName);
-					ConceptMetaInformation[] res = (ConceptMetaInformation[])formatter.Deserialize(stream);
-					stream.Close();
-					return res;
+					using (Stream stream = File.OpenRead(cName)) {
+						ConceptMetaInformation[] res = (ConceptMetaInformation[])formatter.Deserialize(stream);
+						stream.Close();
+						return res;
+					}
 				} catch (Exception e) {
 					File.Delete(cName);
 					useCache = false;
@@ -111,8 +112,9 @@ namespace org.welvano.ontology.connection{
                         tmpStore2 = false;
                         if (line.EndsWith("\\")) {
                             tmpStore2 = true;
-                            sb.Append(line.Substring(0, line.LastIndexOf("\\") - 1).Replace("\\", ""));
+                            sb.Append(line.Substring(0, line.LastIndexOf("\\")).Replace("\\", ""));
                         } else {
+                            sb.Append(line.Replace("\\", ""));
                             currentTerm.Def = sb.ToString();
                         }
                         continue;
@@ -126,7 +128,7 @@ namespace org.welvano.ontology.connection{
                             if (line.EndsWith("\\")) {
                                 tmpStore2 = true;
                                 sb = new System.Text.StringBuilder();
-                                string pre = step1[1].Substring(0, step1[1].LastIndexOf("\\") - 1);
+                                string pre = step1[1].Substring(0, step1[1].LastIndexOf("\\"));
                                 pre = pre.Replace("\\", "");
                                 sb.Append(pre);
                             } else currentTerm.Def = step1[1].Replace("\\", "");
@@ -364,7 +366,7 @@ namespace org.welvano.ontology.connection{
 				meta.RelationTypes = new RelationType[relations.Keys.Count];
 				int tm = 0;
 				foreach(string rt in relations.Keys) meta.RelationTypes[tm++] = (RelationType)relations[rt];
-                meta.DefaultNameSpace = root.OntologyName;
+                meta.DefaultNameSpace = root != null ? root.OntologyName : key;
 				meta.Concept = root;
 
 				
