@@ -314,6 +314,7 @@ namespace org.welvano.ontology.widget
 				relationList = new ArrayList();
 				orientationList = new ArrayList();
 				drawConcepts( offScreenDC, currentConcept, null, 0,0, this.Width, this.Height, STARTORIENTATION, 0, 4 );
+				selectedItems = null;
 
 				replotData = false;
 			}
