@@ -223,16 +223,22 @@ namespace org.welvano.ontology.widget
 	}
 
 	protected ArrayList getSubConcepts(Concept c) {
+		return getSubConcepts(c, new Hashtable());
+	}
+
+	private ArrayList getSubConcepts(Concept c, Hashtable visited) {
 		ArrayList returnVec = new ArrayList();
 		if (c.Relations == null ) return returnVec;
+		visited[c] = true;
 		for (int i = 0; i < c.Relations.Length; i++) {
 	    	if ( (c.Relations[i].toConcept != null ) && 
 			(c.Relations[i].fromConcept == c)) {
-				// Recursion follows only outgoing, navigable, scored relations; a cycle among
-				// these never terminates.
+				// Recursion follows only outgoing, navigable, scored relations; each concept is
+				// expanded at most once.
 				if ( c.Relations[i].IsNavigable && isScored(c.Relations[i].RelationType) ) {
 		    		returnVec.Add(c.Relations[i].toConcept);
-		    		returnVec.AddRange( getSubConcepts(c.Relations[i].toConcept) );
+		    		if (!visited.ContainsKey(c.Relations[i].toConcept))
+		    			returnVec.AddRange( getSubConcepts(c.Relations[i].toConcept, visited) );
 				}
 	    	}
 		}
