@@ -53,7 +53,7 @@ namespace org.welvano.ontology.widget {
 		/// </summary>
 		protected void search () {
 			
-			resultListView.Items.Clear();
+			this.Invoke(new MethodInvoker(resultListView.Items.Clear));
 			bool searchName = conceptNameBox.Checked;
 			bool searchDefinition = conceptDefinitionBox.Checked;
 
