@@ -76,9 +76,9 @@ namespace com.seqexpress.genome.connection
 
 		public void setTemplates(string[] tt)
 		{
-			// Requires more than one name, so a single template name is ignored and all templates
-			// stay in use.
-			if(tt != null && tt.Length>1)
+			// A null or empty list is ignored, so the previous selection, or all templates, stays
+			// in effect.
+			if(tt != null && tt.Length>0)
 			{
 				templatesToUse = tt;
 			}
