@@ -48,6 +48,10 @@ namespace GeneExpression.Tests
 			Assert.Equal(2, adh1.Blocks.Length);
 			Assert.False(named(p.Targets, "GFAP").blocks[0][0].TemplateForwardDirection);
 			Assert.Same(named(p.Templates, "chr1"), adh1.Template);
+			// With only exons chosen, the exons of each gene still come in, grouped by their Parent.
+			GFFParser exons = new GFFParser();
+			exons.setFeatures(new string[] { "exon" });
+			Assert.Equal(new int[] { 1, 2 }, parse(exons, "features.gff3").Targets.Select(t => t.blocks[0][0].Blocks.Length).OrderBy(n => n));
 		}
 
 		[Fact]

@@ -72,7 +72,7 @@ namespace com.seqexpress.genome.connection
                     if (line.StartsWith("#"))
                     {
                         // GFF3 directive, get the version
-                        if (line.StartsWith("##FASTA") && inLines > 100) // Canonical start, FASTA
+                        if (line.StartsWith("##FASTA")) // Canonical start, FASTA
                         {
                             keepGoing = false;
                             break;
@@ -323,9 +323,8 @@ namespace com.seqexpress.genome.connection
                                                        if (!this.UseFeature(feature))
                                                        {
                                                             isGroup = false;
-                                                            // Clearing pGroup here makes a following Parent line
-                                                            // dereference null. The exception is caught, so that
-                                                            // line is dropped.
+                                                            // Clearing pGroup here lets a following Parent line
+                                                            // open a group under the parent's name.
                                                             pGroup = null;
                                                        }
                                                    }
@@ -335,7 +334,7 @@ namespace com.seqexpress.genome.connection
 
                                                        // This checks the type of the current group, not of
                                                        // the named parent.
-                                                       if (!this.UseFeature(pGroup.ftype)) isRecord = false;
+                                                       if (pGroup != null && !this.UseFeature(pGroup.ftype)) isRecord = false;
                                                    }
                                                    else if (tv[0].ToLower().Equals("name"))
                                                    {
