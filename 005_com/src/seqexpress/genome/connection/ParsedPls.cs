@@ -104,7 +104,7 @@ namespace com.seqexpress.genome.connection{
 					sib.TargetForwardDirection = targetdirection;
 					sib.TemplateForwardDirection = templatedirection;
 
-					sib.TargetEnd = int.Parse(starts[i]);
+					sib.TargetEnd = qSize - int.Parse(starts[i]);
 					sib.TargetLength = int.Parse(sizes[i]);
 					sib.TargetStart = sib.TargetEnd - sib.TargetLength;
 					
