@@ -58,6 +58,7 @@ namespace com.seqexpress.util
 
 			//construct a binary formatter - a class that writes binary objects to stream
 			BinaryFormatter bf = new BinaryFormatter();
+			bool ok = true;
 	    
 			//serialisation of each name and object:
 			for (int i = 0; i < objectNames.Length; i++) {
@@ -70,10 +71,11 @@ namespace com.seqexpress.util
 					Console.WriteLine("Unable to serialise " + objectNames[i]);
 					Console.WriteLine(e.StackTrace);
 					bf.Serialize(fout, "ERROR");
+					ok = false;
 				}
 			}
 	    
-			return true;
+			return ok;
 	
 		}
 
@@ -149,6 +151,7 @@ namespace com.seqexpress.util
 					if (name == null || (f.CanSeek && f.Position >= f.Length)) {
 						reading = false;
 					} //end null name check
+					name = null;
 				}
 			} //end while reading
 	    
@@ -228,9 +231,7 @@ namespace com.seqexpress.util
 					//read the next object (associated with the name) from the stream
 					currentObject = bf.Deserialize(f);
 					
-					//store the name to the arraylist
-					l.Add (name);
-					
+
 					// register that the object list contains a dummy at this index
 					if (currentObject == null ||
 						currentObject is DummyObject ||
@@ -240,12 +241,15 @@ namespace com.seqexpress.util
 						//store the object
 						h.Add(name, currentObject);
 					}
+					//store the name to the arraylist
+					l.Add (name);
 					name = null;
 				} catch (Exception) {
 					//if name == null then we reached the end of the file due to an exception - exit
 					if (name == null || (f.CanSeek && f.Position >= f.Length)) {
 						reading = false;
 					} //end null name check
+					name = null;
 				}
 				
 			} //end while reading
