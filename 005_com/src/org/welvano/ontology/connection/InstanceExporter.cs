@@ -30,8 +30,6 @@ namespace org.welvano.ontology.connection
                 if (Concept == null) return false;
 
                 StreamWriter swriter = File.CreateText(FileName);
-                // The header names six columns in a different order from the values written in
-                // each row.
                 swriter.WriteLine("GOACCESSION\tID\tDB\tEVIDENCE\tDESCRIPTION\tSCORE");
                 
                 // Every term reachable from Concept shares one visited table for the whole
@@ -60,8 +58,8 @@ namespace org.welvano.ontology.connection
                 {                    
                     ClassifiedInstance ci = cc.Instances[ins];
                     swriter.WriteLine(ci.concept.Acc + "\t" + 
-                                        ci.productInstance.Database + "\t" +
                                         ci.productInstance.Name + "\t" + 
+                                        ci.productInstance.Database + "\t" +
                                         ci.evidence + "\t" + 
                                         ci.productInstance.Description + "\t" + 
                                         ci.score);
