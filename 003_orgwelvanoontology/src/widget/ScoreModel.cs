@@ -334,18 +334,25 @@ namespace org.welvano.ontology.widget
 
         protected ArrayList getSubConcepts(Concept c)
         {
+            return getSubConcepts(c, new Hashtable());
+        }
+
+        private ArrayList getSubConcepts(Concept c, Hashtable visited)
+        {
             ArrayList result = new ArrayList();
 
             if (c.Relations == null)
                 return result;
-            // Recursion keeps no visited set, so the scored, navigable relations must not form a
-            // cycle.
+            visited[c] = true;
+            // Each concept is expanded at most once, so a cycle of scored, navigable relations
+            // ends.
             for (int i = 0; i < c.Relations.Length; i++)
                 if ((c.Relations[i].toConcept != null) &&
                     (c.Relations[i].fromConcept == c) && (c.Relations[i].IsNavigable) && (isScored(c.Relations[i].RelationType)))
                 {
                     result.Add(c.Relations[i].toConcept);
-                    result.AddRange(getSubConcepts(c.Relations[i].toConcept));
+                    if (!visited.ContainsKey(c.Relations[i].toConcept))
+                        result.AddRange(getSubConcepts(c.Relations[i].toConcept, visited));
                 }
             return result;
         }
