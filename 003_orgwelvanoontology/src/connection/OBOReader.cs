@@ -162,9 +162,8 @@ namespace org.welvano.ontology.connection{
                         multiLineField=false;
                         if (line.EndsWith("\\")){
                             multiLineField=true;
-                            // Drops the backslash and the character before it, then any remaining
-                            // backslashes.
-                            multiLineVal.Append(line.Substring(0,line.LastIndexOf("\\")-1).Replace("\\",""));
+                            // Drops the trailing backslash, then any remaining backslashes.
+                            multiLineVal.Append(line.Substring(0,line.LastIndexOf("\\")).Replace("\\",""));
                         }else{ multiLineVal.Append(line.Replace("\\","")); parsedTerm.Def=multiLineVal.ToString(); }
                                            
                     }else if (parsedTerm!=null){
@@ -183,9 +182,8 @@ namespace org.welvano.ontology.connection{
                                 multiLineField=true;
                                 multiLineVal=new System.Text.StringBuilder();
                                 
-                                // Assumes at least one character before the trailing backslash;
-                                // e.g. "abc \" keeps "abc".
-                                String val=tag[1].Substring(0,tag[1].LastIndexOf("\\")-1);
+                                // Only the trailing backslash goes; e.g. "abc \" keeps "abc ".
+                                String val=tag[1].Substring(0,tag[1].LastIndexOf("\\"));
                                 val=val.Replace("\\","");
                                 multiLineVal.Append(val);
                             }else{
