@@ -899,7 +899,7 @@ namespace com.elvanex.connection
                             string element = null;
 
                             if (IdColumn == 0) {
-                                element = currentLine.Substring(0, currentLine.IndexOf(','));
+                                element = currentLine.Substring(0, currentLine.IndexOf(columnDelimiter[0]));
                                 element = element.Trim();
                                 if (element.StartsWith("\"")) {
 
@@ -931,10 +931,12 @@ namespace com.elvanex.connection
                                     Console.WriteLine("woof");
 
                                 if (line == null)
-                                    line = LineToArray(currentLine, ',');
+                                    line = LineToArray(currentLine, columnDelimiter[0]);
 
                                 if (line.Length != colNumber)
                                     Console.WriteLine("Error on line " + linePosition);
+                                if (line.Length < colNumber)
+                                    continue;
 
                                 sw.Write(element);
                                 for (int i = 0; i < Mapcolno.Length; i++) {
