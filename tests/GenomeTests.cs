@@ -48,6 +48,10 @@ namespace GeneExpression.Tests
 			Assert.Equal(2, adh1.Blocks.Length);
 			Assert.False(named(p.Targets, "GFAP").blocks[0][0].TemplateForwardDirection);
 			Assert.Same(named(p.Templates, "chr1"), adh1.Template);
+			// With only exons chosen, the exons of each gene still come in, grouped by their Parent.
+			GFFParser exons = new GFFParser();
+			exons.setFeatures(new string[] { "exon" });
+			Assert.Equal(new int[] { 1, 2 }, parse(exons, "features.gff3").Targets.Select(t => t.blocks[0][0].Blocks.Length).OrderBy(n => n));
 		}
 
 		[Fact]
@@ -105,6 +109,18 @@ namespace GeneExpression.Tests
 				best[i] = em.Weights[i][0] > em.Weights[i][1] ? 0 : 1;
 			Assert.Equal(new int[] { best[0], best[1], best[0], best[1], best[0], best[1] }, best);
 			Assert.NotEqual(best[0], best[1]);
+		}
+
+		[Fact]
+		public void LocationGraphLinksOverlappingGenesButNoGeneToItself()
+		{
+			FeatureParser p = parse(new GFFParser(), "near.gff");
+			GenerateLocationMappingProcess map = new GenerateLocationMappingProcess(new string[] { "g1", "g7", "g4" }, "id", "id", "gene", p.Templates);
+			map.doAnalysis();
+			GenomeLocationGraphCreator graph = new GenomeLocationGraphCreator(new com.elvanex.stats.models.GenomeDistanceMeasure(p.Templates, map.GeneToFeatureArray), map.GeneToFeatureArray, p.Templates, 0);
+			graph.setData(new PopulatedMatrix(new double[3, 1], 3, 1));
+			// Neighbours along the chromosome are linked; g7 starts inside g1 and ends past it.
+			Assert.Equal(new[] { "1", "0 2", "1" }, graph.getConnectionTable().Select(l => string.Join(" ", l.OrderBy(g => g))));
 		}
 
 		[Fact]

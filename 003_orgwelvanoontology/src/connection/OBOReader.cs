@@ -86,9 +86,9 @@ namespace org.welvano.ontology.connection{
                     // The binder limits which types the cache may contain; without it any
                     // serializable type named in the file would be created.
                     bFormatter.Binder=new CacheBinder();
-                    Stream fio2=File.OpenRead(cName);
-                    cmi=(ConceptMetaInformation[])bFormatter.Deserialize(fio2);
-                    fio2.Close();
+                    using (Stream fio2=File.OpenRead(cName)){
+                        cmi=(ConceptMetaInformation[])bFormatter.Deserialize(fio2);
+                    }
                     return cmi;
                 }catch(Exception){
                     // An unreadable or rejected cache is deleted so the next call rebuilds it from
@@ -125,7 +125,7 @@ namespace org.welvano.ontology.connection{
             // Leaves MetaInformation unset when the file is missing, so loadFromFile then caches
             // and returns null.
             if (FileName==null||!File.Exists(FileName)){ return; }
-            StreamReader sr=File.OpenText(FileName);
+            using (StreamReader sr=File.OpenText(FileName)){
             int lineNumber=0;
             ParsedTerm parsedTerm=null;
             ArrayList parsedTerms=new ArrayList();
@@ -162,10 +162,9 @@ namespace org.welvano.ontology.connection{
                         multiLineField=false;
                         if (line.EndsWith("\\")){
                             multiLineField=true;
-                            // Drops the backslash and the character before it, then any remaining
-                            // backslashes.
-                            multiLineVal.Append(line.Substring(0,line.LastIndexOf("\\")-1).Replace("\\",""));
-                        }else{ parsedTerm.Def=multiLineVal.ToString(); }
+                            // Drops the trailing backslash, then any remaining backslashes.
+                            multiLineVal.Append(line.Substring(0,line.LastIndexOf("\\")).Replace("\\",""));
+                        }else{ multiLineVal.Append(line.Replace("\\","")); parsedTerm.Def=multiLineVal.ToString(); }
                                            
                     }else if (parsedTerm!=null){
                         //other meta labels for this Term
@@ -183,9 +182,8 @@ namespace org.welvano.ontology.connection{
                                 multiLineField=true;
                                 multiLineVal=new System.Text.StringBuilder();
                                 
-                                // Assumes at least one character before the trailing backslash;
-                                // e.g. "abc \" keeps "abc".
-                                String val=tag[1].Substring(0,tag[1].LastIndexOf("\\")-1);
+                                // Only the trailing backslash goes; e.g. "abc \" keeps "abc ".
+                                String val=tag[1].Substring(0,tag[1].LastIndexOf("\\"));
                                 val=val.Replace("\\","");
                                 multiLineVal.Append(val);
                             }else{
@@ -232,6 +230,7 @@ namespace org.welvano.ontology.connection{
             ParsedTerm[] allTerms=new ParsedTerm[parsedTerms.Count];
             Array.Copy(parsedTerms.ToArray(),0,allTerms,0,allTerms.Length);
             convertToConcepts(allTerms);
+            }
         }
        
         
