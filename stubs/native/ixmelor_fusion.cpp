@@ -1,4 +1,4 @@
-// Stand-in for the native microarray file library that the SWIG wrapper in 001 loads (libixmelor_fusion.so).
+// Stand-in for the native microarray file library that the SWIG wrapper in src/com/dalrizo/fusion loads (libixmelor_fusion.so).
 // It exports only what DalrizoConnection calls: reading a text (GC3.0) CDF file and an XDA expression CHP file.
 #include <cstdio>
 #include <cstring>
