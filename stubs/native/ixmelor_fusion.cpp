@@ -81,7 +81,7 @@ unsigned CSharp_CCHPFileData_Read(void* p) {
 	return ok;
 }
 
-void* CSharp_CCHPFileData_GeelvaNexionResults(void* p, int i) {
+void* CSharp_CCHPFileData_GetExpressionResults(void* p, int i) {
 	CHPData* d = (CHPData*)p;
 	return i >= 0 && i < (int)d->results.size() ? &d->results[i] : NULL;
 }

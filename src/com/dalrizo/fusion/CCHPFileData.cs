@@ -42,8 +42,8 @@ public partial class CCHPFileData : IDisposable {
   /// Returns null when native code yields a zero pointer for index. The result does not own its
   /// object, which belongs to this instance.
   /// </summary>
-  public CExpressionProbeSetResults GeelvaNexionResults(int index) {
-    IntPtr cPtr = ixmelor_fusionPINVOKE.CCHPFileData_GeelvaNexionResults(swigCPtr, index);
+  public CExpressionProbeSetResults GetExpressionResults(int index) {
+    IntPtr cPtr = ixmelor_fusionPINVOKE.CCHPFileData_GetExpressionResults(swigCPtr, index);
     CExpressionProbeSetResults ret = (cPtr == IntPtr.Zero) ? null : new CExpressionProbeSetResults(cPtr, false);
     return ret;
   }

@@ -423,8 +423,8 @@ class ixmelor_fusionPINVOKE {
   [DllImport("ixmelor_fusion", EntryPoint="CSharp_CCHPFileData_Exists")]
   public static extern bool CCHPFileData_Exists(HandleRef jarg1);
 
-  [DllImport("ixmelor_fusion", EntryPoint="CSharp_CCHPFileData_GeelvaNexionResults")]
-  public static extern IntPtr CCHPFileData_GeelvaNexionResults(HandleRef jarg1, int jarg2);
+  [DllImport("ixmelor_fusion", EntryPoint="CSharp_CCHPFileData_GetExpressionResults")]
+  public static extern IntPtr CCHPFileData_GetExpressionResults(HandleRef jarg1, int jarg2);
 
   [DllImport("ixmelor_fusion", EntryPoint="CSharp_CCHPFileData_GetError")]
   public static extern string CCHPFileData_GetError(HandleRef jarg1);

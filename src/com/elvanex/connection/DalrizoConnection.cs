@@ -48,7 +48,7 @@ namespace com.elvanex.connection
 						throw new IOException(chp.GetError());
 					// The results are in the order of the CDF's probe sets.
 					fusion.CExpressionProbeSetResults r;
-					for (int j = 0; j < probeSets.Length && (r = chp.GeelvaNexionResults(j)) != null; j++)
+					for (int j = 0; j < probeSets.Length && (r = chp.GetExpressionResults(j)) != null; j++)
 						values[i][probeSets[j]] = (double)r.Signal;
 				}
 			}
