@@ -809,7 +809,6 @@ namespace com.elvanex.process
 				ArrayList realTo = new ArrayList();
 				ArrayList allClusters = new ArrayList();
 
-				int ooo=0;
 				for (int rev=0;rev<cg .Length;rev++){
 					Selection connected = cg[rev];
 
@@ -898,40 +897,40 @@ namespace com.elvanex.process
 					int[] iWeights = this.inverseArray(this.convertByScaling(weights));
 
 
-					bool _040608_temp2 = true;
+					bool overflow = true;
 					int sss=0;
 					int max = iWeights[0];
 					
-					_040608_temp2=false;
+					overflow=false;
 					for (int k=0;k<iWeights.Length;k++){
 						sss+=iWeights[k];
 						if (iWeights[k]<0) 
 							Console.WriteLine("error at "+k);
 						if (sss<0){
-							_040608_temp2 =true;
+							overflow =true;
 							break;
 						}
 						if (max<iWeights[k]) max = iWeights[k];
 					}
 					// The summed weights overflowed int, so all weights are divided by a factor
 					// that doubles until the running sum stays non-negative.
-					if (_040608_temp2){
-						_040608_temp2 =true;
+					if (overflow){
+						overflow =true;
 						double scaleFactor = Math.Pow((iWeights.Length/2),2)/(int.MaxValue/1);
 									
-						while (_040608_temp2){
+						while (overflow){
 							int ss=0;
-							_040608_temp2=false;
+							overflow=false;
 							for (int k=0;k<iWeights.Length;k++){
 								ss+=(int)(iWeights[k]/scaleFactor);
 								if (ss<0) {
-									_040608_temp2=true;
+									overflow=true;
 									break;
 
 
 								}
 							}
-							if (_040608_temp2){
+							if (overflow){
 								scaleFactor*=2;
 							}
 							else{
