@@ -42,7 +42,7 @@ namespace com.seqexpress.genome.connection
             // returns early from inside the loop.
             StreamReader sr = File.OpenText(FileName);
             bool keepGoing = true;
-            int atarian = 0;
+            int linesSinceYield = 0;
             try
             {
                 int inLines = 0;
@@ -56,13 +56,13 @@ namespace com.seqexpress.genome.connection
                 {
                     // Every hundred lines the thread yields with Sleep(0), so the UI and the
                     // thread that sets Abort get a turn.
-                    if (atarian > 100)
+                    if (linesSinceYield > 100)
                     {
-                        atarian = 0;
+                        linesSinceYield = 0;
                         Thread.Sleep(0);
                     }
 
-                    atarian++;
+                    linesSinceYield++;
 
                     string line = sr.ReadLine();
                     inLines++;
@@ -200,7 +200,7 @@ namespace com.seqexpress.genome.connection
             {
                 sr = File.OpenText(this.FileName);
 
-                int atarian = 0;
+                int linesSinceYield = 0;
 
                 bool keepGoing = true;
                 ParsedGFFGroup pGroup = null;
@@ -214,12 +214,12 @@ namespace com.seqexpress.genome.connection
                 while (keepGoing)
                 {
                     // Progress enabler - call delegate
-                    atarian++;
+                    linesSinceYield++;
                     // The counter also increments in the else branch, so progress, abort checks
                     // and yields happen about every 50 lines, not every 100.
-                    if (atarian > 100)
+                    if (linesSinceYield > 100)
                     {
-                        atarian = 0;
+                        linesSinceYield = 0;
                         fireParsingEvent(sr.BaseStream.Position, fileInfo.Length);
 
                         // enable abort
@@ -228,7 +228,7 @@ namespace com.seqexpress.genome.connection
                         // enable thread switch
                         Thread.Sleep(0);
                     }
-                    else atarian++;
+                    else linesSinceYield++;
 
                     string line = sr.ReadLine();
                     lineCounter++;
@@ -304,12 +304,12 @@ namespace com.seqexpress.genome.connection
 
                                        if (isGff3) // hunt for the tag and value
                                        {
-                                           string[] yak = group.Split(';');
-                                           if (yak.Length > 0)
+                                           string[] attributes = group.Split(';');
+                                           if (attributes.Length > 0)
                                            {
-                                               for (int a=0;a<yak.Length;a++)
+                                               for (int a=0;a<attributes.Length;a++)
                                                {
-                                                   string[] tv = yak[a].Split('=');
+                                                   string[] tv = attributes[a].Split('=');
                                                    if (tv[0].ToLower().Equals("id")) // Group name
                                                    {
                                                        group = tv[1];
