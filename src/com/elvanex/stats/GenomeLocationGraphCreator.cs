@@ -149,11 +149,11 @@ namespace com.elvanex.stats
 					if(j>=this.templateSequences.Length)
 						templateI-=this.templateSequences.Length;//reverse strand entries map back to the same template
 					
-					com.seqexpress.genome.model.FeatureBlock foo=
+					com.seqexpress.genome.model.FeatureBlock firstBlock=
 						this.templateSequences[templateI].blocks[this.FeatureToUse][firstFInd];
 					// lastEnd is the end of the current reference block. A later block replaces it
 					// only when it reaches further, or when it is the last one in the slot.
-					lastEnd=foo.TemplateEnd;
+					lastEnd=firstBlock.TemplateEnd;
 					lastClus=firstRight;
 					ArrayList vect=new ArrayList();
 					vect.Add(firstRight);
@@ -162,20 +162,20 @@ namespace com.elvanex.stats
 						int thisRight=cInds[idxOrd[i]];
 						int thisFInd=fInds[idxOrd[i]];
 						
-						com.seqexpress.genome.model.FeatureBlock bar=
+						com.seqexpress.genome.model.FeatureBlock block=
 							this.templateSequences[templateI].blocks[this.FeatureToUse][thisFInd];
 						//if it is overlapping
-						if((bar.TemplateStart <= lastEnd)&&!((bar.TemplateEnd > lastEnd)||(i+1==sts.Length)))
+						if((block.TemplateStart <= lastEnd)&&!((block.TemplateEnd > lastEnd)||(i+1==sts.Length)))
 						{
 							// A block lying wholly inside the reference block joins vect without
 							// closing the run.
 							vect.Add(thisRight);
 						}
 						//if it is past or no  more
-						if((bar.TemplateEnd > lastEnd)||(i+1==sts.Length))
+						if((block.TemplateEnd > lastEnd)||(i+1==sts.Length))
 						{
 							//remove overlaps and increment
-							lastEnd=bar.TemplateEnd;
+							lastEnd=block.TemplateEnd;
 							lastClus=thisRight;
 							vect.Add(thisRight);
 							if(vect.Count>1)
@@ -326,9 +326,9 @@ namespace com.elvanex.stats
 				//get the end of first featureblock
 				int firstRight=cInds[idxOrd[0]];
 				int firstFInd=fInds[idxOrd[0]];
-				com.seqexpress.genome.model.FeatureBlock foo=
+				com.seqexpress.genome.model.FeatureBlock firstBlock=
 					this.templateSequences[j].blocks[this.FeatureToUse][firstFInd];
-				lastEnd=foo.TemplateEnd;
+				lastEnd=firstBlock.TemplateEnd;
 				lastClus=firstRight;
 				ArrayList vect=new ArrayList();
 				vect.Add(firstRight);
@@ -337,18 +337,18 @@ namespace com.elvanex.stats
 					int thisRight=cInds[idxOrd[i]];
 					int thisFInd=fInds[idxOrd[i]];
 
-					com.seqexpress.genome.model.FeatureBlock bar=
+					com.seqexpress.genome.model.FeatureBlock block=
 						this.templateSequences[j].blocks[this.FeatureToUse][thisFInd];
 					//if it is overlapping
-					if((bar.TemplateStart <= lastEnd)&&!((bar.TemplateEnd > lastEnd)||(i+1==sts.Length)))
+					if((block.TemplateStart <= lastEnd)&&!((block.TemplateEnd > lastEnd)||(i+1==sts.Length)))
 					{
 						vect.Add(thisRight);
 					}
 					//if it is past or no  more
-					if((bar.TemplateEnd > lastEnd)||(i+1==sts.Length))
+					if((block.TemplateEnd > lastEnd)||(i+1==sts.Length))
 					{
 						//remove overlaps and increment
-						lastEnd=bar.TemplateEnd;
+						lastEnd=block.TemplateEnd;
 						lastClus=thisRight;
 						vect.Add(thisRight);
 						if(vect.Count>1)
