@@ -545,13 +545,13 @@ namespace org.welvano.ontology.widget {
 					// factor here equals 1, so spokes end at full first-ring length.
 					float sy = (float)Math.Cos( arcVal ) * radius * xScale * (maxDepth +1) / (maxDepth +1 );
 					float xx = (float)Math.Sin( arcVal ) * radius * yScale * ( maxDepth +1 ) / (maxDepth + 1  );					   					              
-                    Concept aaa = toConcept.Relations[o].toConcept;
-                    if ( toConcept.Equals(aaa) )
-                        aaa = toConcept.Relations[o].fromConcept;
-                    ArrayList slots = (ArrayList) htt[aaa];
+                    Concept neighbour = toConcept.Relations[o].toConcept;
+                    if ( toConcept.Equals(neighbour) )
+                        neighbour = toConcept.Relations[o].fromConcept;
+                    ArrayList slots = (ArrayList) htt[neighbour];
                     int tt = (int) slots[0];
                     slots.RemoveAt(0);
-                    AnimationConcept[count] = aaa;
+                    AnimationConcept[count] = neighbour;
                     endPoints[tt] = new int[2];
                     endPoints[tt][0] = (int)sy;
                     endPoints[tt][1] = (int)xx;
