@@ -594,7 +594,7 @@ namespace com.elvanex.process {
 		}
 
 		//turns each weight round within the array's range: the largest becomes the smallest
-		protected int[] inverseArray(int[] arr){
+		protected internal static int[] inverseArray(int[] arr){
 			int min=int.MaxValue, max=int.MinValue;
 			foreach(int v in arr){
 				if(v<min)min=v;

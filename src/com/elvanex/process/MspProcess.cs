@@ -1003,13 +1003,7 @@ namespace com.elvanex.process
 		}
 
 		protected int[] inverseArray(int[] arr){
-			int min = int.MaxValue, max = int.MinValue;
-			for (int i=0;i<arr.Length;i++){
-				if (arr[i]<min) min = arr[i];
-				if (arr[i]>max) max = arr[i];
-			}
-			for (int i=0;i<arr.Length;i++) arr[i] = max-arr[i]+min;
-			return arr;
+			return GraphPartitioner.inverseArray(arr);
 		}
 		
 		protected int[] convertByScaling(double[] distanceArray){
