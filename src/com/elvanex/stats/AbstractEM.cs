@@ -554,12 +554,8 @@ public abstract class AbstractEM : ProcessState, IProbCluster {
             //try each one...
             for (int j = 0; j<worsts.Length; j++) {
                 int worst = worsts[j];
-                Weights = new double[data.Length][];
-                for (int i = 0; i < data.Length; i++) {
-                    double[] r = new double[oldModel.Length];
-                    for (int k = 0; k < oldModel.Length; k++) r[k] = getResidual(i, oldModel[k]);
-                    Weights[i] = getWeights(r, BaseBeta);
-                }
+                Model = oldModel;
+                Weights = GenerateProbs();
                 Selection[] splitData = splitModel(worst);
                 EMModel[] models = getModelFromComponents(splitData);
 
