@@ -87,13 +87,10 @@ namespace com.elvanex.widget
             Selection selection = args.Selection;
             CurrentSelection = selection;
 
-            // The control stays disabled until setGeneListBox, dispatched from the new thread to
-            // the UI thread, re-enables it in its finally block.
+            // The control stays disabled until setGeneListBox, run on the UI thread once this
+            // event is done, re-enables it in its finally block.
             Enabled = false;
-            System.Threading.Thread setitThread =
-                new System.Threading.Thread(new System.Threading.ThreadStart(this.invokeSetGeneListBox));
-
-            setitThread.Start();
+            BeginInvoke(new MethodInvoker(this.setGeneListBox));
         }
 
 
@@ -146,11 +143,6 @@ namespace com.elvanex.widget
             if (AllGenesBox.Items.Count == 0) AllGenesBox.Items.AddRange(allGeneArray);
 
             AllGenesBox.EndUpdate();
-        }
-
-        private void invokeSetGeneListBox()
-        {
-            Invoke(new MethodInvoker(this.setGeneListBox));
         }
 
         protected void setGeneListBox()
