@@ -34,9 +34,7 @@ namespace org.welvano.ontology.connection{
 				try {
 					IFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 					using (Stream stream = File.OpenRead(cName)) {
-						ConceptMetaInformation[] res = (ConceptMetaInformation[])formatter.Deserialize(stream);
-						stream.Close();
-						return res;
+						return (ConceptMetaInformation[])formatter.Deserialize(stream);
 					}
 				} catch (Exception e) {
 					File.Delete(cName);
