@@ -8,6 +8,7 @@ using com.elvanex.command;
 using com.elvanex.connection;
 using com.elvanex.model;
 using com.elvanex.stats;
+using com.seqexpress.util;
 using Xunit;
 
 namespace GeneExpression.Tests
@@ -49,6 +50,11 @@ namespace GeneExpression.Tests
 				Selection back = CommandObjectManager.getHandle().getSelectionTable().Values.Cast<Selection>().Single();
 				Assert.True(back[1] && !back[0]);
 			}
+			// An object of a type that no work holds is not read back.
+			using (Stream f = File.Create(text))
+				FileFormat.Serialize(f, new string[] { "SageConnection" }, new object[] { new System.Version(1, 2) });
+			using (Stream f = File.OpenRead(text))
+				Assert.Null(FileFormat.DeSerialize(f, new string[] { "SageConnection" })[0]);
 		}
 
 		[Fact]
