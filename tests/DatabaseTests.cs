@@ -25,6 +25,22 @@ namespace GeneExpression.Tests
 			Matrix m = sc.getData(groups[1].LibraryIds);
 			Assert.Equal(6, m.Headers.Length);
 			Assert.Equal(26.0, m["2"][Array.IndexOf(m.Headers, "TAG6")]);
+			// Library 5 lacks genes the others have; they stay in the matrix, named, as zeros.
+			Matrix part = sc.getData(new[] { "5" });
+			Assert.Equal(6, part.Headers.Length);
+			Assert.Equal(52.0, part["5"][Array.IndexOf(part.Headers, "TAG2")]);
+		}
+
+		[Fact]
+		public void LinksAndRelationshipsAreCachedOncePerTerm()
+		{
+			SageConnection sc = new SageConnection();
+			Assert.Null(sc.getUrl("TAG1", "none"));
+			Assert.Null(sc.getUrl("TAG1", "none"));
+			Assert.Equal(new[] { "GO:0005615" }, sc.getRelationship(new[] { "TAG1" }, "tag", "go").target[0]);
+			// TAG2 comes from the database next to the cached TAG1, twice, and gets its GO: tag.
+			Assert.Equal(new[] { "GO:0005623" }, sc.getRelationship(new[] { "TAG1", "TAG2", "TAG2" }, "tag", "go").target[2]);
+			Assert.Equal(new[] { "GO:0005623" }, sc.getRelationship(new[] { "TAG2" }, "tag", "go").target[0]);
 		}
 
 		[Fact]

@@ -36,6 +36,8 @@ namespace GeneExpression.Tests
 			f.Action = "All Experiments";
 			sc.addFilter(f.Action, f);
 			Assert.Equal(new string[] { "y" }, sc.getData(libs).Headers);
+			sc.Filter = false;
+			Assert.Equal(3, sc.getData(libs).Headers.Length);
 		}
 
 		[Fact]

@@ -185,7 +185,7 @@ namespace com.elvanex.connection {
             if (!urlCache.ContainsKey(dbname)) {
                 urlCache.Add(dbname, new Hashtable());
             }
-            ((Hashtable)urlCache[dbname]).Add(id, urlResult);
+            ((Hashtable)urlCache[dbname])[id] = urlResult;
             return urlResult;
         }
         public string[] getSelectionByDescription(string desc, string iddb) {
@@ -220,11 +220,12 @@ namespace com.elvanex.connection {
                     if (cache.ContainsKey(terms[i])) {
                         RelationshipCacheObject hit = (RelationshipCacheObject)cache[terms[i]];
                         if (hit.hasMetric) {
-                            // The metric array is only created when a cached hit has a metric, so
-                            // it stays null when no hit carries one.
+                            // The metric array is only created when a term carries a metric, so
+                            // it stays null when none does.
                             if (returnrel.metric == null)
                                 returnrel.metric = new double[terms.Length][];
                             returnrel.metric[i] = hit.metric;
+                            returnrel.hasMetric = true;
                         }
                         returnrel.target[i] = hit.target;
                     } else {
@@ -260,27 +261,41 @@ namespace com.elvanex.connection {
                     backendTermsArray = new string[termsWhichArentInCacheList.Count];
                     Array.Copy(termsWhichArentInCacheList.ToArray(), 0, backendTermsArray, 0, backendTermsArray.Length);
                     rel = dbConnection.getRelationship(backendTermsArray, primerdb, targetdb);
+                    // add the GO: tag
+                    if (rel != null && targetdb.ToLower().Equals("go")) {
+                        for (int i = 0; i < rel.target.Length; i++) {
+                            for (int j = 0; j < rel.target[i].Length; j++) {
+                                if (rel.target[i][j].ToLower().StartsWith("go:")) {
+                                    // skip
+                                } else if (rel.target[i][j].Length > 0) {
+                                    rel.target[i][j] = "GO:" + rel.target[i][j];
+                                }
+                            }
+                        }
+                    }
                     int countBackEnd = 0;
                     for (int i = 0; i < termIsNotInCache.Length; i++) {
                         if (termIsNotInCache[i]) {
                             // Backend results are in the order of the missing terms, so
                             // countBackEnd walks them while i walks the full term list.
                             returnrel.target[i] = rel.target[countBackEnd];
-                            // returnrel.hasMetric is never set in this method, so this copy
-                            // depends on the ComplexRelationship default.
-                            if (returnrel.hasMetric && rel.hasMetric) {
+                            // The metric array is created by the first term that carries one.
+                            if (rel.hasMetric) {
+                                if (returnrel.metric == null)
+                                    returnrel.metric = new double[terms.Length][];
                                 returnrel.metric[i] = rel.metric[countBackEnd];
+                                returnrel.hasMetric = true;
                             }
                             countBackEnd += 1;
                         }
                     }
                 }
-                // A term that appears twice in the same request makes Hashtable.Add throw here.
+                // A term asked for twice is cached once.
                 for (int i = 0; i < backendTermsArray.Length; i++) {
                     if (rel.hasMetric)
-                        cache.Add(backendTermsArray[i], new RelationshipCacheObject(rel.target[i], rel.metric[i]));
+                        cache[backendTermsArray[i]] = new RelationshipCacheObject(rel.target[i], rel.metric[i]);
                     else
-                        cache.Add(backendTermsArray[i], new RelationshipCacheObject(rel.target[i]));
+                        cache[backendTermsArray[i]] = new RelationshipCacheObject(rel.target[i]);
                 }
                 return returnrel;
             } else {
@@ -302,9 +317,9 @@ namespace com.elvanex.connection {
                 Hashtable cache = new Hashtable();
                 for (int i = 0; i < terms.Length; i++) {
                     if (rel.hasMetric)
-                        cache.Add(terms[i], new RelationshipCacheObject(rel.target[i], rel.metric[i]));
+                        cache[terms[i]] = new RelationshipCacheObject(rel.target[i], rel.metric[i]);
                     else
-                        cache.Add(terms[i], new RelationshipCacheObject(rel.target[i]));
+                        cache[terms[i]] = new RelationshipCacheObject(rel.target[i]);
                 }
                 relationshipCache.Add(cachetag, cache);
                 return rel;
@@ -491,11 +506,11 @@ namespace com.elvanex.connection {
                 }
             }
 
-            // Here comes the filter step
+            // Here comes the filter step, unless Filter is off
             Matrix m = new PopulatedMatrix(values, values.GetLength(0), values.GetLength(1));
             MatrixStats ms = m.Statistics;
             Hashtable ignoreGenes = new Hashtable();
-            for (int h = 0; h < values.GetLength(0); h++) {
+            for (int h = 0; filterOn && h < values.GetLength(0); h++) {
                 for (int fIdx = 0; fIdx < filterList.Count; fIdx++) {
                     FilterByValue fbv = (FilterByValue)filterList[fIdx];
                     bool doit = false; bool rowwise = false;
@@ -634,12 +649,11 @@ namespace com.elvanex.connection {
                     string uid = (string)o;
                     double item = 0d;
                     if (!ignoreGenes.ContainsKey(uid)) {
+                        // Every kept gene is named, also one that the experiments asked for lack.
+                        if (!geneHash.ContainsKey(counter))
+                            geneHash.Add(counter, uid);
                         if (dt.ContainsKey(uid)) {
                             item = 0d;
-                            // Gene names are only recorded where a row has data. A kept gene
-                            // missing from every experiment leaves its name null in geneList.
-                            if (!geneHash.ContainsKey(counter))
-                                geneHash.Add(counter, uid);
 
                             // why is necessary to catch this error when dealing with the same arrays ???! :)
                             try {
