@@ -31,12 +31,14 @@ namespace GeneExpression.Tests
 		}
 
 		[Fact]
-		public void GeoSampleKeepsNegativeValues()
+		public void GeoSampleReadsNegativeValuesAndTextAsNaN()
 		{
 			GEOParser p = new GEOParser(data("GSE_family_tiny.soft"), true);
 			GEOSample s = Array.Find(p.Samples, x => x.Id == "GSM101");
 			Assert.Equal(3, s.RowNames.Length);
 			Assert.Equal(-22.1, s.data[0, 2]);
+			// The call column is no number, so it reads as NaN, not 0.
+			Assert.True(double.IsNaN(s.data[1, 0]));
 			Assert.Equal("ALB", p.Platforms[0].Data[1, 2]);
 		}
 

@@ -198,16 +198,13 @@ namespace com.elvanex.geo
                 {
                     try
                     {
-                        if (char.IsDigit(array[i][0]) || array[i][0] == '-')
-                        {
-                            array2[num] = double.Parse(array[i]);
-                            flag = true;
-                        }
+                        array2[num] = double.Parse(array[i]);
+                        flag = true;
                     }
                     catch (Exception)
                     {
-                        // A cell that fails to parse, including an empty one that throws on [0],
-                        // is stored as NaN. The row stays aligned.
+                        // A cell that fails to parse, including an empty one, is stored as NaN.
+                        // The row stays aligned.
                         array2[num] = double.NaN;
                     }
                     num++;
