@@ -121,6 +121,26 @@ namespace GeneExpression.Tests
 		}
 
 		[Fact]
+		public void GraphPartitionCutsEachBigComponentOnItsOwn()
+		{
+			// Two chains of 60 genes, not linked to each other: each is cut in two.
+			GraphDefinition gd = new GraphDefinition();
+			gd.Connection = Enumerable.Range(0, 120).Select(g => new[] { g - 1, g + 1 }.Where(n => n / 60 == g / 60 && n >= 0).ToArray()).ToArray();
+			gd.Distance = gd.Connection.SelectMany(l => l.Select(n => 1f)).ToArray();
+			GraphPartitioner gp = new GraphPartitioner(gd, new SelectionHelper(Enumerable.Range(0, 120).Select(g => "g" + g).ToArray()));
+			gp.NoPartitions = 2;
+			gp.doAnalysis();
+			Assert.Equal(2, gp.Selections.Length);
+			foreach (Selection[] parts in gp.Selections)
+			{
+				Assert.Equal(2, parts.Length);
+				Assert.Equal(60, parts.Sum(p => p.NoSelected));
+				int first = Enumerable.Range(0, 120).First(g => parts[0][g]) / 60;
+				Assert.All(parts, p => Assert.True(Enumerable.Range(0, 120).All(g => !p[g] || g / 60 == first)));
+			}
+		}
+
+		[Fact]
 		public void DGraphSplitsTwoCliquesJoinedByOneEdge()
 		{
 			List<int> xadj = new List<int> { 0 }, adjncy = new List<int>(), weights = new List<int>();

@@ -639,6 +639,7 @@ namespace com.elvanex.process {
 				if(idealselectionSize<2)idealselectionSize=2;
 
 				//map genes of the cluster to new node numbers
+				distanceList.Clear(); adjncyList.Clear(); saveindex.Clear(); tomap.Clear(); conversion.Clear(); index=0;
 				for(int i=0; i<cluster.Length; i++){
 					if(cluster[i]){
 						int[] conngenes = new int[connections[i].Length];
@@ -660,8 +661,7 @@ namespace com.elvanex.process {
 				Array.Copy(conversion.ToArray(), conns, conns.Length);
 				for(int i=0; i<conns.Length; i++){
 					for(int j=0; j<conns[i].Length; j++){
-						// Renumbers neighbors into the cluster's own node numbers. The lists
-						// conversion, saveindex and tomap are never cleared between clusters.
+						// Renumbers neighbors into the cluster's own node numbers.
 						conns[i][j] = revlookup[conns[i][j]];
 					}
 				}
@@ -738,6 +738,7 @@ namespace com.elvanex.process {
 					partition = myGraph.Clusters;
 				}else{
 					Console.WriteLine("Not able to generate graph as : "+myGraph.Message);
+					continue;
 				}
 
 				try{
