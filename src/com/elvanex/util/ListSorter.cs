@@ -68,10 +68,9 @@ namespace com.elvanex.util
                     {
                         int i = int.Parse(listItem.SubItems[ColumnToSort].Text);
                         int j = int.Parse(listItem2.SubItems[ColumnToSort].Text);
-                        // The subtraction is reversed here, so Ascending actually places larger
-                        // numbers first, unlike the text path. Large values can overflow the int
-                        // difference and flip its sign.
-                        if (this.OrderOfSort == SortOrder.Ascending)
+                        // Ascending places smaller numbers first, as the text path does. Large
+                        // values can overflow the int difference and flip its sign.
+                        if (this.OrderOfSort == SortOrder.Descending)
                             return j - i;
                         else
                             return i - j;
