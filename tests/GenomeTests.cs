@@ -62,6 +62,11 @@ namespace GeneExpression.Tests
 			Assert.Equal(p.FeatureNames[0], chr1.blockTracks[0].FeatureName);
 			Assert.Equal(2, named(p.Targets, "1002_at").blocks[0][0].Blocks.Length);
 			Assert.Equal(new int[] { 1010, 1650 }, new int[] { chr1.Start, chr1.End });
+			// A leading bin column, as table exports have, shifts every field by one.
+			string bin = Path.GetTempFileName();
+			File.WriteAllLines(bin, File.ReadAllLines(data("alignments.psl")).Select(l => l.Length > 0 && char.IsDigit(l[0]) ? "585\t" + l : l));
+			AlignmentBlock b = (AlignmentBlock)named(parse(new PSLParser(), bin).Targets, "1002_at").blocks[0][0];
+			Assert.Equal(new int[] { 48, 2 }, new int[] { b.matches, b.misMatches });
 		}
 
 		[Fact]

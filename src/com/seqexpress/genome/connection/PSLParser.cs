@@ -161,13 +161,13 @@ namespace com.seqexpress.genome.connection
 							string[] pieces = line.Split(new char[]{'\t'});
 
 							int offset = 0;
-							// With more than 21 tab-separated fields, columns from the third on
-							// shift right by one; the first two fields are never shifted.
+							// With more than 21 tab-separated fields, a leading column shifts every
+							// field right by one.
 							if(pieces.Length>21)offset = 1; //might need to adjust the offset by one if the retry field is present
 
 							ParsedPls seg = new ParsedPls();
-							seg.matches = int.Parse(pieces[0]);
-							seg.misMatches = int.Parse(pieces[1]);
+							seg.matches = int.Parse(pieces[0+offset]);
+							seg.misMatches = int.Parse(pieces[1+offset]);
 							seg.repMatches = int.Parse(pieces[2+offset]);
 							seg.nCount = int.Parse(pieces[3+offset]);
 							seg.qNumInsert = int.Parse(pieces[4+offset]);
