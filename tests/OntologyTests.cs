@@ -122,6 +122,13 @@ namespace GeneExpression.Tests
 			int[][] c = mst.getConnectionTable();
 			Assert.Contains(1, c[0]);
 			Assert.Contains(3, c[2]);
+			// Genes that map to no term are at no distance from each other.
+			ConceptScoreProcess none = new ConceptScoreProcess("Ontology Graph", new string[] { "x1", "x2" }, "ProbeID", "go");
+			none.doAnalysis();
+			com.elvanex.stats.models.OntologyDistanceMeasure d = new com.elvanex.stats.models.OntologyDistanceMeasure(new Concept[] { tiny().Concept }, new Hashtable[] { none.DirectMap });
+			d.Data = new PopulatedMatrix(new double[2, 1], 2, 1);
+			d.Data.RowNames = new string[] { "x1", "x2" };
+			Assert.Equal(0, d.getDistance(0, 1));
 		}
 	}
 }

@@ -377,8 +377,9 @@ namespace com.elvanex.stats.models
 		 if (similarityScores != null)
 			 return;
 
-		 // Upper triangle without the diagonal: row i holds pairs (i, j>i) at position j-i-1.
-		 similarityScores = new float[validRows.Length-1][];
+		 // Upper triangle without the diagonal: row i holds pairs (i, j>i) at position j-i-1;
+		 // no valid row gives no rows.
+		 similarityScores = new float[Math.Max(0, validRows.Length-1)][];
 
             int Count = 0;
 
