@@ -86,6 +86,22 @@ namespace GeneExpression.Tests
 			Bitmap b = new Bitmap(640, 400);
 			p.DrawToBitmap(b, new Rectangle(0, 0, 640, 400));
 			Assert.Contains(Enumerable.Range(1, 638), x => b.GetPixel(x, 50).ToArgb() != Color.Gray.ToArgb());
+			// A second group above every value of the first still draws its strips in the panel.
+			MatrixVariancePanel high = new MatrixVariancePanel();
+			high.Size = new Size(640, 400);
+			high.Model = new PopulatedMatrix(new double[,] { { 1, 5, 9 }, { 200, 300, 400 }, { 250, 350, 450 } }, 3, 3);
+			high.XGroup = sel(0);
+			high.YGroup = sel(1, 2);
+			high.DrawToBitmap(b, new Rectangle(0, 0, 640, 400));
+			Assert.Contains(Enumerable.Range(1, 638), x => b.GetPixel(x, 250).ToArgb() != Color.Gray.ToArgb());
+			// Taken off the form it was put on, the panel lets go of the form's resizing.
+			using (Form f = new Form())
+			{
+				f.Controls.Add(p);
+				p.Size = new Size(300, 300);
+				f.Controls.Remove(p);
+				f.Size = new Size(500, 500);
+			}
 		}
 
 		[Fact]

@@ -65,6 +65,7 @@ namespace com.elvanex.widget
 					return;
 
 				model = value;
+				statsObjects = null;
 
 				// Only flags a rebuild; the bitmaps are recreated on the next paint.
 				this.replotData = true;
@@ -248,10 +249,10 @@ namespace com.elvanex.widget
 
 			this.drawingObjects = new DrawingObject[statsObjects.Length];
 
-			// The scale starts from column 0's X range and is widened by both groups of the other
-			// columns. This gives one pixel scale for every strip.
-			double m = statsObjects[0].xmax;
-			double n = statsObjects[0].xmin;
+			// The scale covers both groups of every column. This gives one pixel scale for every
+			// strip.
+			double m = Math.Max(statsObjects[0].xmax, statsObjects[0].ymax);
+			double n = Math.Min(statsObjects[0].xmin, statsObjects[0].ymin);
 
 			for(int i = 1; i < this.statsObjects.Length; i++) 
 			{
@@ -466,11 +467,10 @@ namespace com.elvanex.widget
 
 		public void ParentOnResize(object sender, EventArgs e)
 		{
-			// When the panel has been detached from its parent, it unsubscribes. This assumes the
-			// sender is a Panel.
+			// When the panel has been detached from its parent, it unsubscribes.
 			if(Parent == null)
 			{
-				((Panel)sender).Resize -= parentHandler;
+				((Control)sender).Resize -= parentHandler;
 			}
 			else
 			{

@@ -16,7 +16,7 @@ namespace com.elvanex.widget
     /// <summary>
     /// Panel that plots, for each matrix column, how the values of two row selections (XGroup and
     /// YGroup) spread around their means. Model, XGroup and YGroup must all be set before the first
-    /// paint.
+    /// paint; groups changed later take effect when Model is set again.
     /// </summary>
     public class MatrixVariancePanel : UserControl
     {
@@ -43,8 +43,8 @@ namespace com.elvanex.widget
         protected double[] AMean, AVariance, BMean, BVariance;
 
         /// <summary>
-        /// One entry per matrix column, built once by calculateVariance and reused by later
-        /// layouts.
+        /// One entry per matrix column, built by calculateVariance for each model set and reused by
+        /// later layouts.
         /// </summary>
         protected StatsObject[] statsObjects;
 
@@ -116,6 +116,7 @@ namespace com.elvanex.widget
                 // A null model is ignored, so the previous model stays in place.
                 if (value == null) return;
                 model = value;
+                statsObjects = null;
                 replotData = true;
             }
         }
@@ -313,8 +314,7 @@ namespace com.elvanex.widget
 
         public void calculateCoordinates()
         {
-            // Statistics are computed only once. Changing the model or the groups afterwards does
-            // not refresh them, because statsObjects is never cleared.
+            // Statistics are computed once for each model set, then reused by later layouts.
             if (statsObjects == null) calculateVariance();
 
             drawingObjects = new DrawingObject[statsObjects.Length];
@@ -336,8 +336,10 @@ namespace com.elvanex.widget
             double width = this.Width - xOffset * 2;
             double height = this.Height - yOffset * 2;
 
-            // we need same scales in X and Y
+            // we need same scales in X and Y, over the range of both
             height = width;
+            max = Math.Max(max, maxY);
+            min = Math.Min(min, minY);
             maxY = max;
             minY = min;
 
@@ -551,11 +553,10 @@ namespace com.elvanex.widget
 
         public void ParentOnResize(Object sender, EventArgs e)
         {
-            // Once the panel is removed from its parent, it unhooks itself. The cast assumes the
-            // sender is a Panel.
+            // Once the panel is removed from its parent, it unhooks itself.
             if (this.Parent == null)
             {
-                ((System.Windows.Forms.Panel)sender).Resize -= parentHandler;
+                ((System.Windows.Forms.Control)sender).Resize -= parentHandler;
                 return;
             }
 

@@ -726,11 +726,8 @@ namespace org.welvano.ontology.widget {
 		/// otherwise the widget takes the parent's size.
 		/// </summary>
 		public void ParentOnResize(System.Object sender, System.EventArgs e) {
-			// Fragile behaviour -> if this is attached to something other than a Panel it goes
-			// berserk.
-
 			if ( this.Parent == null ) {
-				((Panel)sender).Resize -= parentHandler;
+				((Control)sender).Resize -= parentHandler;
 				return;
 			}
 			
