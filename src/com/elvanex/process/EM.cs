@@ -148,6 +148,7 @@ namespace com.elvanex.process {
 		}
 
 		protected bool ever = false;
+		protected bool givenDistribution = false;
 		protected bool useSecondary = true;
 		protected bool useTertiary = false;
 		protected double LargeNumber = 0;
@@ -179,6 +180,7 @@ namespace com.elvanex.process {
 		public EM(Matrix data, double[] mixing, double[][] mu, double[] std) {
 			this.initialise(data);
 			setDistribution(mixing, mu, std);
+			givenDistribution = true;
 			DisplayName = "Expectation maximisation";
 			Id = "EM";
 			// The thread is created but not started here.
@@ -273,7 +275,7 @@ namespace com.elvanex.process {
 		public Matrix Data {
 			get { return data;}
 			// Null is ignored. A new matrix resets N, d and the ranges, but the components stay
-			// until Start reseeds them.
+			// until Start reseeds them, which it does not for components given to the constructor.
 			set { if (value == null) return; data = value; initialise(data);}
 		}
 	#endregion
@@ -968,8 +970,9 @@ namespace com.elvanex.process {
 			try {
 						this.addMessage("Started EM analysis");
 						addMessage("Calculating initial components");
-			//calculate initial componenets
-						this.doPCAAnalysis();
+			//calculate initial componenets, unless the constructor was given them
+						if (!givenDistribution)
+							this.doPCAAnalysis();
 						this.addMessage("Initial components: "+this.v.Length);
 			
 						if (this.ca != null)
