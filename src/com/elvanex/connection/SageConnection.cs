@@ -243,36 +243,12 @@ namespace com.elvanex.connection {
                 // partly filled object.
                 if (termsWhichArentInCacheList.Count == terms.Length) {
                     backendTermsArray = terms;
-                    rel = dbConnection.getRelationship(backendTermsArray, primerdb, targetdb);
-                    // add the GO: tag
-                    if (rel != null && targetdb.ToLower().Equals("go")) {
-                        for (int i = 0; i < rel.target.Length; i++) {
-                            for (int j = 0; j < rel.target[i].Length; j++) {
-                                if (rel.target[i][j].ToLower().StartsWith("go:")) {
-                                    // skip
-                                } else if (rel.target[i][j].Length > 0) {
-                                    rel.target[i][j] = "GO:" + rel.target[i][j];
-                                }
-                            }
-                        }
-                    }
+                    rel = getTaggedRelationship(backendTermsArray, primerdb, targetdb);
                     returnrel = rel;
                 } else {
                     backendTermsArray = new string[termsWhichArentInCacheList.Count];
                     Array.Copy(termsWhichArentInCacheList.ToArray(), 0, backendTermsArray, 0, backendTermsArray.Length);
-                    rel = dbConnection.getRelationship(backendTermsArray, primerdb, targetdb);
-                    // add the GO: tag
-                    if (rel != null && targetdb.ToLower().Equals("go")) {
-                        for (int i = 0; i < rel.target.Length; i++) {
-                            for (int j = 0; j < rel.target[i].Length; j++) {
-                                if (rel.target[i][j].ToLower().StartsWith("go:")) {
-                                    // skip
-                                } else if (rel.target[i][j].Length > 0) {
-                                    rel.target[i][j] = "GO:" + rel.target[i][j];
-                                }
-                            }
-                        }
-                    }
+                    rel = getTaggedRelationship(backendTermsArray, primerdb, targetdb);
                     int countBackEnd = 0;
                     for (int i = 0; i < termIsNotInCache.Length; i++) {
                         if (termIsNotInCache[i]) {
@@ -301,19 +277,7 @@ namespace com.elvanex.connection {
             } else {
                 // Nothing is cached yet for this database pair, so all terms go to the backend and
                 // a new per-term table is built from the result.
-                ComplexRelationship rel = dbConnection.getRelationship(terms, primerdb, targetdb);
-                // add the GO:
-                if (rel != null && targetdb.ToLower().Equals("go")) {
-                    for (int i = 0; i < rel.target.Length; i++) {
-                        for (int j = 0; j < rel.target[i].Length; j++) {
-                            if (rel.target[i][j].ToLower().StartsWith("go:")) {
-                                // skip
-                            } else if (rel.target[i][j].Length > 0) {
-                                rel.target[i][j] = "GO:" + rel.target[i][j];
-                            }
-                        }
-                    }
-                }
+                ComplexRelationship rel = getTaggedRelationship(terms, primerdb, targetdb);
                 Hashtable cache = new Hashtable();
                 for (int i = 0; i < terms.Length; i++) {
                     if (rel.hasMetric)
@@ -324,6 +288,25 @@ namespace com.elvanex.connection {
                 relationshipCache.Add(cachetag, cache);
                 return rel;
             }
+        }
+        /// <summary>
+        /// The backend's relationships for terms; targets in "go" get the GO: tag they lack.
+        /// </summary>
+        private ComplexRelationship getTaggedRelationship(string[] terms, string primerdb, string targetdb) {
+            ComplexRelationship rel = dbConnection.getRelationship(terms, primerdb, targetdb);
+            // add the GO: tag
+            if (rel != null && targetdb.ToLower().Equals("go")) {
+                for (int i = 0; i < rel.target.Length; i++) {
+                    for (int j = 0; j < rel.target[i].Length; j++) {
+                        if (rel.target[i][j].ToLower().StartsWith("go:")) {
+                            // skip
+                        } else if (rel.target[i][j].Length > 0) {
+                            rel.target[i][j] = "GO:" + rel.target[i][j];
+                        }
+                    }
+                }
+            }
+            return rel;
         }
         /// <param name="primerdb">db of primer ids</param>
         public ComplexRelationship getIdsForOntology(string[] ontologyTerms, string primerdb) {
